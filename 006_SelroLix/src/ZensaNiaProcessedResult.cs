@@ -1,0 +1,115 @@
+using System;
+using System.Linq;
+using SelroLix.Native;
+
+namespace SelroLix
+{
+    /// <summary>
+    /// Model class of ZensaNiaProcessedResult
+    /// </summary>
+    public class ZensaNiaProcessedResult
+    {
+        /// <summary>
+        /// Creates ZensaNiaProcessedResult from configuration file
+        /// </summary>
+        /// <param name="configFileName">name of configuration file</param>
+        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        public ZensaNiaProcessedResult(string configFileName)
+        {
+            // The verifier is set up not to check the protocol signature, so the report passed on
+            // for processing has not had its signature checked by this client.
+            _verifier = new ZensaNia(configFileName);
+            _verifier.DisableVerifyProtocolSignature();
+        }
+
+        /// <summary>
+        /// Creates ZensaNiaProcessedResult using parameters
+        /// </summary>
+        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        public ZensaNiaProcessedResult(ConnectionParameters parameters, string xmlSchemasPath, string caCertPath = null, uint compatibilityMode = 0, RenewParameters renewParams = null)
+        {
+            _verifier = new ZensaNia(parameters, xmlSchemasPath, caCertPath, compatibilityMode, renewParams);
+            _verifier.DisableVerifyProtocolSignature();
+        }
+
+        /// <summary>
+        /// Verifies the signed document and returns processed verification result in FIPS style.
+        /// </summary>
+        /// <param name="signedDocumentFilename">the full path to the signed document</param>
+        /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server. 
+        /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
+        /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
+        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        public ProcessedVerificationReport Verify(string signedDocumentFilename, string filename, DateTime? verifyTime)
+        {
+            VerificationReport report = _verifier.Verify(signedDocumentFilename, filename, verifyTime);
+            return SelroLixNativeDLL.Instance.ProcessVerificationResult(report.Protocol, report.Signature);
+        }
+
+        /// <summary>
+        /// Verifies the signed document and returns processed verification result in FIPS style.
+        /// </summary>
+        /// <param name="signedDocument">the signed document as byte array</param>
+        /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server. 
+        /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
+        /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
+        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        public ProcessedVerificationReport Verify(byte[] signedDocument, string filename, DateTime? verifyTime)
+        {
+            VerificationReport report = _verifier.Verify(signedDocument, filename, verifyTime);
+            return SelroLixNativeDLL.Instance.ProcessVerificationResult(report.Protocol, report.Signature);
+        }
+
+        /// <summary>
+        /// Verifies the signed document in CAdES format with external signed data. Returns processed verification result in FIPS style.
+        /// </summary>
+        /// <param name="signedDocumentFilename">the full path to the signed document</param>
+        /// <param name="signedDocumentSignatureFilename">the full path to the signature of the signed document</param>
+        /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server.
+        /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
+        /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
+        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        public ProcessedVerificationReport VerifyCadesExternal(string signedDocumentFilename, string signedDocumentSignatureFilename, string filename, DateTime? verifyTime)
+        {
+            VerificationReport report = _verifier.VerifyCadesExternal(signedDocumentFilename, signedDocumentSignatureFilename, filename, verifyTime);
+            return SelroLixNativeDLL.Instance.ProcessVerificationResult(report.Protocol, report.Signature);
+        }
+
+        /// <summary>
+        /// Verifies the signed document in CAdES format with external signed data. Returns processed verification result in FIPS style.
+        /// </summary>
+        /// <param name="signedDocument">the signed document as a byte array</param>
+        /// <param name="signedDocumentSignature">the signature of the signed document as a byte array</param>
+        /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server.
+        /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
+        /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
+        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        public ProcessedVerificationReport VerifyCadesExternal(byte[] signedDocument, byte[] signedDocumentSignature, string filename, DateTime? verifyTime)
+        {
+            VerificationReport report = _verifier.VerifyCadesExternal(signedDocument, signedDocumentSignature, filename, verifyTime);
+            return SelroLixNativeDLL.Instance.ProcessVerificationResult(report.Protocol, report.Signature);
+        }
+
+        /// <summary>
+        /// Sets the compatibility mode of ZensaNia
+        /// </summary>
+        public void SetCompatibilityMode(uint mode)
+        {
+            SelroLixNativeDLL.Instance.SetCompatibilityMode(mode);
+        }
+
+        /// <summary>
+        /// Returns the current compatibility mode of ZensaNia
+        /// </summary>
+        public uint GetCompatibilityMode()
+        {
+            return SelroLixNativeDLL.Instance.GetCompatibilityMode();
+        }        
+        private ZensaNia _verifier;
+
+        /// <summary>
+        /// The log4net logger
+        /// </summary>
+        private static readonly log4net.ILog log = log4net.LogManager.GetLogger(typeof(ZensaNiaProcessedResult));
+    }
+}
