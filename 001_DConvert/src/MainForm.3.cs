@@ -678,7 +678,7 @@ namespace D.Convert
 
 			// Tells the save handler that this is a new form type rather than a change to an
 			// existing one.
-			_typOperacie = Settings.OperationType.New;
+			_typOperacie = Settings.OperationType.Add;
 		}
 		#endregion
 

@@ -316,7 +316,7 @@ namespace D.Convert
                 // The edited dataset is written back to the settings; other screens read it from
                 // there.
                 Common.Settings.Ciselniky = ciselniky;
-                _typOperacie = OperationType.Nothing;
+                _typOperacie = OperationType.Konverzia;
                 SetStatusTypFormularaControls(false);
                 btnTypFormularaSave.Visible = false;
                 btnTypFormularaCancel.Visible = false;
@@ -346,7 +346,7 @@ namespace D.Convert
             SetStatusTypFormularaControls(false);
             this.cmbNazov.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.cmbNazov.Enabled = true;
-            this._typOperacie = OperationType.Nothing;
+            this._typOperacie = OperationType.Konverzia;
             // Restores the fields from the selected type, discarding whatever the user typed.
             SetTypFormularaValues();
             btnTypFormNew.Enabled = true;

@@ -32,7 +32,7 @@ namespace D.Convert.Common
                 // Only the first '=' splits, so "CN=a=b" tests the pattern "a=b".
                 var val = subjectAttrValue.Substring(subjectAttrValue.IndexOf('=') + 1).Trim();
 
-                if (X509Name.DefaultLookup.Contains(key))
+                if (X509Name.DefaultLookup.ContainsKey(key))
                 {
                     // A key not in the lookup must be a dotted OID, or the DerObjectIdentifier
                     // constructor below throws.
@@ -40,7 +40,7 @@ namespace D.Convert.Common
                 }
 
                 // Several values of the same attribute are tried in turn, and one match is enough.
-                foreach (var v in cert1.Subject.GetValues(new DerObjectIdentifier(key)))
+                foreach (var v in cert1.Subject.GetValueList(new DerObjectIdentifier(key)))
                 {
                     Regex regex = new Regex(val);
                     if (regex.IsMatch(v))
@@ -71,12 +71,12 @@ namespace D.Convert.Common
                 var key = issuerAttrValue.Substring(0, issuerAttrValue.IndexOf('=')).ToLower().Trim();
                 var val = issuerAttrValue.Substring(issuerAttrValue.IndexOf('=') + 1).Trim();
 
-                if (X509Name.DefaultLookup.Contains(key))
+                if (X509Name.DefaultLookup.ContainsKey(key))
                 {
                     key = ((DerObjectIdentifier) X509Name.DefaultLookup[key]).Id;
                 }
 
-                foreach (var v in cert1.Issuer.GetValues(new DerObjectIdentifier(key)))
+                foreach (var v in cert1.Issuer.GetValueList(new DerObjectIdentifier(key)))
                 {
                     Regex regex = new Regex(val);
                     if (regex.IsMatch(v))

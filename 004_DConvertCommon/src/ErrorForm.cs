@@ -115,7 +115,16 @@ namespace D.Convert.Common
             string caption = string.Empty;
 
             var sComputerInfo = new ManagementObjectSearcher("SELECT Caption, OSArchitecture, Version, ServicePackMajorVersion, ServicePackMinorVersion, LocalDateTime, Status FROM Win32_OperatingSystem");
-            var coleco = sComputerInfo.Get();
+            ManagementObjectCollection coleco;
+            try
+            {
+                coleco = sComputerInfo.Get();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI: the system as the runtime reports it.
+                return $"{Environment.OSVersion.VersionString}{Environment.NewLine}64-bit: {Environment.Is64BitOperatingSystem}";
+            }
 
             foreach (var mo in coleco)
             {

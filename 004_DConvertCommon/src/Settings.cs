@@ -313,15 +313,16 @@ namespace D.Convert.Common
         [Flags]
         public enum LicenseAccess
         {
-            Nothing = 0,
-            L2EConversion = 1,
-            E2LConversion = 2
+            None = 0,
+            LtoE = 1,
+            EtoL = 2,
+            LicenseInfo = 4
         }
 
         public enum OperationType
         {
-            Nothing,
-            New,
+            Konverzia,
+            Add,
             Edit
         }
 
@@ -336,19 +337,19 @@ namespace D.Convert.Common
         /// </summary>
         public enum CertSearchLocation
         {
-            CurrentUser = 1,
-            Computer = 2,
-            DiskPath = 4
+            WindowsUserProfile = 1,
+            Card = 2,
+            File = 4
         }
 
         public enum AuthorizationType
         {
             [Description("Bez autorizácie")]
-            NoAuthorization = 0,
+            Anonymous = 0,
             [Description("Certifikát")]
             Certificate = 1,
             [Description("Meno / Heslo")]
-            Login = 2
+            LoginPassword = 2
         }
         #endregion
         #region Enums (DefaultValues)
@@ -360,7 +361,7 @@ namespace D.Convert.Common
             [Description("Neplatná")]
             Neplatna = 2,
             [Description("Nie je možné zistiť")]
-            Nezistena = 3,
+            NieJeMozneZistit = 3,
         }
 
         public enum StavCasovejPeciatky
@@ -370,7 +371,7 @@ namespace D.Convert.Common
             [Description("Neplatná")]
             Neplatna = 2,
             [Description("Nie je možné zistiť")]
-            Nezistena = 3,
+            NieJeMozneZistit = 3,
         }
         #endregion
     }

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using D.Convert.Data.KonfiguraciaV31;
-using D.Convert.Data.Pouzivatel;
+using static D.Convert.Data.Pouzivatel;
 
 namespace D.Convert.Common
 {
@@ -69,7 +69,7 @@ namespace D.Convert.Common
                                 // Existing filters are never replaced.
                                 if (File.Exists(path) && (ConfigReader.CertFilters == null || ConfigReader.CertFilters.Count == 0))
                                 {
-                                    ConfigReader.CertFilters = new CertificateFilters(path);
+                                    ConfigReader.CertFilters = new CertificateFilters(File.ReadAllText(path));
                                 }
 
                                 // "-" opens the picker with no filter preselected even if a filter

@@ -7,7 +7,7 @@ using System.Xml;
 using D.Convert.Common.EzzkSvcRef;
 using D.Convert.Common.IamSvcRef;
 using D.Convert.Data.KonfiguraciaV31;
-using D.Convert.Data.Pouzivatel;
+using static D.Convert.Data.Pouzivatel;
 
 namespace D.Convert.Common
 {
