@@ -326,7 +326,7 @@ namespace TalnoZa
 
                 log.Debug("Call WS - OK");
             }
-            catch (FaultException<webservice.zep.verifysigsvc.ica.cz.faultBean> fe)
+            catch (FaultException<VerifySigSvcWebServiceException> fe)
             {
                 client.Abort();
 

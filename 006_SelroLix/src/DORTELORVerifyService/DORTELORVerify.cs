@@ -2,6 +2,7 @@ namespace SelroLix.DORTELORVerifyService {
     using System.Xml.Serialization;
     using System.ServiceModel;
     using System.CodeDom.Compiler;
+    using SelroLix.ZensaNiaService;
     
     
     [GeneratedCode("System.ServiceModel", "4.0.0.0")]

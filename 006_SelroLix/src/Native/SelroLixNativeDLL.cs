@@ -55,7 +55,7 @@ namespace SelroLix.Native
             int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_InitializeLibrary(SelroLixPInvoke.IVC_Flags.IVC_NO_FLAGS, schemasPath, caCertPath, compatibilityMode) : SelroLixPInvoke_32.IVC_InitializeLibrary(SelroLixPInvoke.IVC_Flags.IVC_NO_FLAGS, schemasPath, caCertPath, compatibilityMode);
             if (res != 0)
             {
-                ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                 log.Error("IVC_InitializeLibrary() failed.", exception);
 
@@ -198,7 +198,7 @@ namespace SelroLix.Native
             int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_GetCompatibilityMode(ref bcMode) : SelroLixPInvoke_32.IVC_GetCompatibilityMode(ref bcMode);            
             if (res != 0)
             {
-                ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                 log.Error("IVC_GetCompatibilityMode() failed.", exception);
 
@@ -221,7 +221,7 @@ namespace SelroLix.Native
 
             if (res != 0)
             {
-                ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                 log.Error("IVC_GetCompatibilityMode() failed.", exception);
 
@@ -301,7 +301,7 @@ namespace SelroLix.Native
                 int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessPades(pad, pd) : SelroLixPInvoke_32.IVC_ProcessPades(pad, pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessPades() failed.", exception);
 
@@ -323,7 +323,7 @@ namespace SelroLix.Native
 
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                    log.Error("IVC_FreeProcessedData() failed.", exception);
 
@@ -385,7 +385,7 @@ namespace SelroLix.Native
 
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessCades() failed.", exception);
 
@@ -402,7 +402,7 @@ namespace SelroLix.Native
 
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_FreeProcessedData() failed.", exception);
 
@@ -460,7 +460,7 @@ namespace SelroLix.Native
                 int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessCades(pad, pd) : SelroLixPInvoke_32.IVC_ProcessCades(pad, pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessCades() failed.", exception);
 
@@ -476,7 +476,7 @@ namespace SelroLix.Native
                 res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_FreeProcessedData(pd) : SelroLixPInvoke_32.IVC_FreeProcessedData(pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_FreeProcessedData() failed.", exception);
 
@@ -528,7 +528,7 @@ namespace SelroLix.Native
                 int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessSMIME(pad, pd) : SelroLixPInvoke_32.IVC_ProcessSMIME(pad, pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessSMIME() failed.", exception);
 
@@ -545,7 +545,7 @@ namespace SelroLix.Native
                 res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_FreeProcessedData(pd) : SelroLixPInvoke_32.IVC_FreeProcessedData(pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_FreeProcessedData() failed.", exception);
 
@@ -596,7 +596,7 @@ namespace SelroLix.Native
                 int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessXades(pad, pd) : SelroLixPInvoke_32.IVC_ProcessXades(pad, pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessXades() failed.", exception);
 
@@ -610,7 +610,7 @@ namespace SelroLix.Native
                 res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_FreeProcessedData(pd) : SelroLixPInvoke_32.IVC_FreeProcessedData(pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_FreeProcessedData() failed.", exception);
 
@@ -659,7 +659,7 @@ namespace SelroLix.Native
                 int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessAsic(pad, pd) : SelroLixPInvoke_32.IVC_ProcessAsic(pad, pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessAsic() failed.", exception);
 
@@ -674,7 +674,7 @@ namespace SelroLix.Native
                 res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_FreeProcessedData(pd) : SelroLixPInvoke_32.IVC_FreeProcessedData(pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_FreeProcessedData() failed.", exception);
 
@@ -725,7 +725,7 @@ namespace SelroLix.Native
                 int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessAsicGetDocuments(pad, pd) : SelroLixPInvoke_32.IVC_ProcessAsicGetDocuments(pad, pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessAsic() failed.", exception);
 
@@ -782,7 +782,7 @@ namespace SelroLix.Native
                 res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_FreeProcessedDataWithDocuments(pd) : SelroLixPInvoke_32.IVC_FreeProcessedDataWithDocuments(pd);
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_FreeProcessedData() failed.", exception);
 
@@ -843,7 +843,7 @@ namespace SelroLix.Native
                 int res = (Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessVerificationResult(protocol, extSig, ref overallResult, ref resultDateTime, ref resultInfoMessage, ref detailedInfo) : SelroLixPInvoke_32.IVC_ProcessVerificationResult(protocol, extSig, ref overallResult, ref resultDateTime, ref resultInfoMessage, ref detailedInfo));
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessVerificationResult() failed.", exception);
 
@@ -856,7 +856,7 @@ namespace SelroLix.Native
                 DateTime? dateTimeResult = null;
                 // The date is read only for this status. It is parsed as an XML Schema dateTime
                 // and normalised to UTC. A null or empty string leaves the date null.
-                if (overallResult == (int)ProcessedVerificationReport.VerificationStatus.SigningCertificateNotVerified)
+                if (overallResult == (int)ProcessedVerificationReport.VerificationStatus.INCOMPLETE_VALIDATION)
                 {
                     var dateTimeString = GetNativeWStringAndFree(resultDateTime);
                     if (!string.IsNullOrEmpty(dateTimeString))
@@ -931,7 +931,7 @@ namespace SelroLix.Native
                 int res = (Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessVerificationResultTL(protocol, extSig, ref overallResult, ref detailedInfo, ref resultInfoMessage) : SelroLixPInvoke_32.IVC_ProcessVerificationResultTL(protocol, extSig, ref overallResult, ref detailedInfo, ref resultInfoMessage));
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessVerificationResultTL() failed.", exception);
 
@@ -1011,7 +1011,7 @@ namespace SelroLix.Native
                 int res = (Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_ProcessVerificationResultTL(protocol, extSig, ref overallResult, ref detailedInfo, ref resultInfoMessage) : SelroLixPInvoke_32.IVC_ProcessVerificationResultTL(protocol, extSig, ref overallResult, ref detailedInfo, ref resultInfoMessage));
                 if (res != 0)
                 {
-                    ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                    DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                     log.Error("IVC_ProcessVerificationResultTL() failed.", exception);
 
@@ -1066,7 +1066,7 @@ namespace SelroLix.Native
             int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_FreeStr(nativeString) : SelroLixPInvoke_32.IVC_FreeStr(nativeString);
             if (res != 0)
             {
-                ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                 log.Error("GetNativeStringAndFree() - IVC_FreeStr() failed.", exception);
 
@@ -1099,7 +1099,7 @@ namespace SelroLix.Native
             int res = Environment.Is64BitProcess ? SelroLixPInvoke_64.IVC_FreeStrW(nativeWString) : SelroLixPInvoke_32.IVC_FreeStrW(nativeWString);
             if (res != 0)
             {
-                ICAVerifyException exception = ICAVerifyException.FromSelroLixErrorCode(res);
+                DORTELORVerifyException exception = DORTELORVerifyException.FromSelroLixErrorCode(res);
 
                 log.Error("GetNativeWStringAndFree() - IVC_FreeStrW() failed.", exception);
 

@@ -98,7 +98,7 @@ namespace SelroLix.Utilities
         /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
         public static ConfigFile Load(string filename)
         {
-            // All validation failures are raised as ZensaNiaException with code 105; XML parsing
+            // All validation failures are raised as DORTELORVerifyException with code 105; XML parsing
             // errors from XElement.Load are not wrapped.
             ConfigFile retvalue = new ConfigFile();
 
@@ -116,7 +116,7 @@ namespace SelroLix.Utilities
             XElement service = config.Element("Service");
             if (service == null)
             {
-                throw ZensaNiaException.FromNet("Konfigurační soubor neobsahuje element Service.", 105, null);
+                throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Service.", 105, null);
             }
 
             retvalue.URL = (string)service.Element("URL");
@@ -125,7 +125,7 @@ namespace SelroLix.Utilities
 
             if (string.IsNullOrEmpty(retvalue.URL))
             {
-                throw ZensaNiaException.FromNet("Element Service/URL nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                throw DORTELORVerifyException.FromNet("Element Service/URL nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
             }
 
             // Parse Proxy Section
@@ -137,7 +137,7 @@ namespace SelroLix.Utilities
 
                 if (string.IsNullOrEmpty(retvalue.ProxyHost))
                 {
-                    throw ZensaNiaException.FromNet("Element Proxy/Host nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Element Proxy/Host nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
                 }
 
                 string credentialsUsername = (string)proxy.Element("Credentials_Username");
@@ -156,30 +156,30 @@ namespace SelroLix.Utilities
             XElement auth = config.Element("Authentication");
             if (auth == null)
             {
-                throw ZensaNiaException.FromNet("Konfigurační soubor neobsahuje element Authentication.", 105, null);
+                throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication.", 105, null);
             }
 
             // Enum.TryParse is case-sensitive and also accepts numeric strings, so "1" parses as
             // the enum value with that number.
             if (!Enum.TryParse<AuthenticationMethod>((string)auth.Element("AuthenticationMethod"), out retvalue._authenticationMethod))
             {
-                throw ZensaNiaException.FromNet("Element Authentication/AuthenticationMethod nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                throw DORTELORVerifyException.FromNet("Element Authentication/AuthenticationMethod nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
             }
 
             // Parse CertificateAuthentication Subsection
-            if (retvalue.AuthenticationMethod == AuthenticationMethod.CertificateAuthentication)
+            if (retvalue.AuthenticationMethod == AuthenticationMethod.Certificate)
             {
                 XElement certAuth = auth.Element("CertificateAuthentication");
                 if (certAuth == null)
                 {
-                    throw ZensaNiaException.FromNet("Konfigurační soubor neobsahuje element Authentication/CertificateAuthentication.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication/CertificateAuthentication.", 105, null);
                 }
 
                 retvalue.CertificateFile = (string)certAuth.Element("Certificate");
 
                 if (string.IsNullOrEmpty(retvalue.CertificateFile))
                 {
-                    throw ZensaNiaException.FromNet("Element Authentication/CertificateAuthentication/Certificate nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Element Authentication/CertificateAuthentication/Certificate nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
                 }
 
                 // Password is optional for certificate authentication, unlike for basic
@@ -193,19 +193,19 @@ namespace SelroLix.Utilities
                 XElement basicAuth = auth.Element("BasicAuthentication");
                 if (basicAuth == null)
                 {
-                    throw ZensaNiaException.FromNet("Konfigurační soubor neobsahuje element Authentication/BasicAuthentication.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication/BasicAuthentication.", 105, null);
                 }
 
                 retvalue.UserName = (string)basicAuth.Element("UserName");
                 if (string.IsNullOrEmpty(retvalue.UserName))
                 {
-                    throw ZensaNiaException.FromNet("Element Authentication/BasicAuthentication/UserName nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Element Authentication/BasicAuthentication/UserName nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
                 }
 
                 retvalue.Password = (string)basicAuth.Element("Password");
                 if (string.IsNullOrEmpty(retvalue.Password))
                 {
-                    throw ZensaNiaException.FromNet("Element Authentication/BasicAuthentication/Password nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Element Authentication/BasicAuthentication/Password nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
                 }
             }
             // Parse RenewClient Section
@@ -236,7 +236,7 @@ namespace SelroLix.Utilities
                 }
                 catch
                 {
-                    throw ZensaNiaException.FromNet("Incomplete ValroRia setting", 105, null);
+                    throw DORTELORVerifyException.FromNet("Incomplete ValroRia setting", 105, null);
                 }
             }
             else

@@ -181,7 +181,7 @@ namespace SelroLix.Utilities
                 {
                     log.Error("xades-zep is not supported");
 
-                    throw ZensaNiaException.FromNet(
+                    throw DORTELORVerifyException.FromNet(
                         "Předaný typ dokumentu není knihovnou podporován.", 
                         103, 
                         null);
