@@ -164,7 +164,9 @@ int IVZC_CreateXadesZEPSignedDataSummaryWithDocsXml(const XadesData *xades, char
         p++;
     if (!p)
         return IVZC_INVALID_PARAMETER;
-    size_t nameLength = strcspn(p + 1, " \t\r\n/>");
+    size_t nameLength = 0;
+    while (p + 1 + nameLength < end && !strchr(" \t\r\n/>", p[1 + nameLength]))
+        nameLength++;
     char *root = strndup(p + 1, nameLength), *colon = strchr(root, ':');
     if (strcmp(colon ? colon + 1 : root, "DataEnvelope") != 0) {
         free(root);
