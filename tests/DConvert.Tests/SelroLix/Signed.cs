@@ -9,7 +9,7 @@ using System.Security.Cryptography.X509Certificates;
 using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Xml;
-using DConvert.Services;
+using System.Diagnostics;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
@@ -24,20 +24,27 @@ using Xunit;
 namespace DConvert.Tests.Verification
 {
     /// <summary>
-    /// The stand-in services on a free port, their protocol signer trusted by this user while the
-    /// tests run.
+    /// The stand-in services program, started on a free port as its own process (as the README starts it), its
+    /// protocol signer trusted by this user while the tests run.
     /// </summary>
     public sealed class ServicesFixture : IDisposable
     {
-        public readonly int Port;
+        public readonly int Port = TestEnv.FreePort();
+        static X509Certificate2 signer;
+        readonly Process process;
 
         public ServicesFixture()
         {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            Port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            StandInServices.Start(Port);
+            var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DConvert.Services.exe");
+            var mono = Type.GetType("Mono.Runtime") != null;
+            process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + Port)
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+            });
+            string line;
+            while ((line = process.StandardOutput.ReadLine()) != null && !line.StartsWith("protocols are signed")) { }
+            signer = new X509Certificate2(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "verify-protocol-signer.crt"));
             Trust(true);
         }
 
@@ -47,15 +54,15 @@ namespace DConvert.Tests.Verification
         {
             var store = new X509Store(StoreName.Root, StoreLocation.CurrentUser);
             store.Open(OpenFlags.ReadWrite);
-            var certificate = new X509Certificate2(StandInServices.Signer.Certificate.RawData);
-            if (trust) store.Add(certificate); else store.Remove(certificate);
+            if (trust) store.Add(signer); else store.Remove(signer);
             store.Close();
         }
 
         public void Dispose()
         {
             Trust(false);
-            StandInServices.Stop();
+            process.Kill();
+            process.WaitForExit();
         }
     }
 
