@@ -3,6 +3,7 @@ using System;
 using System.ComponentModel;
 using System.Deployment.Application;
 using System.IO;
+using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 
 namespace D.Convert.Common
@@ -52,9 +53,7 @@ namespace D.Convert.Common
         {
             get
             {
-                return ApplicationDeployment.IsNetworkDeployed ?
-                    ApplicationDeployment.CurrentDeployment.DataDirectory :
-                    PathToAppData;
+                return DeploymentDataDirectory ?? PathToAppData;
             }
         }
 
@@ -66,13 +65,38 @@ namespace D.Convert.Common
         {
             get
             {
-                return (ApplicationDeployment.IsNetworkDeployed) ?
+                return (DeploymentDataDirectory != null) ?
                     Path.Combine(PathToUserData, "Lic") :
                     Path.Combine(
                         Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
                         "Lorbenia",
                         "D.Convert");
             }
+        }
+
+        /// <summary>
+        /// The ClickOnce data directory when the program was deployed that way, else null. Mono has no
+        /// ClickOnce: there the deployment type does not load, and the program is not network deployed.
+        /// </summary>
+        private static string DeploymentDataDirectory
+        {
+            get
+            {
+                try
+                {
+                    return NetworkDeploymentDataDirectory();
+                }
+                catch (TypeLoadException)
+                {
+                    return null;
+                }
+            }
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static string NetworkDeploymentDataDirectory()
+        {
+            return ApplicationDeployment.IsNetworkDeployed ? ApplicationDeployment.CurrentDeployment.DataDirectory : null;
         }
 
         public static string PathToInputDir { get; set; }
