@@ -274,7 +274,7 @@ namespace D.Convert
             {
                 ErrorForm.Show("Pre vykonanie zaručenej konverzie musíte disponovať klientskymi aplikáciami D.Suite/eIDAS" +
                                $" pre vyhotovenie kvalifikovaného elektronického podpisu." +
-                               $" Po nainštalovaní aplikácií môžete pokračovať v procese konverzie.", showExceptionMessage: false);
+                               $" Po nainštalovaní aplikácií môžete pokračovať v procese konverzie.", showInfo: false);
                 return default;
             }
 
@@ -417,7 +417,7 @@ namespace D.Convert
             }
             catch (Exception exc)
             {
-                ErrorForm.Show("Pri kontrole predvoleného podpisového certifikátu sa našla chyba.", exc.Message, showExceptionMessage: false);
+                ErrorForm.Show("Pri kontrole predvoleného podpisového certifikátu sa našla chyba.", exc.Message, showInfo: false);
                 return false;
             }
             // predvolený certifikát časových pečiatok
@@ -431,7 +431,7 @@ namespace D.Convert
                 }
                 catch (Exception exc)
                 {
-                    ErrorForm.Show("Pri kontrole predvoleného certifikátu pre časové pečiatky sa našla chyba.", exc.Message, showExceptionMessage: false);
+                    ErrorForm.Show("Pri kontrole predvoleného certifikátu pre časové pečiatky sa našla chyba.", exc.Message, showInfo: false);
                     return false;
                 }
             }
@@ -446,7 +446,7 @@ namespace D.Convert
                 }
                 catch (Exception exc)
                 {
-                    ErrorForm.Show("Pri kontrole predvoleného certifikátu pre službu overenia sa našla chyba.", exc.Message, showExceptionMessage: false);
+                    ErrorForm.Show("Pri kontrole predvoleného certifikátu pre službu overenia sa našla chyba.", exc.Message, showInfo: false);
                     return false;
                 }
             }

@@ -10,6 +10,7 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xml;
 using D.Convert.Common;
+using D.Convert.Data;
 using D.Convert.L2EConversion;
 
 namespace D.Convert

@@ -223,13 +223,12 @@ namespace D.Convert {
                     }
                     if (chkImportujTypyFormularov.Checked) {
                         foreach (Ciselniky.TypFormularaRow typFormRow in newCiselniky.TypFormulara.Rows) {
-                            // A form type is skipped if its name or its Value already exists. The
+                            // A form type is skipped if its name already exists. The
                             // single quote is doubled because DataTable.Select uses its own
                             // expression syntax, where a bare quote would end the string literal.
                             // A skipped form type also skips its security features and paper
                             // formats.
-                            if (ciselniky.TypFormulara.Select($"Nazov = '{typFormRow.Nazov?.Replace("'", "''")}'").Length > 0
-                                || ciselniky.TypFormulara.Cast<Ciselniky.TypFormularaRow>().Any(r => r.Value == typFormRow.Value)) {
+                            if (ciselniky.TypFormulara.Select($"Nazov = '{typFormRow.Nazov?.Replace("'", "''")}'").Length > 0) {
                                 continue;
                             }
 
@@ -251,13 +250,8 @@ namespace D.Convert {
                             newTypForm.SetFormatPapieraNull();
                             newTypForm.SetInyFormatNull();
                             // Child rows are selected by the imported form's Id and attached to
-                            // the new form's Id. A child is skipped if any existing security
-                            // feature, under any form, already has the same Value.
+                            // the new form's Id. The form type is new, so none of them is there yet.
                             foreach (var bezpecnostnePrvkyRow in newCiselniky.BezpecnostnePrvky.Cast<Ciselniky.BezpecnostnePrvkyRow>().Where(bpr => bpr.TypFormulara == typFormRow.Id)) {
-                                if (ciselniky.BezpecnostnePrvky.Cast<Ciselniky.BezpecnostnePrvkyRow>().Any(r => r.Value == bezpecnostnePrvkyRow.Value)) {
-                                    continue;
-                                }
-
                                 // Each nullable column is copied through the Is...Null and
                                 // Set...Null pair, because reading a typed property whose value is
                                 // DBNull throws StrongTypingException.
@@ -311,13 +305,8 @@ namespace D.Convert {
                                 newBezpecnostnePrvkyRow.TypFormulara = newTypForm.Id;
                                 ciselniky.BezpecnostnePrvky.AddBezpecnostnePrvkyRow(newBezpecnostnePrvkyRow);
                             }
-                            // Paper format rows follow the same rule: a row is skipped if its
-                            // Value already exists anywhere in FormatyPapiera.
+                            // Paper format rows are copied the same way.
                             foreach (var formatyPapieraRow in newCiselniky.FormatyPapiera.Cast<Ciselniky.FormatyPapieraRow>().Where(fpr => fpr.TypFormulara == typFormRow.Id)) {
-                                if (ciselniky.FormatyPapiera.Cast<Ciselniky.FormatyPapieraRow>().Any(r => r.Value == formatyPapieraRow.Value)) {
-                                    continue;
-                                }
-
                                 var newFormatyPapieraRow = ciselniky.FormatyPapiera.NewFormatyPapieraRow();
                                 if (formatyPapieraRow.IsFormatPapieraNull()) {
                                     newFormatyPapieraRow.SetFormatPapieraNull();

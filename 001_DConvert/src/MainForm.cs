@@ -472,14 +472,21 @@ namespace D.Convert
             else
             {
                 updateDetails.Add("File '" + xmlFileName + "' found.");
+                // Rows 1 and 5 are brought back to the addresses of the template beside the
+                // program. Without the template, or without such a row in it, they stay as they are.
+                var template = new Konfiguracia();
+                if (File.Exists(Path.Combine(Common.Settings.PathToExeFolder, "Konfiguracia.xml")))
+                    template.ReadXml(Path.Combine(Common.Settings.PathToExeFolder, "Konfiguracia.xml"));
+                string tsaUrl1 = template.TimestampAuthority.FirstOrDefault(a => a.Id == 1)?.TimestampUrl;
+                string tsaUrl5 = template.TimestampAuthority.FirstOrDefault(a => a.Id == 5)?.TimestampUrl;
                 // && binds tighter than ||, so this reads as (Id 1 with a differing URL) or (Id 5
                 // with a differing URL), and no other row can trigger the rewrite. This check runs
                 // only when Konfiguracia.xml already existed, so a file just copied from the
                 // template is used as shipped.
                 if (Common.Settings.Konfiguracia.TimestampAuthority.ToList().Any(a =>
-                        a.Id == 1 && !a.TimestampUrl.Equals(
-                            "https://tsazl.ica.cz/cgi-bin/razitko2.cgi") ||
-                        a.Id == 5 && !a.TimestampUrl.Equals("https://tsabasezl.ica.cz/cgi-bin/razitko_base2.cgi")))
+                        a.Id == 1 && tsaUrl1 != null && !a.TimestampUrl.Equals(
+                            tsaUrl1) ||
+                        a.Id == 5 && tsaUrl5 != null && !a.TimestampUrl.Equals(tsaUrl5)))
                 {
                     
                     Konfiguracia konfiguracia = Common.Settings.Konfiguracia;
@@ -488,13 +495,13 @@ namespace D.Convert
                     // repeated here, so a row that already matches is not assigned again.
                     foreach (Konfiguracia.TimestampAuthorityRow timestampAuthorityRow in konfiguracia.TimestampAuthority)
                     {
-                        if (timestampAuthorityRow.Id == 1 && !timestampAuthorityRow.TimestampUrl.Equals("https://tsazl.ica.cz/cgi-bin/razitko2.cgi"))
+                        if (timestampAuthorityRow.Id == 1 && tsaUrl1 != null && !timestampAuthorityRow.TimestampUrl.Equals(tsaUrl1))
                         {
-                            timestampAuthorityRow.TimestampUrl = "https://tsazl.ica.cz/cgi-bin/razitko2.cgi";
+                            timestampAuthorityRow.TimestampUrl = tsaUrl1;
                         }
-                        if (timestampAuthorityRow.Id == 5 && !timestampAuthorityRow.TimestampUrl.Equals("https://tsabasezl.ica.cz/cgi-bin/razitko_base2.cgi"))
+                        if (timestampAuthorityRow.Id == 5 && tsaUrl5 != null && !timestampAuthorityRow.TimestampUrl.Equals(tsaUrl5))
                         {
-                            timestampAuthorityRow.TimestampUrl = "https://tsabasezl.ica.cz/cgi-bin/razitko_base2.cgi";
+                            timestampAuthorityRow.TimestampUrl = tsaUrl5;
                         }
                     }
                     // The edits are committed with AcceptChanges before the dataset is handed back
