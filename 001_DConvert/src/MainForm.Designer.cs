@@ -611,6 +611,7 @@ namespace D.Convert
             this.tableAbout.RowStyles.Add(new RowStyle());
             this.tableAbout.RowStyles.Add(new RowStyle());
             this.tableAbout.RowStyles.Add(new RowStyle());
+            this.tableAbout.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableAbout.Controls.Add(this.lblAbout, 0, 0);
             this.tableAbout.SetColumnSpan(this.lblAbout, 2);
             this.tableAbout.Controls.Add(this.lblAboutNazov, 0, 1);
@@ -628,7 +629,7 @@ namespace D.Convert
             this.tableAbout.Name = "tableAbout";
             this.tableAbout.Dock = DockStyle.Fill;
             this.tableAbout.ColumnCount = 2;
-            this.tableAbout.RowCount = 8;
+            this.tableAbout.RowCount = 9;
             // 
             // lblAboutNazov
             // 
@@ -723,13 +724,14 @@ namespace D.Convert
             this.tableNastavenia.RowStyles.Add(new RowStyle());
             this.tableNastavenia.RowStyles.Add(new RowStyle());
             this.tableNastavenia.RowStyles.Add(new RowStyle());
+            this.tableNastavenia.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableNastavenia.Controls.Add(this.groupOstatne, 0, 0);
             this.tableNastavenia.Controls.Add(this.groupCasovaPeciatkaProxy, 0, 1);
             this.tableNastavenia.Controls.Add(this.groupCertFilter, 0, 2);
             this.tableNastavenia.Name = "tableNastavenia";
             this.tableNastavenia.Dock = DockStyle.Fill;
             this.tableNastavenia.ColumnCount = 1;
-            this.tableNastavenia.RowCount = 4;
+            this.tableNastavenia.RowCount = 5;
             this.tableNastavenia.AutoScroll = true;
             // 
             // groupOstatne
@@ -751,6 +753,7 @@ namespace D.Convert
             this.tableLayoutPanel4.RowStyles.Add(new RowStyle());
             this.tableLayoutPanel4.RowStyles.Add(new RowStyle());
             this.tableLayoutPanel4.RowStyles.Add(new RowStyle());
+            this.tableLayoutPanel4.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel4.Controls.Add(this.lblPouzityProstriedok, 0, 0);
             this.tableLayoutPanel4.Controls.Add(this.tbPouzityProstriedok, 1, 0);
             this.tableLayoutPanel4.SetColumnSpan(this.tbPouzityProstriedok, 2);
@@ -769,7 +772,7 @@ namespace D.Convert
             this.tableLayoutPanel4.Name = "tableLayoutPanel4";
             this.tableLayoutPanel4.Dock = DockStyle.Fill;
             this.tableLayoutPanel4.ColumnCount = 3;
-            this.tableLayoutPanel4.RowCount = 6;
+            this.tableLayoutPanel4.RowCount = 7;
             this.tableLayoutPanel4.AutoSize = true;
             // 
             // lblPouzityProstriedok
@@ -946,13 +949,14 @@ namespace D.Convert
             this.tablePodpisovanie.RowStyles.Add(new RowStyle());
             this.tablePodpisovanie.RowStyles.Add(new RowStyle());
             this.tablePodpisovanie.RowStyles.Add(new RowStyle());
+            this.tablePodpisovanie.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tablePodpisovanie.Controls.Add(this.groupFormatPodpisu, 0, 0);
             this.tablePodpisovanie.Controls.Add(this.groupPodpisovaniePdfPlugin, 0, 1);
             this.tablePodpisovanie.Controls.Add(this.groupPodpisovanieXmlPlugin, 0, 2);
             this.tablePodpisovanie.Name = "tablePodpisovanie";
             this.tablePodpisovanie.Dock = DockStyle.Fill;
             this.tablePodpisovanie.ColumnCount = 1;
-            this.tablePodpisovanie.RowCount = 4;
+            this.tablePodpisovanie.RowCount = 5;
             // 
             // groupPodpisovaniePdfPlugin
             // 
@@ -970,6 +974,7 @@ namespace D.Convert
             this.tablePodpisovaniePdfPlugin.RowStyles.Add(new RowStyle());
             this.tablePodpisovaniePdfPlugin.RowStyles.Add(new RowStyle());
             this.tablePodpisovaniePdfPlugin.RowStyles.Add(new RowStyle());
+            this.tablePodpisovaniePdfPlugin.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tablePodpisovaniePdfPlugin.Controls.Add(this.lblPodpisovaniePdfObjectDescription, 0, 0);
             this.tablePodpisovaniePdfPlugin.Controls.Add(this.tbPodpisovaniePdfObjectDescription, 1, 0);
             this.tablePodpisovaniePdfPlugin.Controls.Add(this.lblPodpisovanieReqLevel, 0, 1);
@@ -981,7 +986,7 @@ namespace D.Convert
             this.tablePodpisovaniePdfPlugin.Name = "tablePodpisovaniePdfPlugin";
             this.tablePodpisovaniePdfPlugin.Dock = DockStyle.Fill;
             this.tablePodpisovaniePdfPlugin.ColumnCount = 2;
-            this.tablePodpisovaniePdfPlugin.RowCount = 4;
+            this.tablePodpisovaniePdfPlugin.RowCount = 5;
             this.tablePodpisovaniePdfPlugin.AutoSize = true;
             // 
             // lblPodpisovaniePdfObjectDescription
@@ -1061,6 +1066,7 @@ namespace D.Convert
             this.tablePodpisovanieXmlPlugin.RowStyles.Add(new RowStyle());
             this.tablePodpisovanieXmlPlugin.RowStyles.Add(new RowStyle());
             this.tablePodpisovanieXmlPlugin.RowStyles.Add(new RowStyle());
+            this.tablePodpisovanieXmlPlugin.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tablePodpisovanieXmlPlugin.Controls.Add(this.lblPodpisovanieXmlObjecDescription, 0, 0);
             this.tablePodpisovanieXmlPlugin.Controls.Add(this.tbPodpisovanieXmlObjecDescription, 1, 0);
             this.tablePodpisovanieXmlPlugin.Controls.Add(this.lblPodpisovanieXsltData, 0, 1);
@@ -1080,7 +1086,7 @@ namespace D.Convert
             this.tablePodpisovanieXmlPlugin.Name = "tablePodpisovanieXmlPlugin";
             this.tablePodpisovanieXmlPlugin.Dock = DockStyle.Fill;
             this.tablePodpisovanieXmlPlugin.ColumnCount = 4;
-            this.tablePodpisovanieXmlPlugin.RowCount = 6;
+            this.tablePodpisovanieXmlPlugin.RowCount = 7;
             this.tablePodpisovanieXmlPlugin.AutoSize = true;
             // 
             // lblPodpisovanieXmlObjecDescription
@@ -1273,6 +1279,7 @@ namespace D.Convert
             this.tableSearch.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tableSearch.RowStyles.Add(new RowStyle());
             this.tableSearch.RowStyles.Add(new RowStyle());
+            this.tableSearch.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableSearch.Controls.Add(this.lblSearchDateFrom, 0, 0);
             this.tableSearch.Controls.Add(this.dateFrom, 1, 0);
             this.tableSearch.Controls.Add(this.lblSearchDateTo, 2, 0);
@@ -1291,7 +1298,7 @@ namespace D.Convert
             this.tableSearch.Name = "tableSearch";
             this.tableSearch.Dock = DockStyle.Fill;
             this.tableSearch.ColumnCount = 8;
-            this.tableSearch.RowCount = 2;
+            this.tableSearch.RowCount = 3;
             this.tableSearch.AutoSize = true;
             // 
             // lblSearchDateFrom
@@ -1497,8 +1504,19 @@ namespace D.Convert
             this.tableTypFormulara.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tableTypFormulara.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tableTypFormulara.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
+            this.tableTypFormulara.RowStyles.Add(new RowStyle());
             this.tableTypFormulara.RowStyles.Add(new RowStyle(SizeType.Absolute, 170F));
             this.tableTypFormulara.RowStyles.Add(new RowStyle(SizeType.Absolute, 230F));
+            this.tableTypFormulara.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableTypFormulara.Controls.Add(this.lblNazov, 0, 0);
             this.tableTypFormulara.Controls.Add(this.cmbNazov, 1, 0);
             this.tableTypFormulara.Controls.Add(this.lblTypKonverzie, 0, 1);
@@ -1527,7 +1545,7 @@ namespace D.Convert
             this.tableTypFormulara.Name = "tableTypFormulara";
             this.tableTypFormulara.Dock = DockStyle.Fill;
             this.tableTypFormulara.ColumnCount = 3;
-            this.tableTypFormulara.RowCount = 12;
+            this.tableTypFormulara.RowCount = 13;
             this.tableTypFormulara.AutoScroll = true;
             // 
             // lblNazov
@@ -1683,6 +1701,7 @@ namespace D.Convert
             this.tableProxy.RowStyles.Add(new RowStyle());
             this.tableProxy.RowStyles.Add(new RowStyle());
             this.tableProxy.RowStyles.Add(new RowStyle());
+            this.tableProxy.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableProxy.Controls.Add(this.lblProxyUrl, 0, 0);
             this.tableProxy.Controls.Add(this.tbProxyUrl, 1, 0);
             this.tableProxy.Controls.Add(this.lblProxyPort, 0, 1);
@@ -1696,7 +1715,7 @@ namespace D.Convert
             this.tableProxy.Name = "tableProxy";
             this.tableProxy.Dock = DockStyle.Fill;
             this.tableProxy.ColumnCount = 2;
-            this.tableProxy.RowCount = 5;
+            this.tableProxy.RowCount = 6;
             this.tableProxy.AutoSize = true;
             // 
             // lblProxyUrl
@@ -1766,13 +1785,14 @@ namespace D.Convert
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel1.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tableLayoutPanel1.RowStyles.Add(new RowStyle());
+            this.tableLayoutPanel1.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableLayoutPanel1.Controls.Add(this.lblPodpisovanieFilter, 0, 0);
             this.tableLayoutPanel1.Controls.Add(this.tbPodpisovanieFilter, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.btnFilterView, 2, 0);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
             this.tableLayoutPanel1.Dock = DockStyle.Fill;
             this.tableLayoutPanel1.ColumnCount = 3;
-            this.tableLayoutPanel1.RowCount = 1;
+            this.tableLayoutPanel1.RowCount = 2;
             this.tableLayoutPanel1.AutoSize = true;
             // 
             // lblPodpisovanieFilter
@@ -1832,6 +1852,7 @@ namespace D.Convert
             this.tableWizardButtons.RowStyles.Add(new RowStyle());
             this.tableWizardButtons.RowStyles.Add(new RowStyle());
             this.tableWizardButtons.RowStyles.Add(new RowStyle());
+            this.tableWizardButtons.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tableWizardButtons.Controls.Add(this.lblCaption1, 0, 0);
             this.tableWizardButtons.SetColumnSpan(this.lblCaption1, 2);
             this.tableWizardButtons.Controls.Add(this.lblUserSelect, 0, 1);
@@ -1843,7 +1864,7 @@ namespace D.Convert
             this.tableWizardButtons.Name = "tableWizardButtons";
             this.tableWizardButtons.Dock = DockStyle.Fill;
             this.tableWizardButtons.ColumnCount = 2;
-            this.tableWizardButtons.RowCount = 6;
+            this.tableWizardButtons.RowCount = 7;
             // 
             // valueDataGridViewTextBoxColumn
             // 
@@ -1876,12 +1897,13 @@ namespace D.Convert
             this.tablePodpisovanieFormatPodpisu.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tablePodpisovanieFormatPodpisu.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
             this.tablePodpisovanieFormatPodpisu.RowStyles.Add(new RowStyle());
+            this.tablePodpisovanieFormatPodpisu.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tablePodpisovanieFormatPodpisu.Controls.Add(this.lblPodpisovanieFormatPodpisu, 0, 0);
             this.tablePodpisovanieFormatPodpisu.Controls.Add(this.cmbPodpisovanieFormatPodpisu, 1, 0);
             this.tablePodpisovanieFormatPodpisu.Name = "tablePodpisovanieFormatPodpisu";
             this.tablePodpisovanieFormatPodpisu.Dock = DockStyle.Fill;
             this.tablePodpisovanieFormatPodpisu.ColumnCount = 2;
-            this.tablePodpisovanieFormatPodpisu.RowCount = 1;
+            this.tablePodpisovanieFormatPodpisu.RowCount = 2;
             this.tablePodpisovanieFormatPodpisu.AutoSize = true;
             // 
             // lblPodpisovanieFormatPodpisu
@@ -1974,6 +1996,7 @@ namespace D.Convert
             this.tablePager.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tablePager.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
             this.tablePager.RowStyles.Add(new RowStyle());
+            this.tablePager.RowStyles.Add(new RowStyle(SizeType.Percent, 100F));
             this.tablePager.Controls.Add(this.btnFirstPage, 0, 0);
             this.tablePager.Controls.Add(this.btnPreviousPage, 1, 0);
             this.tablePager.Controls.Add(this.lblCurrentPage, 2, 0);
@@ -1989,7 +2012,7 @@ namespace D.Convert
             this.tablePager.Name = "tablePager";
             this.tablePager.Dock = DockStyle.Fill;
             this.tablePager.ColumnCount = 13;
-            this.tablePager.RowCount = 1;
+            this.tablePager.RowCount = 2;
             this.tablePager.AutoSize = true;
             // 
             // btnFirstPage
