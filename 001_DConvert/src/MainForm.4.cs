@@ -380,7 +380,11 @@ namespace D.Convert
                     // If the type being deleted is the default, the default setting is cleared so
                     // it does not point at a removed id.
                     if ((int)this.cmbNazov.SelectedValue == Common.Settings.DefaultTypFormulara)
+                    {
                         Common.Settings.DefaultTypFormulara = null;
+                        // The setter stores a new copy of the code lists; the deletion goes on in that one.
+                        this.ciselniky = Common.Settings.Ciselniky;
+                    }
                     // Iterating backwards keeps the indexes of rows not yet visited valid once
                     // AcceptChanges removes deleted rows. Child rows are removed before the type
                     // row.

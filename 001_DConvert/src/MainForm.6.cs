@@ -125,7 +125,8 @@ namespace D.Convert
 				this, "Želáte si skutočne odstrániť vybratého používateľa?",
 				"", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.Yes)
 			{
-				gridUsers.Rows.RemoveAt(gridUsers.SelectedRows[0].Index);
+				// The row is deleted in the data set the grid shows (Mono removes only the grid row on Rows.RemoveAt).
+				((DataRowView)gridUsers.SelectedRows[0].DataBoundItem).Delete();
 				pouzivatel.AcceptChanges();
 				DcCommon.Settings.Pouzivatel = pouzivatel;
 				InitializeUsersCombo();
@@ -562,7 +563,7 @@ namespace D.Convert
 			DcCommon.Settings.Konfiguracia = konfiguracia;
 			bsNastavenia.DataSource = bsDruhDokumentu.DataSource = bsFormatPodpisu.DataSource = bsPodpisovanie.DataSource =
 			bsZaznamOKonverzii.DataSource = bsPdfPluginReqLevel.DataSource = bsTimestampAuthority.DataSource = konfiguracia;
-			var userFileName = Path.Combine(sourceFile.Substring(0, sourceFile.LastIndexOf("\\", StringComparison.Ordinal)), "Pouzivatel.xml");
+			var userFileName = Path.Combine(Path.GetDirectoryName(sourceFile), "Pouzivatel.xml");
 			var newUserFileName = Path.Combine(DcCommon.Settings.PathToAppData, "Pouzivatel.xml");
 			if (File.Exists(userFileName))
 			{

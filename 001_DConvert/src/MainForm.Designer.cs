@@ -1868,18 +1868,21 @@ namespace D.Convert
             // 
             // valueDataGridViewTextBoxColumn
             // 
+            this.valueDataGridViewTextBoxColumn.Name = "valueDataGridViewTextBoxColumn";
             this.valueDataGridViewTextBoxColumn.DataPropertyName = "Value";
             this.valueDataGridViewTextBoxColumn.HeaderText = "Hodnota";
             this.valueDataGridViewTextBoxColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
             // 
             // idDataGridViewTextBoxColumn
             // 
+            this.idDataGridViewTextBoxColumn.Name = "idDataGridViewTextBoxColumn";
             this.idDataGridViewTextBoxColumn.DataPropertyName = "Id";
             this.idDataGridViewTextBoxColumn.HeaderText = "Id";
             this.idDataGridViewTextBoxColumn.Visible = false;
             // 
             // extCodeDataGridViewTextBoxColumn
             // 
+            this.extCodeDataGridViewTextBoxColumn.Name = "extCodeDataGridViewTextBoxColumn";
             this.extCodeDataGridViewTextBoxColumn.DataPropertyName = "ExtCode";
             this.extCodeDataGridViewTextBoxColumn.HeaderText = "Kód";
             this.extCodeDataGridViewTextBoxColumn.Width = 200;
@@ -2161,144 +2164,168 @@ namespace D.Convert
             // 
             // fyzickaOsobaMenoColumn
             // 
+            this.fyzickaOsobaMenoColumn.Name = "fyzickaOsobaMenoColumn";
             this.fyzickaOsobaMenoColumn.DataPropertyName = "FyzickaOsobaMeno";
             this.fyzickaOsobaMenoColumn.HeaderText = "Meno";
             this.fyzickaOsobaMenoColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             // 
             // idColumn
             // 
+            this.idColumn.Name = "idColumn";
             this.idColumn.DataPropertyName = "Id";
             this.idColumn.HeaderText = "Id";
             this.idColumn.Visible = false;
             // 
             // fyzickaOsobaPriezviskoColumn
             // 
+            this.fyzickaOsobaPriezviskoColumn.Name = "fyzickaOsobaPriezviskoColumn";
             this.fyzickaOsobaPriezviskoColumn.DataPropertyName = "FyzickaOsobaPriezvisko";
             this.fyzickaOsobaPriezviskoColumn.HeaderText = "Priezvisko";
             this.fyzickaOsobaPriezviskoColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             // 
             // fyzickaOsobaFunkciaColumn
             // 
+            this.fyzickaOsobaFunkciaColumn.Name = "fyzickaOsobaFunkciaColumn";
             this.fyzickaOsobaFunkciaColumn.DataPropertyName = "FyzickaOsobaFunkcia";
             this.fyzickaOsobaFunkciaColumn.HeaderText = "Funkcia";
             this.fyzickaOsobaFunkciaColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             // 
             // opravnenaOsobaNazovColumn
             // 
+            this.opravnenaOsobaNazovColumn.Name = "opravnenaOsobaNazovColumn";
             this.opravnenaOsobaNazovColumn.DataPropertyName = "OpravnenaOsobaNazov";
             this.opravnenaOsobaNazovColumn.HeaderText = "Oprávnená osoba";
             this.opravnenaOsobaNazovColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             // 
             // opravnenaOsobaIcoColumn
             // 
+            this.opravnenaOsobaIcoColumn.Name = "opravnenaOsobaIcoColumn";
             this.opravnenaOsobaIcoColumn.DataPropertyName = "OpravnenaOsobaIco";
             this.opravnenaOsobaIcoColumn.HeaderText = "IČO";
             this.opravnenaOsobaIcoColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             // 
             // signCertColumn
             // 
+            this.signCertColumn.Name = "signCertColumn";
             this.signCertColumn.DataPropertyName = "SignCert";
             this.signCertColumn.HeaderText = "Podpisový certifikát";
             this.signCertColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             // 
             // signCertNameColumn
             // 
+            this.signCertNameColumn.Name = "signCertNameColumn";
             this.signCertNameColumn.DataPropertyName = "SignCertName";
             this.signCertNameColumn.HeaderText = "SignCertName";
             this.signCertNameColumn.Visible = false;
             // 
             // signCertIssuerColumn
             // 
+            this.signCertIssuerColumn.Name = "signCertIssuerColumn";
             this.signCertIssuerColumn.DataPropertyName = "SignCertIssuer";
             this.signCertIssuerColumn.HeaderText = "SignCertIssuer";
             this.signCertIssuerColumn.Visible = false;
             // 
             // signCertSerialColumn
             // 
+            this.signCertSerialColumn.Name = "signCertSerialColumn";
             this.signCertSerialColumn.DataPropertyName = "SignCertSerial";
             this.signCertSerialColumn.HeaderText = "SignCertSerial";
             this.signCertSerialColumn.Visible = false;
             // 
             // signCertLocationColumn
             // 
+            this.signCertLocationColumn.Name = "signCertLocationColumn";
             this.signCertLocationColumn.DataPropertyName = "SignCertLocation";
             this.signCertLocationColumn.HeaderText = "SignCertLocation";
             this.signCertLocationColumn.Visible = false;
             // 
             // signaturePolicyIdColumn
             // 
+            this.signaturePolicyIdColumn.Name = "signaturePolicyIdColumn";
             this.signaturePolicyIdColumn.DataPropertyName = "SignaturePolicyId";
             this.signaturePolicyIdColumn.HeaderText = "SignaturePolicyId";
             this.signaturePolicyIdColumn.Visible = false;
             // 
             // digestAlgUriColumn
             // 
+            this.digestAlgUriColumn.Name = "digestAlgUriColumn";
             this.digestAlgUriColumn.DataPropertyName = "DigestAlgUri";
             this.digestAlgUriColumn.HeaderText = "DigestAlgUri";
             this.digestAlgUriColumn.Visible = false;
             // 
             // tsSslCertColumn
             // 
+            this.tsSslCertColumn.Name = "tsSslCertColumn";
             this.tsSslCertColumn.DataPropertyName = "TsSslCert";
             this.tsSslCertColumn.HeaderText = "Certifikát pre časové pečiatky";
             this.tsSslCertColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             // 
             // tsSslCertNameColumn
             // 
+            this.tsSslCertNameColumn.Name = "tsSslCertNameColumn";
             this.tsSslCertNameColumn.DataPropertyName = "TsSslCertName";
             this.tsSslCertNameColumn.HeaderText = "TsSslCertName";
             this.tsSslCertNameColumn.Visible = false;
             // 
             // tsSslCertIssuerColumn
             // 
+            this.tsSslCertIssuerColumn.Name = "tsSslCertIssuerColumn";
             this.tsSslCertIssuerColumn.DataPropertyName = "TsSslCertIssuer";
             this.tsSslCertIssuerColumn.HeaderText = "TsSslCertIssuer";
             this.tsSslCertIssuerColumn.Visible = false;
             // 
             // tsSslCertSerialColumn
             // 
+            this.tsSslCertSerialColumn.Name = "tsSslCertSerialColumn";
             this.tsSslCertSerialColumn.DataPropertyName = "TsSslCertSerial";
             this.tsSslCertSerialColumn.HeaderText = "TsSslCertSerial";
             this.tsSslCertSerialColumn.Visible = false;
             // 
             // tsSslCertLocationColumn
             // 
+            this.tsSslCertLocationColumn.Name = "tsSslCertLocationColumn";
             this.tsSslCertLocationColumn.DataPropertyName = "TsSslCertLocation";
             this.tsSslCertLocationColumn.HeaderText = "TsSslCertLocation";
             this.tsSslCertLocationColumn.Visible = false;
             // 
             // verifyCertColumn
             // 
+            this.verifyCertColumn.Name = "verifyCertColumn";
             this.verifyCertColumn.DataPropertyName = "VerifyCert";
             this.verifyCertColumn.HeaderText = "Certifikát pre overenie";
             this.verifyCertColumn.AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
             // 
             // verifyCertNameColumn
             // 
+            this.verifyCertNameColumn.Name = "verifyCertNameColumn";
             this.verifyCertNameColumn.DataPropertyName = "VerifyCertName";
             this.verifyCertNameColumn.HeaderText = "VerifyCertName";
             this.verifyCertNameColumn.Visible = false;
             // 
             // verifyCertIssuerColumn
             // 
+            this.verifyCertIssuerColumn.Name = "verifyCertIssuerColumn";
             this.verifyCertIssuerColumn.DataPropertyName = "VerifyCertIssuer";
             this.verifyCertIssuerColumn.HeaderText = "VerifyCertIssuer";
             this.verifyCertIssuerColumn.Visible = false;
             // 
             // verifyCertSerialColumn
             // 
+            this.verifyCertSerialColumn.Name = "verifyCertSerialColumn";
             this.verifyCertSerialColumn.DataPropertyName = "VerifyCertSerial";
             this.verifyCertSerialColumn.HeaderText = "VerifyCertSerial";
             this.verifyCertSerialColumn.Visible = false;
             // 
             // verifyCertLocationColumn
             // 
+            this.verifyCertLocationColumn.Name = "verifyCertLocationColumn";
             this.verifyCertLocationColumn.DataPropertyName = "VerifyCertLocation";
             this.verifyCertLocationColumn.HeaderText = "VerifyCertLocation";
             this.verifyCertLocationColumn.Visible = false;
             // 
             // colSubor
             // 
+            this.colSubor.Name = "colSubor";
             this.colSubor.DataPropertyName = "Subor";
             this.colSubor.HeaderText = "Súbor";
             this.colSubor.Text = "Zobraziť";
@@ -2306,103 +2333,123 @@ namespace D.Convert
             // 
             // colId
             // 
+            this.colId.Name = "colId";
             this.colId.DataPropertyName = "Id";
             this.colId.HeaderText = "Id";
             this.colId.Visible = false;
             // 
             // colEvidencneCislo
             // 
+            this.colEvidencneCislo.Name = "colEvidencneCislo";
             this.colEvidencneCislo.DataPropertyName = "EvidencneCislo";
             this.colEvidencneCislo.HeaderText = "Evidenčné číslo";
             // 
             // colDatumVykonaniaKonverzie
             // 
+            this.colDatumVykonaniaKonverzie.Name = "colDatumVykonaniaKonverzie";
             this.colDatumVykonaniaKonverzie.DataPropertyName = "DatumVykonaniaKonverzie";
             this.colDatumVykonaniaKonverzie.HeaderText = "Dátum konverzie";
             this.colDatumVykonaniaKonverzie.DefaultCellStyle = new DataGridViewCellStyle { Format = "d. M. yyyy H:mm" };
             // 
             // colTypKonverzie
             // 
+            this.colTypKonverzie.Name = "colTypKonverzie";
             this.colTypKonverzie.DataPropertyName = "TypKonverzie";
             this.colTypKonverzie.HeaderText = "Typ konverzie";
             // 
             // colFormatPovodnehoDokumentu
             // 
+            this.colFormatPovodnehoDokumentu.Name = "colFormatPovodnehoDokumentu";
             this.colFormatPovodnehoDokumentu.DataPropertyName = "FormatPovodnehoDokumentu";
             this.colFormatPovodnehoDokumentu.HeaderText = "Formát pôvodného dokumentu";
             // 
             // colFormatNovovzniknutehoDokumentu
             // 
+            this.colFormatNovovzniknutehoDokumentu.Name = "colFormatNovovzniknutehoDokumentu";
             this.colFormatNovovzniknutehoDokumentu.DataPropertyName = "FormatNovovzniknutehoDokumentu";
             this.colFormatNovovzniknutehoDokumentu.HeaderText = "Formát nového dokumentu";
             // 
             // colFormatPapiera
             // 
+            this.colFormatPapiera.Name = "colFormatPapiera";
             this.colFormatPapiera.DataPropertyName = "FormatPapiera";
             this.colFormatPapiera.HeaderText = "Formát papiera";
             // 
             // colInyFormat
             // 
+            this.colInyFormat.Name = "colInyFormat";
             this.colInyFormat.DataPropertyName = "InyFormat";
             this.colInyFormat.HeaderText = "Iný formát";
             // 
             // colDruhPovodnehoDokumentu
             // 
+            this.colDruhPovodnehoDokumentu.Name = "colDruhPovodnehoDokumentu";
             this.colDruhPovodnehoDokumentu.DataPropertyName = "DruhPovodnehoDokumentu";
             this.colDruhPovodnehoDokumentu.HeaderText = "Druh pôvodného dokumentu";
             // 
             // colNazovPovodnehoDokumentu
             // 
+            this.colNazovPovodnehoDokumentu.Name = "colNazovPovodnehoDokumentu";
             this.colNazovPovodnehoDokumentu.DataPropertyName = "NazovPovodnehoDokumentu";
             this.colNazovPovodnehoDokumentu.HeaderText = "Názov pôvodného dokumentu";
             // 
             // colPocetListov
             // 
+            this.colPocetListov.Name = "colPocetListov";
             this.colPocetListov.DataPropertyName = "PocetListov";
             this.colPocetListov.HeaderText = "Počet listov";
             // 
             // colPocetStran
             // 
+            this.colPocetStran.Name = "colPocetStran";
             this.colPocetStran.DataPropertyName = "PocetStran";
             this.colPocetStran.HeaderText = "Počet strán";
             // 
             // colFyzickaOsobaMeno
             // 
+            this.colFyzickaOsobaMeno.Name = "colFyzickaOsobaMeno";
             this.colFyzickaOsobaMeno.DataPropertyName = "FyzickaOsobaMeno";
             this.colFyzickaOsobaMeno.HeaderText = "Meno";
             // 
             // colFyzickaOsobaPriezvisko
             // 
+            this.colFyzickaOsobaPriezvisko.Name = "colFyzickaOsobaPriezvisko";
             this.colFyzickaOsobaPriezvisko.DataPropertyName = "FyzickaOsobaPriezvisko";
             this.colFyzickaOsobaPriezvisko.HeaderText = "Priezvisko";
             // 
             // colFyzickaOsobaFunkcia
             // 
+            this.colFyzickaOsobaFunkcia.Name = "colFyzickaOsobaFunkcia";
             this.colFyzickaOsobaFunkcia.DataPropertyName = "FyzickaOsobaFunkcia";
             this.colFyzickaOsobaFunkcia.HeaderText = "Funkcia";
             // 
             // colOpravnenaOsobaNazov
             // 
+            this.colOpravnenaOsobaNazov.Name = "colOpravnenaOsobaNazov";
             this.colOpravnenaOsobaNazov.DataPropertyName = "OpravnenaOsobaNazov";
             this.colOpravnenaOsobaNazov.HeaderText = "Oprávnená osoba";
             // 
             // colOpravnenaOsobaIcoPravnickejOsoby
             // 
+            this.colOpravnenaOsobaIcoPravnickejOsoby.Name = "colOpravnenaOsobaIcoPravnickejOsoby";
             this.colOpravnenaOsobaIcoPravnickejOsoby.DataPropertyName = "OpravnenaOsobaIcoPravnickejOsoby";
             this.colOpravnenaOsobaIcoPravnickejOsoby.HeaderText = "IČO";
             // 
             // colPouzityProstriedok
             // 
+            this.colPouzityProstriedok.Name = "colPouzityProstriedok";
             this.colPouzityProstriedok.DataPropertyName = "PouzityProstriedok";
             this.colPouzityProstriedok.HeaderText = "Použitý prostriedok";
             // 
             // colAutorizacneUdajePovodnehoDokumentu
             // 
+            this.colAutorizacneUdajePovodnehoDokumentu.Name = "colAutorizacneUdajePovodnehoDokumentu";
             this.colAutorizacneUdajePovodnehoDokumentu.DataPropertyName = "AutorizacneUdajePovodnehoDokumentu";
             this.colAutorizacneUdajePovodnehoDokumentu.HeaderText = "Autorizačné údaje pôvodného dokumentu";
             // 
             // colVysledokOvereniaPlatnostiAutorizacie
             // 
+            this.colVysledokOvereniaPlatnostiAutorizacie.Name = "colVysledokOvereniaPlatnostiAutorizacie";
             this.colVysledokOvereniaPlatnostiAutorizacie.DataPropertyName = "VysledokOvereniaPlatnostiAutorizacie";
             this.colVysledokOvereniaPlatnostiAutorizacie.HeaderText = "Výsledok overenia";
             this.colVysledokOvereniaPlatnostiAutorizacie.Text = "Zobraziť";
@@ -2410,21 +2457,25 @@ namespace D.Convert
             // 
             // colBezpecnostnePrvkyDokumentu
             // 
+            this.colBezpecnostnePrvkyDokumentu.Name = "colBezpecnostnePrvkyDokumentu";
             this.colBezpecnostnePrvkyDokumentu.DataPropertyName = "BezpecnostnePrvkyDokumentu";
             this.colBezpecnostnePrvkyDokumentu.HeaderText = "Bezpečnostné prvky";
             // 
             // colHashDokumentu
             // 
+            this.colHashDokumentu.Name = "colHashDokumentu";
             this.colHashDokumentu.DataPropertyName = "HashDokumentu";
             this.colHashDokumentu.HeaderText = "Hash dokumentu";
             // 
             // colFunkciaPreHash
             // 
+            this.colFunkciaPreHash.Name = "colFunkciaPreHash";
             this.colFunkciaPreHash.DataPropertyName = "FunkciaPreHash";
             this.colFunkciaPreHash.HeaderText = "Funkcia pre hash";
             // 
             // colPodpisal
             // 
+            this.colPodpisal.Name = "colPodpisal";
             this.colPodpisal.DataPropertyName = "Podpisal";
             this.colPodpisal.HeaderText = "Podpísal";
             // 

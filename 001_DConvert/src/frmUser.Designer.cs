@@ -707,7 +707,6 @@ namespace D.Convert
             this.bsTimestampAuthority.AllowNew = false;
             this.bsTimestampAuthority.DataMember = "TimestampAuthority";
             this.bsTimestampAuthority.DataSource = konfiguracia;
-            this.bsTimestampAuthority.Sort = "Nazov";
             // 
             // konfiguracia
             // 
@@ -1133,6 +1132,8 @@ namespace D.Convert
             this.tableTsCert.PerformLayout();
             ((ISupportInitialize)(this.bsTimestampAuthority)).EndInit();
             ((ISupportInitialize)(konfiguracia)).EndInit();
+            // Mono's BindingSource refuses a sort until it and its data set are initialized.
+            this.bsTimestampAuthority.Sort = "Nazov";
             this.groupVerifyCert.ResumeLayout(false);
             this.groupVerifyCert.PerformLayout();
             this.tableVerifyCert.ResumeLayout(false);
