@@ -35,7 +35,10 @@ namespace Lorbenia.Zep.AuthorizationInfo
         public enum CertRuleType
         {
             Person,
-            Word
+            Word,
+            /// <summary>A part of an issuer's distinguished name, e.g. its "O".</summary>
+            DistinguishedNamePart,
+            RDN = DistinguishedNamePart
         }
     }
 }
