@@ -45,6 +45,23 @@ namespace D.Convert.Common
         {
         }
 
+        /// <summary>
+        /// Checks the data of the current page before the wizard moves on; false with the reasons in errorMessage.
+        /// </summary>
+        protected virtual bool ValidateData(out string errorMessage)
+        {
+            errorMessage = string.Empty;
+            return true;
+        }
+
+        /// <summary>
+        /// Does the work of the first step; false while it is not done.
+        /// </summary>
+        protected virtual bool DoStep1()
+        {
+            return true;
+        }
+
         public bool DoSilentReset { get; protected set; }
         public bool IsInProcess { get; protected set; } = true;
         public string ConversionEvidenceNumber
