@@ -2,28 +2,8 @@ using System;
 using System.Windows.Forms;
 using D.Convert.Common;
 using System.Xml.Serialization;
-using D.Convert.Naplno.Podpis;
-using D.Convert.Data.ReleaseVersion;
-using D.Convert.Prevod2to4.NarodnyCiselnik;
-using D.Tools;
-using D.Convert.L2E;
-using D.Convert.Naplno.Prevod;
-using l2e.druhypapiera;
-using l2e.ciselniky;
-
-using L2DConverterData = L2D.Convert.Data;
-using L2DCiselniky = D.Convert.Data.L2D.Ciselniky;
-using CiselnikyL4 = L2D.Convert.Data.Ciselniky;
-using DokumentyL2D = D.Convert.Data.L2D.Dokumenty;
-
-using CiselnikyL2D = L2D.Convert.Data.Ciselniky;
-using DokumentyL2D4 = D.Convert.Data.L2DBiz.Dokumenty;
 
 using CiselnikyD4 = D.Convert.Data.Ciselniky;
-using DokumentyD4 = D.Convert.Data.L2EBiz.Dokumenty;
-using D.Convert.Data.DokumentyPriprava;
-using D.Convert.L2EConversion.Data;
-using L2D.Convert.BiznisVrstva.Konvertor;
 
 namespace D.Convert.L2EConversion
 {

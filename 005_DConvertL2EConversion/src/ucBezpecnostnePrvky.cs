@@ -49,6 +49,12 @@ namespace D.Convert.L2EConversion
             // instance leaves both combo lists empty.
             bsMiestoUmiestnenia.DataSource = data;
             bsSlovnyOpis.DataSource = data;
+            // Mono's BindingSource forgets its DataMember when the DataSource changes and refuses a sort while its
+            // list cannot sort (as during InitializeComponent), so both are set here, with the data.
+            bsMiestoUmiestnenia.DataMember = "MiestoUmiestnenia";
+            bsSlovnyOpis.DataMember = "SlovnyOpis";
+            bsMiestoUmiestnenia.Sort = "Value";
+            bsSlovnyOpis.Sort = "Value";
         }
         #endregion
 
@@ -460,7 +466,6 @@ namespace D.Convert.L2EConversion
             bsMiestoUmiestnenia.AllowNew = false;
             bsMiestoUmiestnenia.DataMember = "MiestoUmiestnenia";
             bsMiestoUmiestnenia.DataSource = typeof(Ciselniky);
-            bsMiestoUmiestnenia.Sort = "Value";
 
             // Column4
             Column4.AutoSizeMode = DataGridViewAutoSizeColumnMode.None;
@@ -475,7 +480,6 @@ namespace D.Convert.L2EConversion
             bsSlovnyOpis.AllowNew = false;
             bsSlovnyOpis.DataMember = "SlovnyOpis";
             bsSlovnyOpis.DataSource = typeof(Ciselniky);
-            bsSlovnyOpis.Sort = "Value";
 
             // Column5
             Column5.AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;

@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace D.Convert.L2EConversion
+{
+    partial class Wizard
+    {
+        /// <summary>The conversion record XML that is handed to the signing component.</summary>
+        private string XmlPrePodpisanie { get; set; }
+
+        /// <summary>The signed record: enveloped XAdES XML, or an ASiC container as Base64.</summary>
+        private string SignedConversionRecord { get; set; }
+
+        private string SignerIdentification { get; set; }
+
+        private string _signingCert;
+
+        /// <summary>SHA-256 of each scanned file, by its path.</summary>
+        private readonly Dictionary<string, byte[]> _filesHash = new Dictionary<string, byte[]>();
+    }
+}
