@@ -14,6 +14,7 @@ using D.Convert.Data.KonfiguraciaV31;
 using D.Convert.E2LConversion.Properties;
 using Lorbenia.Zep.AuthorizationInfo;
 using ICAVerifyWithZEPClientNET;
+using SelroLix.Utilities;
 using log4net;
 
 namespace D.Convert.E2LConversion
@@ -250,8 +251,8 @@ namespace D.Convert.E2LConversion
       {
         #region Overenie ostatnych formatov
 
-        ConnParameters fidesConnParameters = SetConnParameters(false, false);
-        ConnParameters zepConnParameters = SetConnParameters(false, true);
+        SelroLix.ConnectionParameters fidesConnParameters = SetConnParameters(false, false);
+        SelroLix.ConnectionParameters zepConnParameters = SetConnParameters(false, true);
 
         Verifier verifier = new Verifier(fidesConnParameters, zepConnParameters, schemasFolder, caFile);
 
@@ -267,7 +268,7 @@ namespace D.Convert.E2LConversion
     /// isAsice chooses the trust-list client ID, URI and port. Otherwise isZep chooses between the
     /// ZEP and the default service settings. The credentials and proxy are the same for all three.
     /// </summary>
-    private ConnParameters SetConnParameters(bool isAsice, bool isZep)
+    private SelroLix.ConnectionParameters SetConnParameters(bool isAsice, bool isZep)
     {
       #region Nastavenie datovej struktury
 
@@ -276,7 +277,7 @@ namespace D.Convert.E2LConversion
 
       // VerifyAuthType 1 means client-certificate authentication; any other value means name and
       // password.
-      AuthMethod authMethod = SelectedUser.VerifyAuthType == 1 ? AuthMethod.HTTP_CERT_AUTH : AuthMethod.HTTP_CUST_AUTH;
+      AuthenticationMethod authMethod = SelectedUser.VerifyAuthType == 1 ? AuthenticationMethod.Certificate : AuthenticationMethod.BasicAuthentication;
       System.Security.Cryptography.X509Certificates.X509Certificate2 clientCertificate = null;
       string zepUserName = null;
       string zepPassword = null;
@@ -284,7 +285,7 @@ namespace D.Convert.E2LConversion
 
       #region Ziskanie prihlasovacich udajov a zakaznickeho CA certifikatu
 
-      if(authMethod == AuthMethod.HTTP_CUST_AUTH)
+      if(authMethod == AuthenticationMethod.BasicAuthentication)
       {
         zepUserName = String.IsNullOrEmpty(SelectedUser.VerifyLoginName)
           ? null
@@ -323,7 +324,7 @@ namespace D.Convert.E2LConversion
       #endregion
       #region Nastavenie
 
-      ConnParameters conn = new ConnParameters
+      SelroLix.ConnectionParameters conn = new SelroLix.ConnectionParameters
       {
         AuthenticationMethod = authMethod,
         UserName = zepUserName,
@@ -344,7 +345,7 @@ namespace D.Convert.E2LConversion
       };
 
       // With name and password authentication and no port configured, port 4443 is used.
-      if(authMethod == AuthMethod.HTTP_CUST_AUTH && conn.ServerPort == null)
+      if(authMethod == AuthenticationMethod.BasicAuthentication && conn.ServerPort == null)
         conn.ServerPort = 4443;
       #endregion
 

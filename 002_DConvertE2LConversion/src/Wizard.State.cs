@@ -1,0 +1,50 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using D.Convert.Common;
+using D.Convert.Data.E2L;
+using ICAVerifyWithZEPClientNET;
+using Lorbenia.Zep.AuthorizationInfo;
+
+namespace D.Convert.E2LConversion
+{
+    partial class Wizard
+    {
+        public Wizard()
+        {
+            InitializeComponent();
+        }
+
+        /// <summary>The signed document being converted.</summary>
+        private string ConvertedFilePath { get; set; }
+
+        /// <summary>The signatures of the document.</summary>
+        private List<Authorization> Authorizations { get; set; } = new List<Authorization>();
+
+        /// <summary>The signed objects (documents) of the document.</summary>
+        private List<AuthObject> AuthObjects { get; set; } = new List<AuthObject>();
+
+        /// <summary>The printed objects: their Id and digest.</summary>
+        private Dictionary<Guid, string> DigestValsAndPrintIds { get; set; }
+
+        /// <summary>The logging configuration of the verification libraries, beside the program.</summary>
+        private string LogConfigFileName => Path.Combine(Settings.PathToExeFolder, "log4net.config.xml");
+
+        /// <summary>The result of the online verification: Item1 from Verifier, or Item2 from VerifierTL.</summary>
+        private Tuple<VerificationReport, VerificationReportTL> VerificationResultTuple { get; set; }
+
+        /// <summary>Whether the verification runs again, at the time of the document's time stamp.</summary>
+        private bool IsSecondPass { get; set; }
+
+        /// <summary>The protocol of the verification and what the wizard reads from it.</summary>
+        private string VerificationReportXml { get; set; }
+
+        private VerificationReportXmlData ReportData { get; set; }
+
+        /// <summary>The message shown about the verification's outcome.</summary>
+        private string Message { get; set; }
+
+        /// <summary>Whether the step that runs in the background (the verification of step 1) has finished.</summary>
+        private bool WizardStepSuccess { get; set; }
+    }
+}
