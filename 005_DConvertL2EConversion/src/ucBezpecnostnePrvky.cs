@@ -49,8 +49,8 @@ namespace D.Convert.L2EConversion
             // instance leaves both combo lists empty.
             bsMiestoUmiestnenia.DataSource = data;
             bsSlovnyOpis.DataSource = data;
-            // Mono's BindingSource forgets its DataMember when the DataSource changes and refuses a sort while its
-            // list cannot sort (as during InitializeComponent), so both are set here, with the data.
+            // Mono's BindingSource drops the DataMember that InitializeComponent sets beside a typeof(Ciselniky)
+            // source, and refuses a sort while its list cannot sort, so both are set here, with the data.
             bsMiestoUmiestnenia.DataMember = "MiestoUmiestnenia";
             bsSlovnyOpis.DataMember = "SlovnyOpis";
             bsMiestoUmiestnenia.Sort = "Value";
