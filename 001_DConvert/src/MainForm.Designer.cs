@@ -770,7 +770,7 @@ namespace D.Convert
             this.tableLayoutPanel4.Controls.Add(this.lblAcceptInvalidSsl, 0, 5);
             this.tableLayoutPanel4.Controls.Add(this.chkAcceptInvalidSsl, 1, 5);
             this.tableLayoutPanel4.Name = "tableLayoutPanel4";
-            this.tableLayoutPanel4.Dock = DockStyle.Fill;
+            this.tableLayoutPanel4.Dock = DockStyle.Top;
             this.tableLayoutPanel4.ColumnCount = 3;
             this.tableLayoutPanel4.RowCount = 7;
             this.tableLayoutPanel4.AutoSize = true;
@@ -1713,7 +1713,7 @@ namespace D.Convert
             this.tableProxy.Controls.Add(this.lblProxyDomena, 0, 4);
             this.tableProxy.Controls.Add(this.tbProxyDomena, 1, 4);
             this.tableProxy.Name = "tableProxy";
-            this.tableProxy.Dock = DockStyle.Fill;
+            this.tableProxy.Dock = DockStyle.Top;
             this.tableProxy.ColumnCount = 2;
             this.tableProxy.RowCount = 6;
             this.tableProxy.AutoSize = true;
@@ -1790,7 +1790,7 @@ namespace D.Convert
             this.tableLayoutPanel1.Controls.Add(this.tbPodpisovanieFilter, 1, 0);
             this.tableLayoutPanel1.Controls.Add(this.btnFilterView, 2, 0);
             this.tableLayoutPanel1.Name = "tableLayoutPanel1";
-            this.tableLayoutPanel1.Dock = DockStyle.Fill;
+            this.tableLayoutPanel1.Dock = DockStyle.Top;
             this.tableLayoutPanel1.ColumnCount = 3;
             this.tableLayoutPanel1.RowCount = 2;
             this.tableLayoutPanel1.AutoSize = true;
