@@ -190,5 +190,43 @@ namespace DConvert.Tests.Records
             Run("btnZaznamyExportDB_Click", Choose(file), Press("OK"));
             Assert.Equal(File.ReadAllBytes(Settings.PathToDbFile), File.ReadAllBytes(file));
         }
+
+        [Fact]
+        public void Database_import_brings_another_registers_records_into_an_empty_one()
+        {
+            Open();
+            Select("tabZaznamy");
+            Add("K-1", 1, listy: 3);
+            Add("K-2", 2, podpisal: "CN=Peter Novák");
+            var source = Path.Combine(Root, "zdroj.sqlite");
+            File.Copy(Settings.PathToDbFile, source);
+            File.Delete(Settings.PathToDbFile);
+            Tools.CreateDatabase();
+            Run("btnZaznamyImportDB_Click", Press("Yes"), Choose(source), Press("OK"));
+            Run("btnSearch_Click");
+            Assert.Equal(new[] { "K-2", "K-1" }, Shown());
+            Assert.Equal(("3", "6", "CN=Peter Novák"), ((string)Grid.Rows[1].Cells["colPocetListov"].Value, (string)Grid.Rows[1].Cells["colPocetStran"].Value, (string)Grid.Rows[0].Cells["colPodpisal"].Value));
+        }
+
+        [Fact]
+        public void Database_import_skips_the_records_whose_number_the_register_holds()
+        {
+            Open();
+            Select("tabZaznamy");
+            var source = Path.Combine(Root, "zdroj.sqlite");
+            File.Copy(Settings.PathToDbFile, source);
+            Add("K-1", 1, meno: "Zdroj", db: source);
+            Add("K-'3", 3, db: source);
+            Add("K-4", 4, db: source);
+            Add("K-1", 1);
+            Add("K-'3", 3);
+            Add("K-2", 2);
+            var messages = new List<string>();
+            Run("btnZaznamyImportDB_Click", Press("Yes"), Choose(source), box => { messages.Add(MessageText(box)); Press("OK")(box); });
+            Assert.Contains("2 duplicitných záznamov bolo z importu vylúčených.", messages.Single());
+            Run("btnSearch_Click");
+            Assert.Equal(new[] { "K-4", "K-'3", "K-2", "K-1" }, Shown());
+            Assert.Equal("Jana", Grid.Rows[3].Cells["colFyzickaOsobaMeno"].Value);
+        }
     }
 }
