@@ -179,15 +179,15 @@ namespace D.Convert
             reader.GetString(iFyzickaOsobaMeno),
             reader.GetString(iFyzickaOsobaPriezvisko),
             reader.GetString(iFyzickaOsobaFunkcia),
-            reader.GetString(iOpravnenaOsobaNazov),
+            reader.GetValue(iOpravnenaOsobaNazov) as string,
 						opravnenaOsobaIcoPravnickejOsoby == DBNull.Value ? null : opravnenaOsobaIcoPravnickejOsoby.ToString(),
 						reader.GetString(iPouzityProstriedok),
-						reader.GetString(iAutorizacneUdajePovodnehoDokumentu),
-						reader.GetString(iVysledokOvereniaPlatnostiAutorizacie),
-						reader.GetString(iBezpecnostnePrvkyDokumentu),
-						reader.GetString(iHashDokumentu),
-						reader.GetString(iFunkciaPreHash),
-                        reader.GetString(iPodpisal),
+						reader.GetValue(iAutorizacneUdajePovodnehoDokumentu) as string,
+						reader.GetValue(iVysledokOvereniaPlatnostiAutorizacie) as string,
+						reader.GetValue(iBezpecnostnePrvkyDokumentu) as string,
+						reader.GetValue(iHashDokumentu) as string,
+						reader.GetValue(iFunkciaPreHash) as string,
+                        reader.GetValue(iPodpisal) as string,
                         "",
                         pocetListov == DBNull.Value ? null : pocetListov.ToString(),
                         pocetStran == DBNull.Value ? null : pocetStran.ToString()
@@ -348,7 +348,7 @@ namespace D.Convert
 						for (int i = 0; i < runs; i++)
 						{
 							cmd.CommandText = string.Format(
-								"INSERT INTO [main].[ZaznamOKonverzii] ([EvidencneCislo],[DatumVykonaniaKonverzie],[TypKonverzie],[FormatPovodnehoDokumentu],[FormatNovovzniknutehoDokumentu],[FormatPapiera],[InyFormat],[DruhPovodnehoDokumentu],[NazovPovodnehoDokumentu],[FyzickaOsobaMeno],[FyzickaOsobaPriezvisko],[FyzickaOsobaFunkcia],[OpravnenaOsobaNazov],[OpravnenaOsobaIcoPravnickejOsoby],[PouzityProstriedok],[AutorizacneUdajePovodnehoDokumentu],[VysledokOvereniaPlatnostiAutorizacie],[BezpecnostnePrvkyDokumentu],[HashDokumentu],[FunkciaPreHash],[Podpisal],[Subor])SELECT [EvidencneCislo],[DatumVykonaniaKonverzie],[TypKonverzie],[FormatPovodnehoDokumentu],[FormatNovovzniknutehoDokumentu],[FormatPapiera],[InyFormat],[DruhPovodnehoDokumentu],[NazovPovodnehoDokumentu],[FyzickaOsobaMeno],[FyzickaOsobaPriezvisko],[FyzickaOsobaFunkcia],[OpravnenaOsobaNazov],[OpravnenaOsobaIcoPravnickejOsoby],[PouzityProstriedok],[AutorizacneUdajePovodnehoDokumentu],[VysledokOvereniaPlatnostiAutorizacie],[BezpecnostnePrvkyDokumentu],[HashDokumentu],[FunkciaPreHash],[Podpisal],[Subor]FROM [source].[ZaznamOKonverzii] WHERE [EvidencneCislo] NOT IN ({0}) ORDER BY [EvidencneCislo] DESC " +
+								"INSERT INTO [main].[ZaznamOKonverzii] ([EvidencneCislo],[DatumVykonaniaKonverzie],[TypKonverzie],[FormatPovodnehoDokumentu],[FormatNovovzniknutehoDokumentu],[FormatPapiera],[InyFormat],[DruhPovodnehoDokumentu],[NazovPovodnehoDokumentu],[FyzickaOsobaMeno],[FyzickaOsobaPriezvisko],[FyzickaOsobaFunkcia],[OpravnenaOsobaNazov],[OpravnenaOsobaIcoPravnickejOsoby],[PouzityProstriedok],[AutorizacneUdajePovodnehoDokumentu],[VysledokOvereniaPlatnostiAutorizacie],[BezpecnostnePrvkyDokumentu],[HashDokumentu],[FunkciaPreHash],[Podpisal],[Subor],[PocetListov],[PocetStran])SELECT [EvidencneCislo],[DatumVykonaniaKonverzie],[TypKonverzie],[FormatPovodnehoDokumentu],[FormatNovovzniknutehoDokumentu],[FormatPapiera],[InyFormat],[DruhPovodnehoDokumentu],[NazovPovodnehoDokumentu],[FyzickaOsobaMeno],[FyzickaOsobaPriezvisko],[FyzickaOsobaFunkcia],[OpravnenaOsobaNazov],[OpravnenaOsobaIcoPravnickejOsoby],[PouzityProstriedok],[AutorizacneUdajePovodnehoDokumentu],[VysledokOvereniaPlatnostiAutorizacie],[BezpecnostnePrvkyDokumentu],[HashDokumentu],[FunkciaPreHash],[Podpisal],[Subor],[PocetListov],[PocetStran]FROM [source].[ZaznamOKonverzii] WHERE [EvidencneCislo] NOT IN ({0}) ORDER BY [EvidencneCislo] DESC " +
 								"LIMIT {1} OFFSET {2};", string.Join(",", EvidencneCislaDavky), pocetPerRun, (i * pocetPerRun));
 							cmd.ExecuteNonQuery();
 							db.ReleaseMemory();
