@@ -108,12 +108,12 @@ namespace D.Convert
 
         private void lblAbout_DoubleClick(object sender, EventArgs e)
         {
-            // A double-click opens both folders and reveals the signing tab and the framework
-            // version button.
-            Process.Start("explorer.exe", Settings.PathToExeFolder);
-            Process.Start("explorer.exe", Settings.PathToAppData);
+            // A double-click reveals the signing tab and the framework version button, then opens
+            // both folders (where the system has no explorer.exe, that fails after the reveal).
             tabControlConfig.TabPages.Add(tabPodpisovanie);
             btnFrameworkVersion.Visible = true;
+            Process.Start("explorer.exe", Settings.PathToExeFolder);
+            Process.Start("explorer.exe", Settings.PathToAppData);
         }
 
         /// <summary>
