@@ -55,6 +55,9 @@ namespace D.Convert.Common {
 			this.Formaty = new List<FormatPapiera>();
 
 			this.bsFormatPapiera.DataSource = Settings.Ciselniky;
+			// Mono's BindingSource drops the DataMember that InitializeComponent sets beside a typeof(Ciselniky)
+			// source, so it is set again with the data.
+			this.bsFormatPapiera.DataMember = "FormatPapiera";
 		}
 
 		/// <summary>
