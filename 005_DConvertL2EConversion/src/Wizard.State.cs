@@ -4,6 +4,19 @@ namespace D.Convert.L2EConversion
 {
     partial class Wizard
     {
+        public Wizard()
+        {
+            InitializeComponent();
+            _povodneDokumenty.Add(ucPovodnyDokument1);
+            InitializeOsvedcovaciaDolozkaForm();
+        }
+
+        /// <summary>One page per original document in paper form, the first one from the designer.</summary>
+        private readonly List<ucPovodnyDokument> _povodneDokumenty = new List<ucPovodnyDokument>();
+
+        /// <summary>Set while the wizard itself changes the page; the user cannot pick a page.</summary>
+        private bool _zmenaKroku;
+
         /// <summary>The conversion record XML that is handed to the signing component.</summary>
         private string XmlPrePodpisanie { get; set; }
 

@@ -410,7 +410,7 @@ namespace D.Convert.L2EConversion
 				}
 				if (!File.Exists(path))
 				{
-					throw new FileNotFoundException("Nenašiel sa súbor ", path);
+					throw new FileNotFoundException("Nenašiel sa súbor " + path, path);
 				}
 				using (FileStream inputStream = new FileStream(path, FileMode.Open, FileAccess.Read))
 				{
