@@ -353,34 +353,34 @@ namespace D.Convert
             {
                 if (Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == 1)
                 {
-                    if (Type.GetTypeFromProgID("DSig.XmlPlugin", throwOnError: true) == null)
+                    if (Tools.GetTypeFromProgID("DSig.XmlPlugin") == null)
                     {
                         return false;
                     }
 
-                    if (Type.GetTypeFromProgID("DSig.PdfPlugin", throwOnError: true) == null)
+                    if (Tools.GetTypeFromProgID("DSig.PdfPlugin") == null)
                     {
                         return false;
                     }
 
-                    if (Type.GetTypeFromProgID("DSig.XadesSig", throwOnError: true) == null)
+                    if (Tools.GetTypeFromProgID("DSig.XadesSig") == null)
                     {
                         return false;
                     }
                 }
                 else if (Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == 2)
                 {
-                    if (Type.GetTypeFromProgID("DSig.XmlBpPlugin", throwOnError: true) == null)
+                    if (Tools.GetTypeFromProgID("DSig.XmlBpPlugin") == null)
                     {
                         return false;
                     }
 
-                    if (Type.GetTypeFromProgID("DSig.PdfBpPlugin", throwOnError: true) == null)
+                    if (Tools.GetTypeFromProgID("DSig.PdfBpPlugin") == null)
                     {
                         return false;
                     }
 
-                    if (Type.GetTypeFromProgID("Dsig.XadesBpSig", throwOnError: true) == null)
+                    if (Tools.GetTypeFromProgID("Dsig.XadesBpSig") == null)
                     {
                         return false;
                     }

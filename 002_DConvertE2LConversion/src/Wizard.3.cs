@@ -38,7 +38,7 @@ namespace D.Convert.E2LConversion
             Type typeXmlPlugin;
             try
             {
-                typeXmlPlugin = Type.GetTypeFromProgID("DSig.XmlBpPlugin", true);
+                typeXmlPlugin = Tools.GetTypeFromProgID("DSig.XmlBpPlugin");
             }
             catch (Exception e)
             {
@@ -49,7 +49,7 @@ namespace D.Convert.E2LConversion
             Type typeXadesSig;
             try
             {
-                typeXadesSig = Type.GetTypeFromProgID("DSig.XadesBpSig", true);
+                typeXadesSig = Tools.GetTypeFromProgID("DSig.XadesBpSig");
             }
             catch (Exception e)
             {

@@ -205,7 +205,7 @@ namespace D.Convert.E2LConversion
             {
                 // throwOnError is true, so an unregistered ProgID raises here and is reported with
                 // the component name rather than yielding a null Type.
-                typeXmlPlugin = Type.GetTypeFromProgID(@"DSig.XmlPlugin", true);
+                typeXmlPlugin = Tools.GetTypeFromProgID(@"DSig.XmlPlugin");
             }
             catch (Exception exc)
             {
@@ -214,7 +214,7 @@ namespace D.Convert.E2LConversion
             }
             try
             {
-                typeXadesSig = Type.GetTypeFromProgID(@"DSig.XadesSig", true);
+                typeXadesSig = Tools.GetTypeFromProgID(@"DSig.XadesSig");
             }
             catch (Exception exc)
             {

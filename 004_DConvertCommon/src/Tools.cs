@@ -713,5 +713,22 @@ namespace D.Convert.Common
                 store?.Close();
             }
         }
+
+        /// <summary>
+        /// The type of a COM component by its ProgID, as Type.GetTypeFromProgID with throwOnError gives it. Where the
+        /// runtime has no COM (Mono), it is the type of the object that Interaction.CreateObject makes; Mono's
+        /// CreateObject takes the class with that ProgId from an assembly in the program's folder.
+        /// </summary>
+        public static Type GetTypeFromProgID(string progId)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(progId, throwOnError: true);
+            }
+            catch (NotImplementedException)
+            {
+                return Microsoft.VisualBasic.Interaction.CreateObject(progId).GetType();
+            }
+        }
     }
 }

@@ -33,7 +33,7 @@ namespace D.Convert.L2EConversion
 			{
 				// Each step has its own try so errorMsg names the ProgID or step that failed. The
 				// ProgID is resolved through the registry and throws when it isn't registered.
-				typeXmlPlugin = Type.GetTypeFromProgID("DSig.XmlPlugin", throwOnError: true);
+				typeXmlPlugin = Tools.GetTypeFromProgID("DSig.XmlPlugin");
 			}
 			catch (Exception ex)
 			{
@@ -43,7 +43,7 @@ namespace D.Convert.L2EConversion
 			Type typeXadesSig;
 			try
 			{
-				typeXadesSig = Type.GetTypeFromProgID("DSig.XadesSig", throwOnError: true);
+				typeXadesSig = Tools.GetTypeFromProgID("DSig.XadesSig");
 			}
 			catch (Exception ex)
 			{
@@ -224,7 +224,7 @@ namespace D.Convert.L2EConversion
 			Type typeXmlPlugin;
 			try
 			{
-				typeXmlPlugin = Type.GetTypeFromProgID("DSig.XmlBpPlugin", throwOnError: true);
+				typeXmlPlugin = Tools.GetTypeFromProgID("DSig.XmlBpPlugin");
 			}
 			catch (Exception ex)
 			{
@@ -234,7 +234,7 @@ namespace D.Convert.L2EConversion
 			Type typeXadesSig;
 			try
 			{
-				typeXadesSig = Type.GetTypeFromProgID("DSig.XadesBpSig", throwOnError: true);
+				typeXadesSig = Tools.GetTypeFromProgID("DSig.XadesBpSig");
 			}
 			catch (Exception ex)
 			{
