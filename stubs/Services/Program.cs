@@ -1,5 +1,6 @@
 // Stand-in services program: hosts the stand-ins of the project's web services on 127.0.0.1.
 using System;
+using System.Linq;
 using System.Threading;
 
 namespace DConvert.Services
@@ -7,11 +8,14 @@ namespace DConvert.Services
     public static class Program
     {
         /// <summary>
-        /// Usage: DConvert.Services.exe [port]; the default port is 8731. Runs until Ctrl+C.
+        /// Usage: DConvert.Services.exe [port] [NAME=VALUE…]; the default port is 8731, and each NAME=VALUE takes the
+        /// place of the appSettings entry NAME. Runs until Ctrl+C.
         /// </summary>
         public static int Main(string[] args)
         {
-            int port = args.Length > 0 ? int.Parse(args[0]) : StandInServices.DefaultPort;
+            int port = args.Length > 0 && !args[0].Contains("=") ? int.Parse(args[0]) : StandInServices.DefaultPort;
+            foreach (string setting in args.Where(a => a.Contains("=")))
+                StandInServices.Settings[setting.Substring(0, setting.IndexOf('='))] = setting.Substring(setting.IndexOf('=') + 1);
             var stop = new ManualResetEvent(false);
             Console.CancelKeyPress += (s, e) => { e.Cancel = true; stop.Set(); };
 

@@ -1,7 +1,10 @@
-// Stand-in services: starts and stops one WCF host per stand-in service on http://127.0.0.1:PORT/NAME.
+// Stand-in services: starts and stops one WCF host per stand-in service on http://127.0.0.1:PORT/NAME, and one HTTP listener for the plain HTTP services.
 using System;
 using System.Collections.Generic;
+using System.Configuration;
+using System.Net;
 using System.ServiceModel;
+using System.Threading;
 
 namespace DConvert.Services
 {
@@ -10,6 +13,14 @@ namespace DConvert.Services
         public const int DefaultPort = 8731;
 
         static readonly List<ServiceHost> hosts = new List<ServiceHost>();
+        static HttpListener listener;
+
+        /// <summary>
+        /// Settings given as NAME=VALUE arguments; they take the place of the program's appSettings.
+        /// </summary>
+        public static readonly Dictionary<string, string> Settings = new Dictionary<string, string>();
+
+        public static string Setting(string name) => Settings.TryGetValue(name, out string value) ? value : ConfigurationManager.AppSettings[name];
 
         /// <summary>
         /// Signs the protocols that the verification services return.
@@ -28,6 +39,40 @@ namespace DConvert.Services
             string baseAddress = "http://127.0.0.1:" + port + "/";
             Add(typeof(DortelorVerifyService), typeof(SelroLix.DORTELORVerifyService.DORTELORVerify), baseAddress + "DORTELORVerify");
             Add(typeof(VerifyZepService), typeof(TalnoZa.VerifyZEPService110.VerifyZEP), baseAddress + "VerifyZEP");
+            Add(typeof(IamService), typeof(D.Convert.Common.IamSvcRef.ILogInService), baseAddress + "iam");
+            Add(typeof(EzzkService), typeof(D.Convert.Common.EzzkSvcRef.IEZZKService), baseAddress + "ezzk");
+
+            var tsa = new TimestampAuthority();
+            // Mono's WCF hosts take the port on every address (prefix host *); this listener shares it the same way.
+            listener = new HttpListener();
+            listener.Prefixes.Add("http://*:" + port + "/tsa/");
+            listener.Prefixes.Add("http://*:" + port + "/pdf/");
+            listener.Start();
+            Addresses.Add(baseAddress + "tsa");
+            Addresses.Add(baseAddress + "pdf");
+            var http = listener;
+            new Thread(() =>
+            {
+                while (http.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = http.GetContext(); } catch (Exception) { return; }
+                    ThreadPool.QueueUserWorkItem(state =>
+                    {
+                        try
+                        {
+                            if (context.Request.Url.AbsolutePath.TrimEnd('/').EndsWith("/tsa")) tsa.Handle(context);
+                            else PrintService.Handle(context);
+                        }
+                        catch (Exception e)
+                        {
+                            Console.Error.WriteLine(e);
+                            context.Response.StatusCode = 500;
+                        }
+                        finally { context.Response.Close(); }
+                    });
+                }
+            }) { IsBackground = true }.Start();
         }
 
         public static void Stop()
@@ -37,6 +82,7 @@ namespace DConvert.Services
                 try { host.Close(); } catch { host.Abort(); }
             }
             hosts.Clear();
+            listener?.Close();
             Addresses.Clear();
         }
 
