@@ -730,5 +730,24 @@ namespace D.Convert.Common
                 return Microsoft.VisualBasic.Interaction.CreateObject(progId).GetType();
             }
         }
+
+        /// <summary>
+        /// Runs a synchronous call of a service client without the thread's SynchronizationContext. Called on the UI
+        /// thread (a WinForms context), Mono's WCF client now and then waits for work that it has posted to that
+        /// context, which the waiting thread never runs, until the call times out.
+        /// </summary>
+        internal static T WithoutSynchronizationContext<T>(Func<T> call)
+        {
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
     }
 }

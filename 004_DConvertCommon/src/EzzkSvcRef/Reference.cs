@@ -220,7 +220,7 @@ namespace D.Convert.Common.EzzkSvcRef
         {
         }
 
-        public GetConversionRecordEvidenceNumberRespOfArrayOfConversionRecordEvidenceNumberListss6lzcPg GetConversionRecordEvidenceNumber(GetConversionRecordEvidenceNumberReqOfPersonPerformingConversionx8nNu1YM request) => Channel.GetConversionRecordEvidenceNumber(request);
+        public GetConversionRecordEvidenceNumberRespOfArrayOfConversionRecordEvidenceNumberListss6lzcPg GetConversionRecordEvidenceNumber(GetConversionRecordEvidenceNumberReqOfPersonPerformingConversionx8nNu1YM request) => Tools.WithoutSynchronizationContext(() => Channel.GetConversionRecordEvidenceNumber(request));
 
         public System.Threading.Tasks.Task<GetConversionRecordEvidenceNumberRespOfArrayOfConversionRecordEvidenceNumberListss6lzcPg> GetConversionRecordEvidenceNumberAsync(GetConversionRecordEvidenceNumberReqOfPersonPerformingConversionx8nNu1YM request) => Channel.GetConversionRecordEvidenceNumberAsync(request);
 
@@ -228,11 +228,11 @@ namespace D.Convert.Common.EzzkSvcRef
 
         public System.Threading.Tasks.Task<GetConversionRecordRespOfOdpovedVypisAP_Pvyx3g> GetConversionRecordAsync(GetConversionRecordReqOfZiadostVypisAP_Pvyx3g request) => Channel.GetConversionRecordAsync(request);
 
-        public ReceiveConversionRecordRespOfanyType ReceiveConversionRecord(ReceiveConversionRecordReqOfPersonPerformingConversionx8nNu1YM request) => Channel.ReceiveConversionRecord(request);
+        public ReceiveConversionRecordRespOfanyType ReceiveConversionRecord(ReceiveConversionRecordReqOfPersonPerformingConversionx8nNu1YM request) => Tools.WithoutSynchronizationContext(() => Channel.ReceiveConversionRecord(request));
 
         public System.Threading.Tasks.Task<ReceiveConversionRecordRespOfanyType> ReceiveConversionRecordAsync(ReceiveConversionRecordReqOfPersonPerformingConversionx8nNu1YM request) => Channel.ReceiveConversionRecordAsync(request);
 
-        public ConsumeConversionRecordEvidenceNumberRespOfanyType ConsumeConversionRecordEvidenceNumber(ConsumeConversionRecordEvidenceNumberReqOfPersonPerformingConversionx8nNu1YM request) => Channel.ConsumeConversionRecordEvidenceNumber(request);
+        public ConsumeConversionRecordEvidenceNumberRespOfanyType ConsumeConversionRecordEvidenceNumber(ConsumeConversionRecordEvidenceNumberReqOfPersonPerformingConversionx8nNu1YM request) => Tools.WithoutSynchronizationContext(() => Channel.ConsumeConversionRecordEvidenceNumber(request));
 
         public System.Threading.Tasks.Task<ConsumeConversionRecordEvidenceNumberRespOfanyType> ConsumeConversionRecordEvidenceNumberAsync(ConsumeConversionRecordEvidenceNumberReqOfPersonPerformingConversionx8nNu1YM request) => Channel.ConsumeConversionRecordEvidenceNumberAsync(request);
 

@@ -111,7 +111,7 @@ namespace D.Convert.Common.IamSvcRef
             return ((ILogInService)this).LogIn(new InputMessageOf_LogInInput { Input = input })?.Output;
         }
 
-        OutputMessageOf_LogInOutput ILogInService.LogIn(InputMessageOf_LogInInput request) => Channel.LogIn(request);
+        OutputMessageOf_LogInOutput ILogInService.LogIn(InputMessageOf_LogInInput request) => Tools.WithoutSynchronizationContext(() => Channel.LogIn(request));
 
         public System.Threading.Tasks.Task<OutputMessageOf_LogInOutput> LogInAsync(InputMessageOf_LogInInput request) => Channel.LogInAsync(request);
 
