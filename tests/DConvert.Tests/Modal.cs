@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -12,20 +13,28 @@ namespace DConvert.Tests
     {
         private readonly Timer _timer = new Timer { Interval = 100 };
         private int _step;
-        private Form _last;
+        private readonly HashSet<Form> _answered = new HashSet<Form>();
 
         public Modal(params Action<Form>[] steps)
         {
             _timer.Tick += (sender, args) =>
             {
                 var newest = Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Modal);
-                if (newest == null || newest == _last || _step >= steps.Length) return;
-                _last = newest;
+                if (newest == null || _answered.Contains(newest) || _step >= steps.Length) return;
+                _answered.Add(newest);
+                // ErrorForm is one form, shown again for each error: each showing is answered.
+                newest.FormClosed += Forget;
                 var step = steps[_step++];
                 // Run after this tick, so that a dialog that the step opens does not hold up the timer.
                 newest.BeginInvoke(new Action(() => step(newest)));
             };
             _timer.Start();
+        }
+
+        private void Forget(object sender, FormClosedEventArgs e)
+        {
+            ((Form)sender).FormClosed -= Forget;
+            _answered.Remove((Form)sender);
         }
 
         /// <summary>Closes the dialog, as its OK or close button does.</summary>

@@ -30,6 +30,8 @@ namespace DConvert.Tests.Verification
     public sealed class ServicesFixture : IDisposable
     {
         public readonly int Port = TestEnv.FreePort();
+        /// <summary>The login that the stand-in IAM service accepts, and the one of the timestamp authority.</summary>
+        public const string IamLogin = "konvertor-test", IamPassword = "iam-heslo", TsaLogin = "tsa-test", TsaPassword = "tsa-heslo";
         static X509Certificate2 signer;
         readonly Process process;
 
@@ -37,7 +39,7 @@ namespace DConvert.Tests.Verification
         {
             var exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DConvert.Services.exe");
             var mono = Type.GetType("Mono.Runtime") != null;
-            process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + Port)
+            process = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, (mono ? "\"" + exe + "\" " : "") + Port + $" IamLogin={IamLogin} IamPassword={IamPassword} TsaLogin={TsaLogin} TsaPassword={TsaPassword}")
             {
                 UseShellExecute = false,
                 RedirectStandardOutput = true,
