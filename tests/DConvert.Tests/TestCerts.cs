@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -7,6 +8,7 @@ using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
 using Org.BouncyCastle.Crypto.Operators;
+using Org.BouncyCastle.Crypto.Parameters;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Pkcs;
 using Org.BouncyCastle.Security;
@@ -59,6 +61,10 @@ namespace DConvert.Tests
         public static X509Certificate2 Create(string subject, int keyUsage = KeyUsage.DigitalSignature | KeyUsage.NonRepudiation, params KeyPurposeID[] extendedKeyUsages)
         {
             var keys = NewKeys();
+            // Mono writes a number of the key that is shorter than its length with a leading zero, which btls refuses:
+            // the store would then give the certificate without its key. Keys are made until each number fills its length.
+            while (!(keys.Private is RsaPrivateCrtKeyParameters k && k.Exponent.BitLength > 2040 && new[] { k.P, k.Q, k.DP, k.DQ, k.QInv }.All(n => n.BitLength > 1016)))
+                keys = NewKeys();
             var certificate = new Org.BouncyCastle.X509.X509V3CertificateGenerator();
             certificate.SetSerialNumber(new BigInteger(63, Random));
             certificate.SetIssuerDN(CaName);
