@@ -219,8 +219,8 @@ namespace D.Convert.L2EConversion
 
         /// <summary>
         /// Builds the record, asks where its file goes unless an output folder applies, signs it in the format of
-        /// the settings, then keeps it in the register, writes the file and sends it to EZZK. When keeping, writing
-        /// or sending fails, the register row is deleted and the step can run again.
+        /// the settings, then keeps it in the register, sends it to EZZK and writes the file. When keeping, sending
+        /// or writing fails, the register row is deleted and the step can run again.
         /// </summary>
         private bool DoStep3()
         {
@@ -262,6 +262,7 @@ namespace D.Convert.L2EConversion
                     lblStatus.Text = "Ukladanie záznamu o zaručenej konverzii...";
                     lblStatus.Visible = progressBar.Visible = true;
                     InsertZaznamOKonverzii(subor);
+                    SaveConversionRecordToEzzk(subor);
                     Directory.CreateDirectory(Path.GetDirectoryName(outputFile));
                     if (asic)
                     {
@@ -271,7 +272,6 @@ namespace D.Convert.L2EConversion
                     {
                         File.WriteAllText(outputFile, SignedConversionRecord);
                     }
-                    SaveConversionRecordToEzzk(subor);
                 }
                 catch (Exception ex)
                 {
