@@ -149,37 +149,41 @@ namespace DConvert.Tests.L2E
             }
         }
 
-        /// <summary>
-        /// In the program's process (its folder holds the record's XSD and XSLT and the signer): a conversion through
-        /// the wizard's pages, one original document per scan, the second one renamed. Prints the evidence number, the
-        /// page reached, whether the wizard is still in process and the errors shown.
-        /// </summary>
-        public static void Convert(string port, string scans)
+        /// <summary>The steps that run in the program's process.</summary>
+        public static class Steps
         {
-            foreach (ChannelEndpointElement endpoint in ((ClientSection)ConfigurationManager.GetSection("system.serviceModel/client")).Endpoints)
-                endpoint.Address = new Uri("http://127.0.0.1:" + port + "/" + endpoint.Name);
-            var errors = new List<string>();
-            using (var form = new Form())
+            /// <summary>
+            /// In the program's process (its folder holds the record's XSD and XSLT and the signer): a conversion through
+            /// the wizard's pages, one original document per scan, the second one renamed. Prints the evidence number, the
+            /// page reached, whether the wizard is still in process and the errors shown.
+            /// </summary>
+            public static void Convert(string port, string scans)
             {
-                var wizard = Open(form, Settings.Pouzivatel.User.FindById(Settings.DefaultUser.Value));
-                Get<ListBox>(wizard, "listFiles").Items.AddRange(scans.Split('|'));
-                Get<NumericUpDown>(wizard, "numPocetPovodnychDokumentov").Value = scans.Split('|').Length;
-                var tabs = Get<TabControl>(wizard, "wizardTabs");
-                while (tabs.SelectedTab.Name != "pageUdajeKonverzie")
+                foreach (ChannelEndpointElement endpoint in ((ClientSection)ConfigurationManager.GetSection("system.serviceModel/client")).Endpoints)
+                    endpoint.Address = new Uri("http://127.0.0.1:" + port + "/" + endpoint.Name);
+                var errors = new List<string>();
+                using (var form = new Form())
                 {
+                    var wizard = Open(form, Settings.Pouzivatel.User.FindById(Settings.DefaultUser.Value));
+                    Get<ListBox>(wizard, "listFiles").Items.AddRange(scans.Split('|'));
+                    Get<NumericUpDown>(wizard, "numPocetPovodnychDokumentov").Value = scans.Split('|').Length;
+                    var tabs = Get<TabControl>(wizard, "wizardTabs");
+                    while (tabs.SelectedTab.Name != "pageUdajeKonverzie")
+                    {
+                        Next(wizard, errors);
+                        if (tabs.SelectedTab.Text == "PovodnyDokument2")
+                            Get<TextBox>(tabs.SelectedTab.Controls[0], "tbNazovPovodnehoDokumentu").Text = "Dodatok";
+                    }
                     Next(wizard, errors);
-                    if (tabs.SelectedTab.Text == "PovodnyDokument2")
-                        Get<TextBox>(tabs.SelectedTab.Controls[0], "tbNazovPovodnehoDokumentu").Text = "Dodatok";
+                    Console.Write(string.Join("\n", new[] { wizard.ConversionEvidenceNumber, tabs.SelectedTab.Name, wizard.IsInProcess.ToString() }
+                        .Concat(errors.Select(e => e.Replace("\r", "").Replace("\n", " ")))));
                 }
-                Next(wizard, errors);
-                Console.Write(string.Join("\n", new[] { wizard.ConversionEvidenceNumber, tabs.SelectedTab.Name, wizard.IsInProcess.ToString() }
-                    .Concat(errors.Select(e => e.Replace("\r", "").Replace("\n", " ")))));
             }
         }
 
         private (string number, string page, bool inProcess, string[] errors) RunConversion(params string[] scans)
         {
-            var output = InProgram.Run(typeof(WizardTests), nameof(Convert), _services.Port.ToString(), string.Join("|", scans)).Split('\n');
+            var output = InProgram.Run(typeof(Steps), nameof(Steps.Convert), _services.Port.ToString(), string.Join("|", scans)).Split('\n');
             return (output[0], output[1], bool.Parse(output[2]), output.Skip(3).ToArray());
         }
 
