@@ -166,8 +166,8 @@ namespace Lorbenia.DBridge2Net.DConvert.Invokers
                 }
                 else
                 {
-                    // error.txt is written by the converter; if absent the detail is empty.
-                    errorMessage = "DConvertInvoker.methodConvert 3: D.Convert error detail: " + Tools.ReadTextFile(System.IO.Path.Combine(workingDir, "error.txt"));
+                    // Error.txt is written by the converter (ErrorForm); if absent the detail is empty.
+                    errorMessage = "DConvertInvoker.methodConvert 3: D.Convert error detail: " + Tools.ReadTextFile(System.IO.Path.Combine(workingDir, "Error.txt"));
                     throw new AppException(result, "Počas operácie nastala neočakávaná chyba.");
                 }
             }
