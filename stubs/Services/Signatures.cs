@@ -161,10 +161,11 @@ namespace DConvert.Services
             foreach (XmlElement reference in signedInfo.SelectNodes("ds:Reference", ns))
             {
                 string uri = Uri.UnescapeDataString(reference.GetAttribute("URI"));
-                if (!files.TryGetValue(uri, out byte[] data))
+                byte[] data = null;
+                if (!uri.StartsWith("#") && !files.TryGetValue(uri, out data))
                     return Verdict.Indeterminate("SIGNED_DATA_NOT_FOUND", "The signed file " + uri + " is not in the container.");
                 var digest = (HashAlgorithm)CryptoConfig.CreateFromName(reference.SelectSingleNode("ds:DigestMethod/@Algorithm", ns).Value);
-                if (!digest.ComputeHash(data).SequenceEqual(Convert.FromBase64String(reference.SelectSingleNode("ds:DigestValue", ns).InnerText)))
+                if (!(data == null ? SameDocumentDigest(reference) : digest.ComputeHash(data)).SequenceEqual(Convert.FromBase64String(reference.SelectSingleNode("ds:DigestValue", ns).InnerText)))
                     return Verdict.Invalid("HASH_FAILURE", "The digest of " + uri + " does not match.");
             }
 
@@ -181,6 +182,22 @@ namespace DConvert.Services
             return verifier.VerifySignature(Convert.FromBase64String(signature.SelectSingleNode("ds:SignatureValue", ns).InnerText))
                 ? InTime(certificate, at)
                 : Verdict.Invalid("SIG_CRYPTO_FAILURE", "The XML signature does not verify.");
+        }
+
+        static readonly RSA ThrowawayKey = RSA.Create();
+
+        /// <summary>
+        /// The digest of a reference to an element of the signature's own document (the XAdES signed properties),
+        /// computed as SignedXml computes it when it signs that reference with its transforms.
+        /// </summary>
+        static byte[] SameDocumentDigest(XmlElement reference)
+        {
+            var signed = new SignedXml(reference.OwnerDocument) { SigningKey = ThrowawayKey };
+            var copy = new Reference();
+            copy.LoadXml(reference);
+            signed.AddReference(copy);
+            signed.ComputeSignature();
+            return copy.DigestValue;
         }
 
         /// <summary>
@@ -281,8 +298,10 @@ namespace DConvert.Services
         {
             if (at < certificate.NotBefore.ToUniversalTime())
                 return Verdict.Invalid("NOT_YET_VALID", "The signing certificate is not yet valid.");
+            // The stand-in seeks no proof that the signature existed before the certificate expired, so an expired
+            // certificate leaves the result open, as ETSI EN 319 102-1 has it without such a proof.
             if (at > certificate.NotAfter.ToUniversalTime())
-                return Verdict.Invalid("EXPIRED", "The signing certificate has expired.");
+                return Verdict.Indeterminate("OUT_OF_BOUNDS_NO_POE", "The signing certificate has expired and no proof of existence before its expiry was found.");
             return Verdict.Valid(certificate, reason);
         }
     }
