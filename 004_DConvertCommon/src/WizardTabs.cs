@@ -10,6 +10,13 @@ namespace D.Convert.Common
     {
         public event SelectedTabPageChangeEventHandler SelectedTabPageChange;
 
+        /// <summary>The pages have no visible tabs: the wizard's buttons move between them.</summary>
+        public WizardTabs()
+        {
+            SizeMode = TabSizeMode.Fixed;
+            ItemSize = new System.Drawing.Size(0, 1);
+        }
+
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
             var args = new TabPageChangeEventArgs(SelectedTab, e.TabPage);
