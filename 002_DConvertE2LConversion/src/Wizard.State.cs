@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Windows.Forms;
 using D.Convert.Common;
 using D.Convert.Data.E2L;
 using ICAVerifyWithZEPClientNET;
@@ -13,6 +14,35 @@ namespace D.Convert.E2LConversion
         public Wizard()
         {
             InitializeComponent();
+            // The print page's list of the signed objects; AddFile binds it to a table with these column names.
+            gridDokumenty.AutoGenerateColumns = false;
+            gridDokumenty.Columns.AddRange(
+                new DataGridViewTextBoxColumn { Name = "colId", DataPropertyName = "colId", Visible = false },
+                new DataGridViewCheckBoxColumn { Name = "colChecked", DataPropertyName = "colChecked", HeaderText = "Tlačiť" },
+                new DataGridViewTextBoxColumn { Name = "colPoradie", HeaderText = "Poradie", ReadOnly = true },
+                new DataGridViewLinkColumn { Name = "colNazov", DataPropertyName = "colNazov", HeaderText = "Dokument", AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill },
+                new DataGridViewTextBoxColumn { Name = "colTyp", DataPropertyName = "colTyp", HeaderText = "Typ", ReadOnly = true, MinimumWidth = 160 },
+                new DataGridViewComboBoxColumn { Name = "colDruhDokumentu", DataPropertyName = "colDruhDokumentu", HeaderText = "Druh dokumentu", DataSource = bsDruhDokumentu, DisplayMember = "Value", ValueMember = "Id" },
+                new DataGridViewTextBoxColumn { Name = "colValue", DataPropertyName = "colValue", Visible = false });
+            wizardTabs.SelectedTabPageChange += (sender, e) => e.Cancel = !changingStep;
+            InitializeOsvedcovaciaDolozkaForm();
+            ucFormatPapiera.InitializeForm();
+        }
+
+        /// <summary>
+        /// Loads the code lists and the users, and shows the converting person (the selected user, once it is set);
+        /// the main window calls it again when either changes.
+        /// </summary>
+        public override void InitializeOsvedcovaciaDolozkaForm()
+        {
+            ciselniky.Clear();
+            ciselniky.Merge(Settings.Ciselniky);
+            pouzivatel.Clear();
+            pouzivatel.Merge(Settings.Pouzivatel);
+            if (SelectedUser == null)
+                return;
+            cmbPouzivatel.SelectedValue = SelectedUser.Id;
+            SetPouzivatelTextBoxes(SelectedUser.Id);
         }
 
         /// <summary>The signed document being converted.</summary>
