@@ -69,7 +69,8 @@ namespace D.Convert.E2LConversion
 						OriginalDocumentName = ao.CustomName + " - " + ao.Description,
 						OriginalDocumentFormat = new CodelistDataElementCType(),
 						ElectronicFingerprintCalculationMethod = new CodelistDataElementCType(),
-						ElectronicFingerprintValue = Encoding.UTF8.GetBytes(DigestValsAndPrintIds[ao.Id])
+						// The digest is Base64 text; the element holds its bytes.
+						ElectronicFingerprintValue = System.Convert.FromBase64String(ao.DigestValue)
 					};
 					xmlDolozkaData.OriginalDocumentInfo[i].OriginalDocumentFormat.Codelist = new CodelistCType
 					{
@@ -183,11 +184,10 @@ namespace D.Convert.E2LConversion
 								};
 								string qualifiedTimestampLegalStatus = ReportData?.TimeStampValidationReports?.Find(r => r.TimeStamp.DateTime == auth.TimeStamps[j].TimeStampDateTimeUtc)?.TimeStamp.LegalStatus;
 								// When the validation report has no legal status for this
-								// timestamp, the type falls back to the verification state of grid
-								// row j, indexed by the timestamp position rather than by the
+								// timestamp, the type falls back to the verification state of its
 								// authorization row i. A "Platná" state there yields
 								// "Kvalifikovaná", anything else "Nekvalifikovaná".
-								string timestampTypeValue = string.IsNullOrEmpty(qualifiedTimestampLegalStatus) ? (gridAutorizacia.Rows[j].Cells["ColStavOverenia"].FormattedValue.ToString().Equals("Platná") ? "Kvalifikovaná" : "Nekvalifikovaná") : (qualifiedTimestampLegalStatus.Equals("Qualified Electronic TimeStamp", StringComparison.InvariantCultureIgnoreCase) ? "Kvalifikovaná" : "Nekvalifikovaná");
+								string timestampTypeValue = string.IsNullOrEmpty(qualifiedTimestampLegalStatus) ? (gridAutorizacia.Rows[i].Cells["ColStavOverenia"].FormattedValue.ToString().Equals("Platná") ? "Kvalifikovaná" : "Nekvalifikovaná") : (qualifiedTimestampLegalStatus.Equals("Qualified Electronic TimeStamp", StringComparison.InvariantCultureIgnoreCase) ? "Kvalifikovaná" : "Nekvalifikovaná");
 								xmlDolozkaData.OriginalDocumentAuthorization.OriginalDocumentAuthorization[i].TimeStamp[j].TimeStampType.Codelist = new CodelistCType
 								{
 									CodelistItem = new CodelistItemCType
@@ -313,7 +313,15 @@ namespace D.Convert.E2LConversion
 				// true but leaves the success button disabled and only allows a retry.
 				if (File.Exists(pdfFile))
 				{
-					System.Diagnostics.Process.Start(pdfFile);
+					// Where no program opens PDF files, the clause is printed from the file that is written.
+					try
+					{
+						System.Diagnostics.Process.Start(pdfFile);
+					}
+					catch (Win32Exception ex)
+					{
+						ErrorForm.Show("So súborom typu '.pdf' nie je asociovaná žiadna aplikácia. Osvedčovaciu doložku vytlačte zo súboru '" + pdfFile + "'.", ex);
+					}
 					btnDolozkaPrintSuccess.Enabled = true;
 				}
 				return true;
@@ -346,6 +354,7 @@ namespace D.Convert.E2LConversion
 			// After confirmation the wizard can continue, and further prints are blocked so the
 			// certificate is not produced twice.
 			DoSilentReset = true;
+			IsInProcess = false;
 		}
 		private void SetConversionDateTime()
 		{

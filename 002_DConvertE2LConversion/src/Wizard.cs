@@ -114,6 +114,10 @@ namespace D.Convert.E2LConversion
       {
         #region Zaplnenie udajov autorizacii a TS
 
+          // The step runs again after Previous, so the rows of an earlier run go first.
+          gridAutorizacia.Rows.Clear();
+          gridTimestamp.Rows.Clear();
+
           // Only authorizations that cover at least one selected document are shown, matched by
           // digest value. gridAutorizacia_RowEnter repeats this filter, so the row order here must
           // match the list order there.
@@ -164,12 +168,12 @@ namespace D.Convert.E2LConversion
         groupTimestamp.Visible = hasTS;
         if(hasTS)
         {
-          tableConversionData2.RowStyles[tableConversionData2.GetRow(groupTimestamp)].SizeType = SizeType.Percent;
-          tableConversionData2.RowStyles[tableConversionData2.GetRow(groupTimestamp)].Height = 100;
+          tableConversionData1.RowStyles[tableConversionData1.GetRow(groupTimestamp)].SizeType = SizeType.Percent;
+          tableConversionData1.RowStyles[tableConversionData1.GetRow(groupTimestamp)].Height = 100;
         }
         else
         {
-          tableConversionData2.RowStyles[tableConversionData2.GetRow(groupTimestamp)].SizeType = SizeType.AutoSize;
+          tableConversionData1.RowStyles[tableConversionData1.GetRow(groupTimestamp)].SizeType = SizeType.AutoSize;
         }
 
         if(hasAutorizacia)
@@ -476,12 +480,12 @@ namespace D.Convert.E2LConversion
         }
         else if(report == VerificationReport.VerificationStatus.PartiallyValid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.INDETERMINATE)
         {
-          // With one authorization the partial result is shown as status 2 on row 0. With several,
-          // every row gets 3, because the overall report does not say which signature failed.
+          // A partial or indeterminate result is status 3 (Nie je možné zistiť), on row 0 with one
+          // authorization and on every row with several.
           if(Authorizations.Count == 1)
           {
             #region Stav overovania - NotKeyValid
-            gridAutorizacia.Rows[0].Cells["ColStavOverenia"].Value = 2;
+            gridAutorizacia.Rows[0].Cells["ColStavOverenia"].Value = 3;
             #endregion
           }
           else if(Authorizations.Count > 1)
@@ -500,10 +504,12 @@ namespace D.Convert.E2LConversion
         else
         {
           #region Stav overovania - Invalid(Vsetky a z niektorych dovodov)
+          // A failed document is status 2 (Neplatná); a result that stays open (no trusted-list
+          // validation) is 3.
           foreach (DataGridViewRow gridAutorizaciaRow in
             gridAutorizacia.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
           {
-            gridAutorizaciaRow.Cells["ColStavOverenia"].Value = 3;
+            gridAutorizaciaRow.Cells["ColStavOverenia"].Value = report == VerificationReport.VerificationStatus.Invalid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.TOTAL_FAILED ? 2 : 3;
           }
           #endregion
 

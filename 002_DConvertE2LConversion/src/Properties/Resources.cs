@@ -21,6 +21,6 @@ namespace D.Convert.E2LConversion.Properties
         internal static string Warning_Validation1 => "Platnosť autorizácie dokumentu sa nepodarilo jednoznačne overiť. Skontrolujte stav autorizácie a časovej pečiatky a v prípade potreby ho upravte.";
 
         /// <summary>The document did not pass; %pDatumACas% is the earliest time for another verification.</summary>
-        internal static string Warning_Validation2 => "Overenie platnosti autorizácie dokumentu neskončilo úspešne, stav autorizácie nie je možné zistiť. Najbližší termín opakovaného overenia: %pDatumACas%.";
+        internal static string Warning_Validation2 => "Overenie platnosti autorizácie dokumentu skončilo s výsledkom NEPLATNÁ. Najbližší termín opakovaného overenia: %pDatumACas%.";
     }
 }
