@@ -222,7 +222,8 @@ namespace D.Convert.E2LConversion
             else
                 groupAutorizacnePrvky.ForeColor = System.Drawing.SystemColors.HotTrack;
 
-            if (string.IsNullOrEmpty(tbIdOsoby.Text))
+            // The signer's id is asked only where the printed documents carry an authorization.
+            if (!chkZiadnaAutorizacia.Checked && string.IsNullOrEmpty(tbIdOsoby.Text))
             {
                 errors += Environment.NewLine + lblIdOsoby.Text;
                 lblIdOsoby.ForeColor = errColor;

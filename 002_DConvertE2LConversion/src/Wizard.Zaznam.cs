@@ -77,6 +77,8 @@ namespace D.Convert.E2LConversion
                 errorMsg = ex.Message;
             }
 
+            // The signing leaves its status shown when it stops before it begins.
+            HideStatus(true);
             lblSignRecResult.Text = stored ? "Záznam o konverzii je podpísaný, uložený a odoslaný do centrálnej evidencie" : "Záznam o konverzii sa nepodarilo podpísať a uložiť";
             pbSignRecResult.Image = (stored ? SystemIcons.Information : SystemIcons.Error).ToBitmap();
             tbSignRecResult.Text = stored ? zaznam.FormatXml() : errorMsg;
@@ -161,7 +163,8 @@ namespace D.Convert.E2LConversion
             row = new Dictionary<string, object>
             {
                 ["EvidencneCislo"] = ConversionEvidenceNumber,
-                ["DatumVykonaniaKonverzie"] = ConversionDateTime,
+                // Round-trip UTC text, as the records tab reads and compares it.
+                ["DatumVykonaniaKonverzie"] = ConversionDateTime.ToString("O"),
                 // TypKonverzie 1 of the code list: from electronic to paper form.
                 ["TypKonverzie"] = 1,
                 ["FormatPovodnehoDokumentu"] = string.Join(", ", printed.Select(Format).Distinct()),
