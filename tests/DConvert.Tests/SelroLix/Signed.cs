@@ -176,8 +176,8 @@ namespace DConvert.Tests.Verification
             return Encoding.UTF8.GetBytes(xml.OuterXml.Replace(Convert.ToBase64String(signedContent), Convert.ToBase64String(packedContent)));
         }
 
-        /// <summary>An RFC 3161 token over the SHA-256 of the content, from a test authority.</summary>
-        public static byte[] TimeStamp(byte[] content)
+        /// <summary>An RFC 3161 token over the SHA-256 of the content, from a test authority, of the time given (now by default).</summary>
+        public static byte[] TimeStamp(byte[] content, DateTime? at = null)
         {
             var tsaKeys = NewKeys();
             var tsa = Certificate(tsaKeys, "CN=Test TSA", KeyPurposeID.id_kp_timeStamping);
@@ -186,7 +186,7 @@ namespace DConvert.Tests.Verification
             var requests = new TimeStampRequestGenerator();
             requests.SetCertReq(true);
             var request = requests.Generate("2.16.840.1.101.3.4.2.1", SHA256.Create().ComputeHash(content), BigInteger.ValueOf(7));
-            return generator.Generate(request, BigInteger.ValueOf(1), DateTime.UtcNow).GetEncoded();
+            return generator.Generate(request, BigInteger.ValueOf(1), at ?? DateTime.UtcNow).GetEncoded();
         }
     }
 }
