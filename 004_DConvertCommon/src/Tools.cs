@@ -713,5 +713,41 @@ namespace D.Convert.Common
                 store?.Close();
             }
         }
+
+        /// <summary>
+        /// The type of a COM component by its ProgID, as Type.GetTypeFromProgID with throwOnError gives it. Where the
+        /// runtime has no COM (Mono), it is the type of the object that Interaction.CreateObject makes; Mono's
+        /// CreateObject takes the class with that ProgId from an assembly in the program's folder.
+        /// </summary>
+        public static Type GetTypeFromProgID(string progId)
+        {
+            try
+            {
+                return Type.GetTypeFromProgID(progId, throwOnError: true);
+            }
+            catch (NotImplementedException)
+            {
+                return Microsoft.VisualBasic.Interaction.CreateObject(progId).GetType();
+            }
+        }
+
+        /// <summary>
+        /// Runs a synchronous call of a service client without the thread's SynchronizationContext. Called on the UI
+        /// thread (a WinForms context), Mono's WCF client now and then waits for work that it has posted to that
+        /// context, which the waiting thread never runs, until the call times out.
+        /// </summary>
+        internal static T WithoutSynchronizationContext<T>(Func<T> call)
+        {
+            var context = System.Threading.SynchronizationContext.Current;
+            System.Threading.SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return call();
+            }
+            finally
+            {
+                System.Threading.SynchronizationContext.SetSynchronizationContext(context);
+            }
+        }
     }
 }
