@@ -355,6 +355,7 @@ namespace D.Convert.E2LConversion
 			// certificate is not produced twice.
 			DoSilentReset = true;
 			IsInProcess = false;
+			WriteConversionOutputs(conversionRecordB64, null);
 		}
 		private void SetConversionDateTime()
 		{

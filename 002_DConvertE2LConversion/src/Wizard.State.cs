@@ -27,6 +27,12 @@ namespace D.Convert.E2LConversion
             wizardTabs.SelectedTabPageChange += (sender, e) => e.Cancel = !changingStep;
             InitializeOsvedcovaciaDolozkaForm();
             ucFormatPapiera.InitializeForm();
+            // Started by a caller with its parameters (the DBridge plug-in), the wizard converts the document that the
+            // caller put in its working folder.
+            if (Settings.InputParams != null && File.Exists(Path.Combine(Settings.PathToInputDir, "inDataObject.bin")))
+            {
+                AddFile(Path.Combine(Settings.PathToInputDir, "inDataObject.bin"));
+            }
         }
 
         /// <summary>

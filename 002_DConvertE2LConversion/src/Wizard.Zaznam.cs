@@ -17,6 +17,9 @@ namespace D.Convert.E2LConversion
     /// </summary>
     partial class Wizard
     {
+        /// <summary>The signed record that the register and EZZK hold, in Base64.</summary>
+        private string conversionRecordB64;
+
         /// <summary>The form of the E2L conversion record; its XSD and XSLT ship beside the program.</summary>
         private const string ZaznamNamespace = "http://data.gov.sk/doc/eform/50349287.ConversionRecordOfElectronicDocumentToPaper.sk/1.0";
 
@@ -69,6 +72,7 @@ namespace D.Convert.E2LConversion
                         throw;
                     }
                     stored = true;
+                    conversionRecordB64 = (string)row["Subor"];
                 }
             }
             catch (Exception ex)

@@ -1,9 +1,11 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.ServiceModel;
 using System.Windows.Forms;
 using System.ServiceModel.Channels;
 using System.Xml;
+using System.Xml.Serialization;
 using D.Convert.Common.EzzkSvcRef;
 using D.Convert.Common.IamSvcRef;
 using D.Convert.Data.KonfiguraciaV31;
@@ -338,6 +340,32 @@ namespace D.Convert.Common
                     return null;
                 }
             }
+        }
+
+        /// <summary>
+        /// At the end of a conversion that a caller started with its parameters (the DBridge plug-in, through its working
+        /// folder), writes what the caller reads back: the signed conversion record, the new electronic document where the
+        /// conversion made one, and the output parameters, into the folder that the parameters name, else the working
+        /// folder. The conversion is then done, and the program's exit code is 0.
+        /// </summary>
+        protected static void WriteConversionOutputs(string conversionRecordB64, string outDataObjectB64)
+        {
+            if (Settings.InputParams == null)
+            {
+                return;
+            }
+            var folder = string.IsNullOrWhiteSpace(Settings.InputParams.ExpectedOutput?.OutputDirectory) ? Settings.PathToInputDir : Settings.InputParams.ExpectedOutput.OutputDirectory;
+            Directory.CreateDirectory(folder);
+            File.WriteAllBytes(Path.Combine(folder, "ConversionRecord.asice"), System.Convert.FromBase64String(conversionRecordB64));
+            if (outDataObjectB64 != null)
+            {
+                File.WriteAllBytes(Path.Combine(folder, "OutDataObject.asice"), System.Convert.FromBase64String(outDataObjectB64));
+            }
+            using (var file = File.Create(Path.Combine(folder, "OutParams.xml")))
+            {
+                new XmlSerializer(typeof(Data.OutputParamsCType)).Serialize(file, Settings.OutputParams);
+            }
+            Environment.ExitCode = 0;
         }
 
         protected void SaveConversionRecordToEzzk(string dataInB64)

@@ -20,7 +20,6 @@ namespace DConvert.Tests
     /// </summary>
     public static class TestCerts
     {
-        private static readonly string Stores = TestEnv.ConfigHome;
         private static readonly SecureRandom Random = new SecureRandom();
         private static readonly AsymmetricCipherKeyPair CaKeys = NewKeys();
         private static readonly X509Name CaName = new X509Name("CN=D.Convert Test CA, C=SK");

@@ -9,8 +9,38 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
+namespace System.Runtime.CompilerServices
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute
+    {
+    }
+}
+
 namespace DConvert.Tests
 {
+    internal static class TestRun
+    {
+        /// <summary>
+        /// Before anything of the tests runs (Mono reads these once): the certificate stores of the whole test run,
+        /// shared with the processes that it starts, and its own HKEY_CURRENT_USER (Mono keeps it in ~/.mono/registry).
+        /// </summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void UseFoldersOfItsOwn()
+        {
+            var config = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+            if (config == null || !config.Contains("dconvert-tests"))
+            {
+                config = Path.Combine(Path.GetTempPath(), "dconvert-tests", "config-" + Guid.NewGuid().ToString("N"));
+                Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
+            }
+            // The folder where Mono keeps the certificates' private keys.
+            Directory.CreateDirectory(Path.Combine(config, ".mono", "keypairs"));
+            typeof(object).Assembly.GetType("Microsoft.Win32.KeyHandler")?.GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)
+                ?.SetValue(null, Path.Combine(config, "registry"));
+        }
+    }
+
     /// <summary>
     /// Gives each test a data folder of its own (Settings.PathToAppData follows XDG_DATA_HOME under Mono) and drops
     /// the data sets that Settings keeps loaded, so that every test starts as a fresh program would.
@@ -18,16 +48,6 @@ namespace DConvert.Tests
     public abstract class TestEnv : IDisposable
     {
         protected readonly string Root;
-
-        /// <summary>The certificate stores of the whole test run; Mono reads this once, before the first store is opened.</summary>
-        public static readonly string ConfigHome = Path.Combine(Path.GetTempPath(), "dconvert-tests", "config-" + Guid.NewGuid().ToString("N"));
-
-        static TestEnv()
-        {
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", ConfigHome);
-            // Mono drops the first key it stores when it has to make the key folder itself.
-            Directory.CreateDirectory(Path.Combine(ConfigHome, ".mono", "keypairs"));
-        }
 
         protected TestEnv()
         {

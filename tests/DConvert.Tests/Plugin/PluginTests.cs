@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
@@ -17,13 +16,6 @@ namespace DConvert.Tests.Plugin
     public class PluginTests : TestEnv
     {
         private readonly ISession session = new DConvertDBridgeServerPlugin().CreateSession(null).Result;
-
-        static PluginTests()
-        {
-            // Mono keeps HKEY_CURRENT_USER in ~/.mono/registry; this process's keys go to the test run's folder.
-            typeof(object).Assembly.GetType("Microsoft.Win32.KeyHandler")?.GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)
-                ?.SetValue(null, Path.Combine(Path.GetTempPath(), "dconvert-tests", "registry-" + Guid.NewGuid().ToString("N")));
-        }
 
         public PluginTests()
         {

@@ -17,13 +17,6 @@ namespace DConvert.Tests.Program
     {
         protected MainForm Form;
 
-        static MainWindow()
-        {
-            // Mono keeps HKEY_CURRENT_USER in ~/.mono/registry; the keys that the window writes go to the test run's folder.
-            typeof(object).Assembly.GetType("Microsoft.Win32.KeyHandler")?.GetField("user_store", BindingFlags.NonPublic | BindingFlags.Static)
-                ?.SetValue(null, Path.Combine(Path.GetTempPath(), "dconvert-tests", "registry-" + Guid.NewGuid().ToString("N")));
-        }
-
         protected MainWindow()
         {
             Shipped("Konfiguracia.xml");
