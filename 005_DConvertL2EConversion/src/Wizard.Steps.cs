@@ -286,6 +286,7 @@ namespace D.Convert.L2EConversion
 
                 IsInProcess = false;
                 DoSilentReset = true;
+                WriteConversionOutputs(subor, null);
                 btnCancel.Text = "&Zavrieť";
                 lblSignRecResult.Text = "Záznam o zaručenej konverzii z listinnej podoby do elektronickej podoby bol podpísaný, uložený v evidencii a odoslaný do centrálnej evidencie." + Environment.NewLine + "Súbor záznamu: " + outputFile;
                 tbSignRecResult.Text = XDocument.Parse(XmlPrePodpisanie).ToString();
