@@ -3,6 +3,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography.Pkcs;
 using System.Security.Cryptography.X509Certificates;
+using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Crypto.Generators;
@@ -27,13 +28,14 @@ namespace DConvert.Services
         /// </summary>
         public string CertificateFile { get; }
 
-        public ProtocolSigner()
+        /// <summary>A new RSA key and a certificate of a year that it signs itself, with the given (critical) extensions.</summary>
+        internal static Org.BouncyCastle.X509.X509Certificate SelfSigned(string subject, out AsymmetricCipherKeyPair keys, params (DerObjectIdentifier oid, Asn1Encodable value)[] extensions)
         {
             var generator = new RsaKeyPairGenerator();
             generator.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            AsymmetricCipherKeyPair keys = generator.GenerateKeyPair();
+            keys = generator.GenerateKeyPair();
 
-            var name = new X509Name("CN=DConvert stand-in verification service, O=DConvert stand-ins");
+            var name = new X509Name(subject);
             var builder = new X509V3CertificateGenerator();
             builder.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
             builder.SetIssuerDN(name);
@@ -41,9 +43,16 @@ namespace DConvert.Services
             builder.SetNotBefore(DateTime.UtcNow.AddDays(-1));
             builder.SetNotAfter(DateTime.UtcNow.AddYears(1));
             builder.SetPublicKey(keys.Public);
-            builder.AddExtension(X509Extensions.BasicConstraints, true, new BasicConstraints(true));
-            builder.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(KeyUsage.DigitalSignature | KeyUsage.NonRepudiation | KeyUsage.KeyCertSign));
-            Org.BouncyCastle.X509.X509Certificate certificate = builder.Generate(new Asn1SignatureFactory("SHA256WithRSA", keys.Private));
+            foreach (var (oid, value) in extensions)
+                builder.AddExtension(oid, true, value);
+            return builder.Generate(new Asn1SignatureFactory("SHA256WithRSA", keys.Private));
+        }
+
+        public ProtocolSigner()
+        {
+            Org.BouncyCastle.X509.X509Certificate certificate = SelfSigned("CN=DConvert stand-in verification service, O=DConvert stand-ins", out AsymmetricCipherKeyPair keys,
+                (X509Extensions.BasicConstraints, new BasicConstraints(true)),
+                (X509Extensions.KeyUsage, new KeyUsage(KeyUsage.DigitalSignature | KeyUsage.NonRepudiation | KeyUsage.KeyCertSign)));
 
             var store = new Pkcs12StoreBuilder().Build();
             store.SetKeyEntry("signer", new AsymmetricKeyEntry(keys.Private), new[] { new X509CertificateEntry(certificate) });

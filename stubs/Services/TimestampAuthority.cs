@@ -7,8 +7,6 @@ using System.Threading;
 using Org.BouncyCastle.Asn1.Cmp;
 using Org.BouncyCastle.Asn1.X509;
 using Org.BouncyCastle.Crypto;
-using Org.BouncyCastle.Crypto.Generators;
-using Org.BouncyCastle.Crypto.Operators;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Tsp;
@@ -27,21 +25,9 @@ namespace DConvert.Services
         /// </summary>
         public TimestampAuthority()
         {
-            var generator = new RsaKeyPairGenerator();
-            generator.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
-            AsymmetricCipherKeyPair keys = generator.GenerateKeyPair();
-
-            var name = new X509Name("CN=DConvert stand-in timestamp authority, O=DConvert stand-ins");
-            var builder = new X509V3CertificateGenerator();
-            builder.SetSerialNumber(BigInteger.ValueOf(DateTime.UtcNow.Ticks));
-            builder.SetIssuerDN(name);
-            builder.SetSubjectDN(name);
-            builder.SetNotBefore(DateTime.UtcNow.AddDays(-1));
-            builder.SetNotAfter(DateTime.UtcNow.AddYears(1));
-            builder.SetPublicKey(keys.Public);
-            builder.AddExtension(X509Extensions.KeyUsage, true, new KeyUsage(KeyUsage.DigitalSignature | KeyUsage.NonRepudiation));
-            builder.AddExtension(X509Extensions.ExtendedKeyUsage, true, new ExtendedKeyUsage(KeyPurposeID.id_kp_timeStamping));
-            X509Certificate certificate = builder.Generate(new Asn1SignatureFactory("SHA256WithRSA", keys.Private));
+            X509Certificate certificate = ProtocolSigner.SelfSigned("CN=DConvert stand-in timestamp authority, O=DConvert stand-ins", out AsymmetricCipherKeyPair keys,
+                (X509Extensions.KeyUsage, new KeyUsage(KeyUsage.DigitalSignature | KeyUsage.NonRepudiation)),
+                (X509Extensions.ExtendedKeyUsage, new ExtendedKeyUsage(KeyPurposeID.id_kp_timeStamping)));
 
             tokens = new TimeStampTokenGenerator(keys.Private, certificate, TspAlgorithms.Sha256, StandInServices.Setting("TsaPolicyId"));
             tokens.SetCertificates(CollectionUtilities.CreateStore(new[] { certificate }));
