@@ -264,6 +264,9 @@ namespace D.Convert
             if (cmbUserSelect.SelectedValue is int result && Settings.DefaultUser != result)
             {
                 Settings.DefaultUser = result;
+                // The window takes the stored copy, which holds the new default.
+                bsPouzivatel.DataSource = pouzivatel = Settings.Pouzivatel;
+                InitializeUsersCombo();
             }
         }
 

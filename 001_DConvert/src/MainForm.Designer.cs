@@ -2452,8 +2452,6 @@ namespace D.Convert
             this.colVysledokOvereniaPlatnostiAutorizacie.Name = "colVysledokOvereniaPlatnostiAutorizacie";
             this.colVysledokOvereniaPlatnostiAutorizacie.DataPropertyName = "VysledokOvereniaPlatnostiAutorizacie";
             this.colVysledokOvereniaPlatnostiAutorizacie.HeaderText = "Výsledok overenia";
-            this.colVysledokOvereniaPlatnostiAutorizacie.Text = "Zobraziť";
-            this.colVysledokOvereniaPlatnostiAutorizacie.UseColumnTextForButtonValue = true;
             // 
             // colBezpecnostnePrvkyDokumentu
             // 

@@ -42,6 +42,8 @@ namespace D.Convert
                 }
             }
 
+            // An exception that a window's handler leaves is shown, and the program goes on.
+            Application.ThreadException += (sender, e) => ErrorForm.Show(e.Exception.Message, e.Exception);
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
             Application.Run(new MainForm());

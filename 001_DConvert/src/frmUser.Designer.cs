@@ -221,7 +221,7 @@ namespace D.Convert
             this.tableUserData.Controls.Add(this.tbUsersOpravnenaOsobaIco, 3, 1);
             this.tableUserData.Controls.Add(this.lblUsersUriSchranky, 2, 2);
             this.tableUserData.Controls.Add(this.tbUsersUriSchranky, 3, 2);
-            this.tableUserData.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableUserData.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableUserData.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.tableUserData.ForeColor = System.Drawing.SystemColors.ControlText;
             this.tableUserData.Location = new System.Drawing.Point(3, 19);
@@ -401,7 +401,7 @@ namespace D.Convert
             this.tableEzzk.Controls.Add(this.tbEzzkUserName, 1, 0);
             this.tableEzzk.Controls.Add(this.lblEzzkPassword, 2, 0);
             this.tableEzzk.Controls.Add(this.tbEzzkPassword, 3, 0);
-            this.tableEzzk.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableEzzk.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableEzzk.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.tableEzzk.ForeColor = System.Drawing.SystemColors.ControlText;
             this.tableEzzk.Location = new System.Drawing.Point(3, 19);
@@ -484,7 +484,7 @@ namespace D.Convert
             this.tableSignCert.Controls.Add(this.tbSignaturePolicyId, 1, 2);
             this.tableSignCert.Controls.Add(this.lblDigestAlgUri, 0, 3);
             this.tableSignCert.Controls.Add(this.tbDigestAlgUri, 1, 3);
-            this.tableSignCert.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableSignCert.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableSignCert.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.tableSignCert.ForeColor = System.Drawing.SystemColors.ControlText;
             this.tableSignCert.Location = new System.Drawing.Point(3, 19);
@@ -650,7 +650,7 @@ namespace D.Convert
             this.tableTsCert.Controls.Add(this.tbTsaPolicyId, 1, 6);
             this.tableTsCert.Controls.Add(this.lblTsCertLoginPassword, 2, 2);
             this.tableTsCert.Controls.Add(this.lblTsCertLoginName, 0, 2);
-            this.tableTsCert.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableTsCert.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableTsCert.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.tableTsCert.ForeColor = System.Drawing.SystemColors.ControlText;
             this.tableTsCert.Location = new System.Drawing.Point(3, 19);
@@ -917,7 +917,7 @@ namespace D.Convert
             this.tableVerifyCert.Controls.Add(this.btnVerifyCertDel, 5, 3);
             this.tableVerifyCert.Controls.Add(this.lblVerifyLoginName, 0, 1);
             this.tableVerifyCert.Controls.Add(this.lblVerifyLoginPassword, 2, 1);
-            this.tableVerifyCert.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tableVerifyCert.Dock = System.Windows.Forms.DockStyle.Top;
             this.tableVerifyCert.Font = new System.Drawing.Font("Segoe UI", 9F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(238)));
             this.tableVerifyCert.ForeColor = System.Drawing.SystemColors.ControlText;
             this.tableVerifyCert.Location = new System.Drawing.Point(3, 19);
@@ -1099,7 +1099,6 @@ namespace D.Convert
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(7F, 15F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.AutoSize = true;
             this.AutoSizeMode = AutoSizeMode.GrowAndShrink;
             this.ClientSize = new System.Drawing.Size(784, 768);
             this.Controls.Add(this.tableUsers);

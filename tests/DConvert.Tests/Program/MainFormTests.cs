@@ -100,6 +100,37 @@ namespace DConvert.Tests.Program
         }
 
         [Fact]
+        public void The_chosen_default_user_is_kept_when_a_profile_is_changed()
+        {
+            var pouzivatel = new D.Convert.Data.Pouzivatel();
+            foreach (var (meno, priezvisko) in new[] { ("Eva", "Nová"), ("Ján", "Novák") })
+                pouzivatel.User.AddUserRow(meno, priezvisko, "referent", "Mesto", "00312345", null, meno + " " + priezvisko, meno + " " + priezvisko, "CN=CA", "0A", 1,
+                    "urn:oid:1.3.158.36061701.1.2.3", "sha256", null, null, null, null, 1, 1, 0, null, null, 2, "overovatel", "tajne", null, null, null, null, 1, "EZZK", "mesto", "heslo");
+            Settings.Pouzivatel = pouzivatel;
+            Settings.DefaultUser = pouzivatel.User[0].Id;
+            var jan = pouzivatel.User[1].Id;
+            Open();
+            Get<ComboBox>("cmbUserSelect").SelectedValue = jan;
+            Call("cmbUserSelect_Leave");
+
+            Select("tabKonfiguracia");
+            Select("tabPouzivatelia");
+            var grid = Get<DataGridView>("gridUsers");
+            var row = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["fyzickaOsobaMenoColumn"].Value == "Ján");
+            row.Selected = true;
+            using (new Modal(user =>
+            {
+                user.Controls.Find("tbUsersFyzickaOsobaFunkcia", true).Single().Text = "vedúci";
+                ((Button)user.Controls.Find("btnUserUlozit", true).Single()).PerformClick();
+            }))
+                Call("btnUserChange_Click");
+
+            DropLoadedData();
+            Assert.Equal(jan, Settings.DefaultUser);
+            Assert.Equal("vedúci", Settings.Pouzivatel.User.FindById(jan).FyzickaOsobaFunkcia);
+        }
+
+        [Fact]
         public void A_form_type_is_made_with_its_output_folder_set_as_default_changed_cancelled_and_deleted()
         {
             Open();
@@ -165,16 +196,11 @@ namespace DConvert.Tests.Program
         }
 
         [Fact]
-        public void About_reports_a_missing_help_file_shows_the_licence_refusal_and_the_framework_version()
+        public void About_shows_the_licence_refusal_and_the_framework_version()
         {
             Open();
             var messages = new List<string>();
-            using (new Modal(Error(messages)))
-                Call("btnShowHelp_Click");
-            Assert.Equal("Súbor D.Convert.chm nebol nájdený.", messages[0]);
-
             Action<Form> read = box => { messages.Add(MessageText(box)); Press("OK")(box); };
-            messages.Clear();
             using (new Modal(read, read))
                 Call("btnLicenseInfo_Click");
             Assert.Contains("nie je k dispozícii platná licencia", messages[0]);

@@ -14,8 +14,8 @@ namespace DConvert.Tests.Program
     {
         private string Home => Path.Combine(Root, "home");
 
-        /// <summary>Starts the program, answers its licence refusal and waits for the main window; then ends it.</summary>
-        private void StartAndEnd()
+        /// <summary>Starts the program, answers its licence refusal and waits for the main window; then does what the user does, and ends it.</summary>
+        private void StartAndEnd(Action<Process> use = null)
         {
             var program = new ProcessStartInfo("mono", $"\"{Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "D.Convert.exe")}\" \"{Root}\"") { UseShellExecute = false };
             program.EnvironmentVariables["HOME"] = Home;
@@ -35,6 +35,7 @@ namespace DConvert.Tests.Program
                         shown = Run("xdotool", "search --onlyvisible --name ^D.Convert$").Trim().Length > 0;
                     }
                     Assert.True(shown, "the main window did not show");
+                    use?.Invoke(process);
                 }
                 finally
                 {
@@ -81,6 +82,32 @@ namespace DConvert.Tests.Program
             var stored = new Konfiguracia();
             stored.ReadXml(Path.Combine(Settings.PathToAppData, "Konfiguracia.xml"));
             Assert.All(stored.TimestampAuthority, a => Assert.StartsWith("http://127.0.0.1:", a.TimestampUrl));
+        }
+
+        [Fact]
+        public void An_exception_that_a_window_handler_leaves_is_shown_and_the_program_goes_on()
+        {
+            StartAndEnd(program =>
+            {
+                // A double-click on the about tab's caption reveals the signing tab, then fails to start explorer.exe.
+                for (var i = 0; i < 5; i++)
+                {
+                    Desktop.Xdotool("key ctrl+Tab");
+                    Thread.Sleep(300);
+                }
+                var caption = "";
+                for (var i = 0; i < 20 && caption.Length == 0; i++, Thread.Sleep(500))
+                    caption = Desktop.Xdotool("search --onlyvisible --name \"^D\\.Convert \"");
+                Desktop.Xdotool($"mousemove --window {caption} 10 10 click --repeat 2 --delay 80 1");
+                string error = null;
+                for (var i = 0; i < 20 && (error = Desktop.Window("Chyba")) == null; i++)
+                    Thread.Sleep(500);
+                Assert.NotNull(error);
+                Desktop.Close(error);
+                Thread.Sleep(1000);
+                Assert.False(program.HasExited);
+                Assert.NotNull(Desktop.Window("D.Convert"));
+            });
         }
     }
 }

@@ -167,7 +167,7 @@ namespace DConvert.Tests.Records
             Select("tabZaznamy");
             Add("K-1", 1, priezvisko: "Nováková; rod. Malá");
             Add("K-2", 2);
-            Add("K-3", 3);
+            Add("K-3", 3, vysledok: "Elektronický podpis: platný");
             Run("btnSearch_Click");
             Grid.ClearSelection();
             Grid.Rows[0].Selected = Grid.Rows[2].Selected = true;
@@ -176,7 +176,7 @@ namespace DConvert.Tests.Records
             var lines = File.ReadAllLines(csv);
             Assert.Equal(3, lines.Length);
             Assert.StartsWith("Evidenčné číslo;", lines[0]);
-            Assert.Contains(lines, l => l.StartsWith("K-3;"));
+            Assert.Contains(lines, l => l.StartsWith("K-3;") && l.Contains(";Elektronický podpis: platný;"));
             Assert.Contains(lines, l => l.StartsWith("K-1;") && l.Contains("Nováková, rod. Malá"));
         }
 
