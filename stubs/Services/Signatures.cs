@@ -146,7 +146,8 @@ namespace DConvert.Services
 
         /// <summary>
         /// An XML signature over files of a container: checks the digest of each referenced file
-        /// and the signature value over the canonical SignedInfo.
+        /// and the signature value over SignedInfo, canonicalised within its document (with the
+        /// namespaces that it inherits).
         /// </summary>
         static Verdict DetachedXml(XmlElement signature, Dictionary<string, byte[]> files, DateTime at)
         {
@@ -170,9 +171,7 @@ namespace DConvert.Services
             }
 
             var canonical = (Transform)CryptoConfig.CreateFromName(signedInfo.SelectSingleNode("ds:CanonicalizationMethod/@Algorithm", ns).Value);
-            var alone = new XmlDocument { PreserveWhitespace = true };
-            alone.LoadXml(signedInfo.OuterXml);
-            canonical.LoadInput(alone);
+            canonical.LoadInput(signedInfo.SelectNodes("descendant-or-self::node()|descendant-or-self::node()/@*"));
             byte[] signedBytes = ((MemoryStream)canonical.GetOutput(typeof(Stream))).ToArray();
             string method = signedInfo.SelectSingleNode("ds:SignatureMethod/@Algorithm", ns).Value;
             string hash = method.EndsWith("sha512") ? "SHA-512" : method.EndsWith("sha256") ? "SHA-256" : "SHA-1";

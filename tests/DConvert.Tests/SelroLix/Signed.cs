@@ -123,10 +123,10 @@ namespace DConvert.Tests.Verification
 
         static XmlElement Sign(XmlDocument document, Reference reference)
         {
-            var signed = document == null ? new SignedXml() : new SignedXml(document);
+            var signed = new SignedXml(document);
             signed.SigningKey = Signer.PrivateKey;
             signed.SignedInfo.SignatureMethod = "http://www.w3.org/2001/04/xmldsig-more#rsa-sha256";
-            signed.SignedInfo.CanonicalizationMethod = SignedXml.XmlDsigExcC14NTransformUrl;
+            signed.SignedInfo.CanonicalizationMethod = SignedXml.XmlDsigC14NTransformUrl;
             reference.DigestMethod = "http://www.w3.org/2001/04/xmlenc#sha256";
             signed.AddReference(reference);
             signed.KeyInfo.AddClause(new KeyInfoX509Data(Signer));
@@ -145,17 +145,18 @@ namespace DConvert.Tests.Verification
             return Encoding.UTF8.GetBytes(xml.OuterXml);
         }
 
-        /// <summary>ASiC-E: the document and a XAdES over it in META-INF/signatures0.xml.</summary>
+        /// <summary>ASiC-E: the document and a XAdES over it in META-INF/signatures0.xml, signed in place (SignedInfo inherits the asic namespace).</summary>
         public static byte[] Asic(byte[] signedContent, byte[] packedContent)
         {
-            var signature = Sign(null, new Reference(new MemoryStream(signedContent)) { Uri = "doklad.txt" });
+            var signatures = new XmlDocument { PreserveWhitespace = true };
+            signatures.LoadXml("<asic:XAdESSignatures xmlns:asic=\"http://uri.etsi.org/02918/v1.2.1#\"/>");
+            signatures.DocumentElement.AppendChild(signatures.ImportNode(Sign(signatures, new Reference(new MemoryStream(signedContent)) { Uri = "doklad.txt" }), true));
             var zip = new MemoryStream();
             using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
             {
                 Add(archive, "mimetype", Encoding.ASCII.GetBytes("application/vnd.etsi.asic-e+zip"));
                 Add(archive, "doklad.txt", packedContent);
-                Add(archive, "META-INF/signatures0.xml", Encoding.UTF8.GetBytes(
-                    "<asic:XAdESSignatures xmlns:asic=\"http://uri.etsi.org/02918/v1.2.1#\">" + signature.OuterXml + "</asic:XAdESSignatures>"));
+                Add(archive, "META-INF/signatures0.xml", Encoding.UTF8.GetBytes(signatures.OuterXml));
             }
             return zip.ToArray();
         }
