@@ -46,6 +46,7 @@ namespace DConvert.Services
                 case "CADES": verdict = Signatures.Cms(document, content, at); break;
                 case "XADES": verdict = Signatures.Xml(document, at); break;
                 case "ASIC": verdict = Signatures.Asic(document, at); break;
+                case "SMIME": verdict = Signatures.Smime(document, at); break;
                 default: verdict = Verdict.Indeterminate("FORMAT_FAILURE", "The stand-in cannot read documents of kind \"" + type + "\"."); break;
             }
             return new splitVerifyResponse(new VerifyResult

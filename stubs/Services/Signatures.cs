@@ -70,6 +70,31 @@ namespace DConvert.Services
         }
 
         /// <summary>
+        /// S/MIME: multipart/signed, whose first part (in canonical form, its lines ending in CRLF) the
+        /// detached PKCS#7 of the second signs, or application/pkcs7-mime, a PKCS#7 that holds its content;
+        /// the PKCS#7 in Base64.
+        /// </summary>
+        public static Verdict Smime(byte[] message, DateTime at)
+        {
+            var latin1 = Encoding.GetEncoding("ISO-8859-1");
+            string text = latin1.GetString(message);
+            string boundary = Regex.Match(text, @"^Content-Type:\s*multipart/signed;(?:[^\n]|\n[ \t])*?boundary=""?([^""\s;]+)", RegexOptions.IgnoreCase | RegexOptions.Multiline).Groups[1].Value;
+            string[] parts = boundary == "" ? new[] { null, null, text } : Regex.Split(text, @"\r?\n--" + Regex.Escape(boundary) + @"(?:--)?[ \t]*(?:\r?\n|$)");
+            if (parts.Length < 3)
+                return Verdict.Indeterminate("SIGNED_DATA_NOT_FOUND", "The message has no signed part and signature.");
+            byte[] signature;
+            try
+            {
+                signature = Convert.FromBase64String(Regex.Match(parts[2], @"\r?\n\r?\n(.*)", RegexOptions.Singleline).Groups[1].Value);
+            }
+            catch (FormatException e)
+            {
+                return Verdict.Indeterminate("FORMAT_FAILURE", "The signature is not in Base64: " + e.Message);
+            }
+            return Cms(signature, parts[1] == null ? null : latin1.GetBytes(Regex.Replace(parts[1], "\r?\n", "\r\n")), at);
+        }
+
+        /// <summary>
         /// Every XML signature (ds:Signature) in the document, with the certificate of its KeyInfo.
         /// </summary>
         public static Verdict Xml(byte[] document, DateTime at)

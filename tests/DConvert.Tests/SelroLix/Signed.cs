@@ -113,12 +113,24 @@ namespace DConvert.Tests.Verification
 
         public static string Pem => "-----BEGIN CERTIFICATE-----\n" + Convert.ToBase64String(Signer.RawData, Base64FormattingOptions.InsertLineBreaks) + "\n-----END CERTIFICATE-----\n";
 
-        /// <summary>CAdES with the content inside (also a ZEPf).</summary>
-        public static byte[] Cades(byte[] content)
+        /// <summary>CAdES with the content inside (also a ZEPf), or detached.</summary>
+        public static byte[] Cades(byte[] content, bool detached = false)
         {
-            var cms = new SignedCms(new ContentInfo(content), false);
+            var cms = new SignedCms(new ContentInfo(content), detached);
             cms.ComputeSignature(new CmsSigner(Signer) { DigestAlgorithm = new Oid("2.16.840.1.101.3.4.2.1") });
             return cms.Encode();
+        }
+
+        /// <summary>S/MIME of the text as openssl smime -sign makes it: multipart/signed with a detached signature, or application/pkcs7-mime holding it.</summary>
+        public static byte[] Smime(byte[] text, bool detached)
+        {
+            string entity = "Content-Type: text/plain; charset=utf-8\r\n\r\n" + Encoding.UTF8.GetString(text);
+            string signature = Convert.ToBase64String(Cades(Encoding.UTF8.GetBytes(entity), detached), Base64FormattingOptions.InsertLineBreaks);
+            return Encoding.UTF8.GetBytes(detached
+                ? "MIME-Version: 1.0\nContent-Type: multipart/signed; protocol=\"application/x-pkcs7-signature\"; micalg=\"sha-256\"; boundary=\"----B\"\n\n"
+                    + "This is an S/MIME signed message\n\n------B\n" + entity + "\n------B\nContent-Type: application/x-pkcs7-signature; name=\"smime.p7s\"\n"
+                    + "Content-Transfer-Encoding: base64\n\n" + signature + "\n\n------B--\n"
+                : "MIME-Version: 1.0\nContent-Type: application/x-pkcs7-mime; smime-type=signed-data; name=\"smime.p7m\"\nContent-Transfer-Encoding: base64\n\n" + signature + "\n");
         }
 
         static XmlElement Sign(XmlDocument document, Reference reference)

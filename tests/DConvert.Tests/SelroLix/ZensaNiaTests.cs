@@ -44,6 +44,16 @@ namespace DConvert.Tests.SelroLix
         }
 
         [Fact]
+        public void VerifySMIME_checks_a_message_signed_detached_or_holding_its_content()
+        {
+            var verifier = new ZensaNia(Connection(), null);
+
+            Assert.Equal("VALID", Status(verifier.VerifySMIME(Signed.Smime(Signed.Text, true), "doklad.eml", null)));
+            Assert.Equal("VALID", Status(verifier.VerifySMIME(Signed.Smime(Signed.Text, false), "doklad.eml", null)));
+            Assert.Equal("INVALID", Status(verifier.VerifySMIME(Tampered(Signed.Smime(Signed.Text, true)), "doklad.eml", null)));
+        }
+
+        [Fact]
         public void VerifyCertificate_reports_a_valid_certificate()
         {
             Assert.Equal("VALID", Status(new ZensaNia(Connection(), null).VerifyCertificate(Signed.Pem, DateTime.UtcNow)));
