@@ -27,6 +27,11 @@ namespace DConvert.Services
         /// </summary>
         public static ProtocolSigner Signer { get; private set; }
 
+        /// <summary>
+        /// The timestamp authority of /tsa; the VerifyZEP service also timestamps signatures with it.
+        /// </summary>
+        public static TimestampAuthority Tsa { get; private set; }
+
         public static List<string> Addresses { get; } = new List<string>();
 
         /// <summary>
@@ -42,7 +47,7 @@ namespace DConvert.Services
             Add(typeof(IamService), typeof(D.Convert.Common.IamSvcRef.ILogInService), baseAddress + "iam");
             Add(typeof(EzzkService), typeof(D.Convert.Common.EzzkSvcRef.IEZZKService), baseAddress + "ezzk");
 
-            var tsa = new TimestampAuthority();
+            Tsa = new TimestampAuthority();
             // Mono's WCF hosts take the port on every address (prefix host *); this listener shares it the same way.
             listener = new HttpListener();
             listener.Prefixes.Add("http://*:" + port + "/tsa/");
@@ -61,7 +66,7 @@ namespace DConvert.Services
                     {
                         try
                         {
-                            if (context.Request.Url.AbsolutePath.TrimEnd('/').EndsWith("/tsa")) tsa.Handle(context);
+                            if (context.Request.Url.AbsolutePath.TrimEnd('/').EndsWith("/tsa")) Tsa.Handle(context);
                             else PrintService.Handle(context);
                         }
                         catch (Exception e)

@@ -1,11 +1,15 @@
 // Stand-in timestamp authority: answers RFC 3161 queries with BouncyCastle's response generator, over a key and certificate that it makes at start-up.
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Text;
 using System.Threading;
+using Org.BouncyCastle.Asn1;
 using Org.BouncyCastle.Asn1.Cmp;
+using Org.BouncyCastle.Asn1.Pkcs;
 using Org.BouncyCastle.Asn1.X509;
+using Org.BouncyCastle.Cms;
 using Org.BouncyCastle.Crypto;
 using Org.BouncyCastle.Math;
 using Org.BouncyCastle.Security;
@@ -67,6 +71,25 @@ namespace DConvert.Services
             byte[] reply = response.GetEncoded();
             context.Response.ContentType = "application/timestamp-reply";
             context.Response.OutputStream.Write(reply, 0, reply.Length);
+        }
+
+        /// <summary>
+        /// CAdES-T: the CMS signature with a token of this authority over each signer's signature value in the signer's
+        /// unsigned attribute id-aa-signatureTimeStampToken.
+        /// </summary>
+        public byte[] TimeStampSignatures(byte[] cms)
+        {
+            var signed = new CmsSignedData(cms);
+            var signers = signed.GetSignerInfos().GetSigners().Select(signer =>
+            {
+                var query = new TimeStampRequestGenerator();
+                query.SetCertReq(true);
+                TimeStampToken token = tokens.Generate(query.Generate(TspAlgorithms.Sha256, DigestUtilities.CalculateDigest("SHA-256", signer.GetSignature())),
+                    BigInteger.ValueOf(Interlocked.Increment(ref serial)), DateTime.UtcNow);
+                var unsigned = signer.UnsignedAttributes ?? new Org.BouncyCastle.Asn1.Cms.AttributeTable(new Asn1EncodableVector());
+                return SignerInformation.ReplaceUnsignedAttributes(signer, unsigned.Add(PkcsObjectIdentifiers.IdAASignatureTimeStampToken, token.ToCmsSignedData().ContentInfo));
+            });
+            return CmsSignedData.ReplaceSigners(signed, new SignerInformationStore(signers.ToList())).GetEncoded();
         }
 
         public static void Text(HttpListenerResponse response, int status, string text)

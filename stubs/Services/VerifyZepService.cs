@@ -1,6 +1,7 @@
 // Stand-in of the VerifyZEP signature-verification service (TalnoZa): verifies the ZEP signatures that the TalnoZa native library summarised, and returns a signed protocol.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.ServiceModel;
 using System.Text;
 using System.Xml.Linq;
@@ -12,7 +13,8 @@ namespace DConvert.Services
     {
         /// <summary>
         /// ZEPf: each signed data item is a CAdES signature (the signed document inside it) and
-        /// the digest of the document.
+        /// the digest of the document. With addTimeStamp each signature that can be read comes back
+        /// in signedDataModified with a signature timestamp of the stand-in's authority (CAdES-T).
         /// </summary>
         public verifyResponse verify(verifyRequest request)
         {
@@ -21,13 +23,19 @@ namespace DConvert.Services
             if (requirement.signedData == null || requirement.signedData.Length == 0)
                 throw Fault("No signed data were sent.");
             var verdicts = new List<Verdict>();
+            var modified = new List<TalnoZa.SignedDataModified>();
             foreach (SignedData data in requirement.signedData)
+            {
                 verdicts.Add(Signatures.Cms(data.contentInfo, null, at, data.digest?.value, data.digest?.algorithmOID));
+                if (requirement.addTimeStamp && verdicts.Last().SubIndication != "FORMAT_FAILURE")
+                    modified.Add(new TalnoZa.SignedDataModified { fileName = data.fileName, contentInfo = StandInServices.Tsa.TimeStampSignatures(data.contentInfo) });
+            }
             Verdict verdict = Verdict.Worst(verdicts);
             return new verifyResponse(new VerifyResult
             {
                 requirementID = requirement.requirementID,
-                signatureVerificationReport = Report(verdict.Protocol(requirement.requirementID, null, at, "ZEPf", requirement.signedData[0].fileName))
+                signatureVerificationReport = Report(verdict.Protocol(requirement.requirementID, null, at, "ZEPf", requirement.signedData[0].fileName)),
+                signedDataModified = modified.ToArray()
             });
         }
 

@@ -1,5 +1,10 @@
+using System.Linq;
+using System.Security.Cryptography;
 using System.Text;
 using DConvert.Tests.Verification;
+using Org.BouncyCastle.Asn1.Pkcs;
+using Org.BouncyCastle.Cms;
+using Org.BouncyCastle.Tsp;
 using TalnoZa;
 using TalnoZa.Exceptions;
 using Xunit;
@@ -43,6 +48,19 @@ namespace DConvert.Tests.TalnoZa
             var latin1 = Encoding.GetEncoding("ISO-8859-1");
             byte[] tampered = latin1.GetBytes(latin1.GetString(zepf).Replace("12. 3.", "13. 3."));
             Assert.Equal(ZEPVerificationResult.VerificationStatus.INVALID, verifier.VerifyZEPf(tampered, "application/pkcs7-mime", null).Status);
+        }
+
+        [Fact]
+        public void VerifyZEPf_with_addTimestamp_gives_the_ZEPf_back_with_a_signature_timestamp()
+        {
+            ZEPVerificationResult result = verifier.VerifyZEPf(Signed.Cades(Signed.Text), "application/pkcs7-mime", null, addTimestamp: true);
+
+            Assert.Equal(ZEPVerificationResult.VerificationStatus.VALID, result.Status);
+            SignerInformation signer = new CmsSignedData(result.SignedDocument).GetSignerInfos().GetSigners().Single();
+            var token = new TimeStampToken(new CmsSignedData(signer.UnsignedAttributes[PkcsObjectIdentifiers.IdAASignatureTimeStampToken].AttrValues[0].GetEncoded()));
+            token.Validate(token.GetCertificates().EnumerateMatches(token.SignerID).Single());
+            Assert.Equal(SHA256.Create().ComputeHash(signer.GetSignature()), token.TimeStampInfo.GetMessageImprintDigest());
+            Assert.Equal(ZEPVerificationResult.VerificationStatus.VALID, verifier.VerifyZEPf(result.SignedDocument, "application/pkcs7-mime", null).Status);
         }
 
         [Fact]
