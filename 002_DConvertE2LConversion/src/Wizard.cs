@@ -362,6 +362,8 @@ namespace D.Convert.E2LConversion
       #region Udalosti Zatvaranie+koniec
       HideStatus(true);
       Message = null;
+      // The buttons that waited for the verification come back whatever its outcome.
+      SetWizardButtons(true);
       #endregion
       #region Zobrazenie chyb
       // The error cases are recognised by matching exception message text and Source strings.
@@ -390,7 +392,7 @@ namespace D.Convert.E2LConversion
               "https://www.eshop.example/product/signature-verification-service");
           }
         }
-        else if((e.Error.Source == "SelroLixNET") && e.Error.Message == "Předaný typ dokumentu není knihovnou podporován.")
+        else if((e.Error.Source == "SelroLixNET") && e.Error.Message.StartsWith("Předaný typ dokumentu není knihovnou podporován."))
         {
           Message = Properties.Resources.Error_Validation2;
           MessageBox.Show(Message, "Informácia", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -443,6 +445,7 @@ namespace D.Convert.E2LConversion
             TimeStampInfo ts = Authorizations.SelectMany(a => a.TimeStamps).First();
 
             ShowStatus("Overovanie dokumentu...", true, false);
+            SetWizardButtons(false);
 
             // The DateTime reaches DoWork as e.Argument and is used only by the trust-list
             // verifier. Returning here skips the status update, so the step completes in the

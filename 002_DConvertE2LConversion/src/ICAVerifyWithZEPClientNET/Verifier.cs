@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Xml;
 using SelroLix;
 using TalnoZa;
 using ConnectionParameters = SelroLix.ConnectionParameters;
@@ -28,24 +29,39 @@ namespace ICAVerifyWithZEPClientNET
         }
 
         /// <summary>
-        /// Verifies the signed file at signedDocumentFilename at the present time. Its name tells a ZEP document by
-        /// its extension: ".xzep" for an XZEP envelope, ".zep" for a ZEPf. Null when the ZEP library gives no result.
+        /// Verifies the signed file at signedDocumentFilename at the present time. An XZEP envelope is told by its root
+        /// element, as SelroLix tells (and refuses) it, whatever the file is called; a ZEPf by the extension ".zep".
+        /// Null when the ZEP library gives no result.
         /// </summary>
         public VerificationReport Verify(string signedDocumentFilename, string filename)
         {
-            string extension = Path.GetExtension(filename).ToLowerInvariant();
-            if (extension == ".xzep" || extension == ".zep")
+            byte[] document = File.ReadAllBytes(signedDocumentFilename);
+            bool xzep = IsXZEP(document);
+            if (xzep || Path.GetExtension(filename).ToLowerInvariant() == ".zep")
             {
                 var verifier = new VerifyZEP(ForTalnoZa(zepConnection), xmlSchemasPath, caCertPath);
-                byte[] document = File.ReadAllBytes(signedDocumentFilename);
                 // A ZEPf's signature is CMS signed data.
-                ZEPVerificationResult result = extension == ".xzep"
+                ZEPVerificationResult result = xzep
                     ? verifier.VerifyXZEP(document, filename, null)
                     : verifier.VerifyZEPf(document, "application/pkcs7-mime", null);
                 return result == null ? null : new VerificationReport(Status(result.Status.ToString()), result.NextVerifyDate, result.XmlReport);
             }
             ProcessedVerificationReport report = new ZensaNiaProcessedResult(fidesConnection, xmlSchemasPath, caCertPath).Verify(signedDocumentFilename, filename, null);
             return new VerificationReport(Status(report.Status.ToString()), report.NextVerifyDate, report.XmlReport);
+        }
+
+        /// <summary>Whether the document is XML whose root element is xzep:DataEnvelope.</summary>
+        private static bool IsXZEP(byte[] document)
+        {
+            try
+            {
+                using (XmlReader reader = XmlReader.Create(new MemoryStream(document)))
+                    return reader.MoveToContent() == XmlNodeType.Element && reader.Name == "xzep:DataEnvelope";
+            }
+            catch (XmlException)
+            {
+                return false;
+            }
         }
 
         /// <summary>Both libraries name their statuses alike.</summary>

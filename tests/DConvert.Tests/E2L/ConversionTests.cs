@@ -134,6 +134,35 @@ namespace DConvert.Tests.E2L
         }
 
         [Fact]
+        public void An_XZEP_envelope_is_verified_by_the_ZEP_service_whatever_its_file_is_called()
+        {
+            using (new Modal(Modal.Close, Modal.Close, Modal.Close))
+            {
+                Wizard wizard = Created(_services.Port.ToString());
+                using (wizard.FindForm())
+                    Assert.Equal(1, Verified(wizard, Document(Signed.Xzep(Signed.Text, Signed.Text))));
+            }
+        }
+
+        [Fact]
+        public void A_verification_that_ends_in_an_error_gives_the_buttons_back()
+        {
+            // Nothing listens where the verification service is looked for.
+            var konfiguracia = Settings.Konfiguracia;
+            konfiguracia.Overovanie[0].TLServerPort = FreePort().ToString();
+            Settings.Konfiguracia = konfiguracia;
+            using (new Modal(Modal.Close, Modal.Close, Modal.Close))
+            {
+                Wizard wizard = Created(_services.Port.ToString());
+                using (wizard.FindForm())
+                {
+                    Assert.Null(Verified(wizard, Document(Documents.Asice("potvrdenie.xml", Potvrdenie, "application/xml"))));
+                    Assert.True(Get<Button>(wizard, "btnNext").Enabled && Get<Button>(wizard, "btnPrevious").Enabled);
+                }
+            }
+        }
+
+        [Fact]
         public void A_record_that_EZZK_refuses_leaves_no_row_in_the_register_and_the_pages_before_it_open()
         {
             // A number kept from an earlier run that the register never issued.
