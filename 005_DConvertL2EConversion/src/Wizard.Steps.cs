@@ -169,7 +169,8 @@ namespace D.Convert.L2EConversion
             }
             while (_povodneDokumenty.Count < numPocetPovodnychDokumentov.Value)
             {
-                var dokument = new ucPovodnyDokument { CisloDokumentu = _povodneDokumenty.Count + 1 };
+                // A binding context of its own gives the page its own position in the shared code lists.
+                var dokument = new ucPovodnyDokument { CisloDokumentu = _povodneDokumenty.Count + 1, BindingContext = new BindingContext() };
                 // A blank heading is the step's heading with the document's number.
                 dokument.Nadpis = null;
                 var page = new TabPage("PovodnyDokument" + dokument.CisloDokumentu) { Padding = new Padding(3), UseVisualStyleBackColor = true };
@@ -263,6 +264,11 @@ namespace D.Convert.L2EConversion
                     lblStatus.Visible = progressBar.Visible = true;
                     InsertZaznamOKonverzii(subor);
                     SaveConversionRecordToEzzk(subor);
+                    // A failed log-in is only shown there; EZZK took the record when its number is consumed.
+                    if (Settings.Konfiguracia.Ezzk.FirstOrDefault()?.SpotrebovaneEC != true)
+                    {
+                        throw new Exception("Centrálna evidencia záznam o konverzii neprijala.");
+                    }
                     Directory.CreateDirectory(Path.GetDirectoryName(outputFile));
                     if (asic)
                     {

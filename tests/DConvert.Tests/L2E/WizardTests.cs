@@ -44,13 +44,13 @@ namespace DConvert.Tests.L2E
         private static T Get<T>(object wizard, string field) => (T)wizard.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(wizard);
 
         /// <summary>A user profile; its EZZK login is the one the stand-in IAM accepts.</summary>
-        private static Pouzivatel.UserRow User(string funkcia = "notár", System.Security.Cryptography.X509Certificates.X509Certificate2 signing = null)
+        private static Pouzivatel.UserRow User(string funkcia = "notár", System.Security.Cryptography.X509Certificates.X509Certificate2 signing = null, string ezzkPassword = ServicesFixture.IamPassword)
         {
             var pouzivatel = Settings.Pouzivatel;
             var user = pouzivatel.User.AddUserRow("Ján", "Novák", funkcia, "Notársky úrad", "00 123 456", null,
                 null, null, signing?.GetCertIssuer(), signing?.SerialNumber, 1, null, "http://www.w3.org/2001/04/xmlenc#sha256",
                 null, null, null, null, 1, 5, 2, ServicesFixture.TsaLogin, ServicesFixture.TsaPassword, 0, null, null, null, null, null, null, 1,
-                "dconvert", ServicesFixture.IamLogin, ServicesFixture.IamPassword);
+                "dconvert", ServicesFixture.IamLogin, ezzkPassword);
             Settings.Pouzivatel = pouzivatel;
             Settings.DefaultUser = user.Id;
             return Settings.Pouzivatel.User.FindById(user.Id);
@@ -76,14 +76,14 @@ namespace DConvert.Tests.L2E
             return wizard;
         }
 
-        /// <summary>Presses Next; an error dialog that it shows is closed and its message and detail kept.</summary>
+        /// <summary>Presses Next; each error dialog that it shows is closed and its message and detail kept.</summary>
         private static void Next(Wizard wizard, List<string> errors)
         {
-            using (new Modal(dialog =>
+            using (new Modal(Enumerable.Repeat<Action<Form>>(dialog =>
             {
                 errors.Add(dialog.Controls.Find("lblMessage", true).Single().Text + " " + typeof(ErrorForm).GetField("_detail", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null));
                 dialog.Close();
-            }))
+            }, 2).ToArray()))
             {
                 Get<Button>(wizard, "btnNext").PerformClick();
             }
@@ -154,7 +154,7 @@ namespace DConvert.Tests.L2E
         {
             /// <summary>
             /// In the program's process (its folder holds the record's XSD and XSLT and the signer): a conversion through
-            /// the wizard's pages, one original document per scan, the second one renamed. Prints the evidence number, the
+            /// the wizard's pages, one original document per scan, the second one renamed and of another kind. Prints the evidence number, the
             /// page reached, whether the wizard is still in process and the errors shown.
             /// </summary>
             public static void Convert(string port, string scans)
@@ -172,7 +172,10 @@ namespace DConvert.Tests.L2E
                     {
                         Next(wizard, errors);
                         if (tabs.SelectedTab.Text == "PovodnyDokument2")
+                        {
                             Get<TextBox>(tabs.SelectedTab.Controls[0], "tbNazovPovodnehoDokumentu").Text = "Dodatok";
+                            Get<ComboBox>(tabs.SelectedTab.Controls[0], "cmbDruhDokumentu").SelectedValue = 4;
+                        }
                     }
                     Next(wizard, errors);
                     Console.Write(string.Join("\n", new[] { wizard.ConversionEvidenceNumber, tabs.SelectedTab.Name, wizard.IsInProcess.ToString() }
@@ -228,7 +231,7 @@ namespace DConvert.Tests.L2E
             Assert.Equal(("pageZaznamOKonverziiSign", false), (page, inProcess));
             var row = Rows(number);
             string Hex(string file) => BitConverter.ToString(SHA256.Create().ComputeHash(File.ReadAllBytes(file))).Replace("-", "");
-            Assert.Equal(new object[] { 2L, "Listina (arch papiera)", "PDF", "A4, Iný", "B5", "Zmluva", "Kúpna zmluva, Dodatok", "Ján", "Novák", "notár", "Notársky úrad", "00123456", "D.Convert",
+            Assert.Equal(new object[] { 2L, "Listina (arch papiera)", "PDF", "A4, Iný", "B5", "Zmluva, Iný dokument", "Kúpna zmluva, Dodatok", "Ján", "Novák", "notár", "Notársky úrad", "00123456", "D.Convert",
                     "podpis a pečiatka", Hex(scan1) + ", " + Hex(scan2), "SHA-256", signing.Subject, 6L, 10L },
                 new[] { "TypKonverzie", "FormatPovodnehoDokumentu", "FormatNovovzniknutehoDokumentu", "FormatPapiera", "InyFormat", "DruhPovodnehoDokumentu", "NazovPovodnehoDokumentu",
                     "FyzickaOsobaMeno", "FyzickaOsobaPriezvisko", "FyzickaOsobaFunkcia", "OpravnenaOsobaNazov", "OpravnenaOsobaIcoPravnickejOsoby", "PouzityProstriedok",
@@ -271,6 +274,22 @@ namespace DConvert.Tests.L2E
             Assert.Equal(("pageUdajeKonverzie", true), (page, inProcess));
             Assert.StartsWith("Pri ukladaní záznamu o zaručenej konverzii nastala chyba. ", Assert.Single(errors));
             Assert.Contains("Kód chyby: 404", errors[0]);
+            Assert.Null(Rows(number));
+            Assert.False(Directory.Exists(Path.Combine(Root, "vystup")));
+        }
+
+        [Fact]
+        public void A_record_that_ezzk_did_not_take_for_a_wrong_password_leaves_no_row_and_no_file()
+        {
+            KeptNumber("2025-000009");
+            User(signing: TestCerts.Install("CN=Ján Novák, C=SK"), ezzkPassword: "zlé heslo");
+
+            var (number, page, inProcess, errors) = RunConversion(Scan("sken.pdf", "sken"));
+
+            Assert.Equal(("pageUdajeKonverzie", true), (page, inProcess));
+            Assert.Equal(2, errors.Length);
+            Assert.StartsWith("Neplatné meno a heslo v konfigurácii prístupu do centrálnej evidencie záznamov ", errors[0]);
+            Assert.StartsWith("Pri ukladaní záznamu o zaručenej konverzii nastala chyba. ", errors[1]);
             Assert.Null(Rows(number));
             Assert.False(Directory.Exists(Path.Combine(Root, "vystup")));
         }
