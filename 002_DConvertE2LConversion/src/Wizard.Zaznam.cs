@@ -56,7 +56,8 @@ namespace D.Convert.E2LConversion
                 if (asic ? SignXmlWithAsic(zaznam, out signedXml, out signerIdentification, out signingCert, out errorMsg)
                     : SignXmlWithXadesZep(zaznam, out signedXml, out signerIdentification, out signingCert, out errorMsg))
                 {
-                    row["Podpisal"] = signerIdentification;
+                    // Who signed, as the L2E wizard keeps it: the signing certificate's subject.
+                    row["Podpisal"] = new System.Security.Cryptography.X509Certificates.X509Certificate2(System.Convert.FromBase64String(signingCert)).Subject;
                     row["Subor"] = asic ? signedXml : signedXml.ToB64();
                     InsertZaznamOKonverzii(row);
                     try

@@ -114,6 +114,8 @@ namespace DSig
         public int Sign(string signatureId, string digestAlgorithm, string signaturePolicyId)
         {
             digestAlgorithm = string.IsNullOrEmpty(digestAlgorithm) ? Sha256 : digestAlgorithm;
+            // A profile may name the digest ("sha256", as a new one does) instead of giving its URI.
+            digestAlgorithm = digests.Keys.FirstOrDefault(uri => uri.EndsWith("#" + digestAlgorithm, StringComparison.OrdinalIgnoreCase)) ?? digestAlgorithm;
             if (Objects.Count == 0)
                 return Failure("Nie je pridaný objekt na podpísanie.");
             if (!digests.TryGetValue(digestAlgorithm, out string[] digest))
