@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.IO;
+using D.Convert.Common;
 
 namespace D.Convert.L2EConversion
 {
@@ -9,6 +11,12 @@ namespace D.Convert.L2EConversion
             InitializeComponent();
             _povodneDokumenty.Add(ucPovodnyDokument1);
             InitializeOsvedcovaciaDolozkaForm();
+            // Started by a caller with its parameters (the DBridge plug-in), the wizard takes the document that the caller
+            // put in its working folder as its scanned file.
+            if (Settings.InputParams != null && File.Exists(Path.Combine(Settings.PathToInputDir, "inDataObject.bin")))
+            {
+                listFiles.Items.Add(Path.Combine(Settings.PathToInputDir, "inDataObject.bin"));
+            }
         }
 
         /// <summary>One page per original document in paper form, the first one from the designer.</summary>

@@ -292,7 +292,7 @@ namespace D.Convert.L2EConversion
 
                 IsInProcess = false;
                 DoSilentReset = true;
-                WriteConversionOutputs(subor, null);
+                WriteConversionOutputs(subor, Settings.InputParams == null ? null : NovyDokumentB64());
                 btnCancel.Text = "&Zavrieť";
                 lblSignRecResult.Text = "Záznam o zaručenej konverzii z listinnej podoby do elektronickej podoby bol podpísaný, uložený v evidencii a odoslaný do centrálnej evidencie." + Environment.NewLine + "Súbor záznamu: " + outputFile;
                 tbSignRecResult.Text = XDocument.Parse(XmlPrePodpisanie).ToString();
@@ -301,6 +301,32 @@ namespace D.Convert.L2EConversion
             finally
             {
                 SetWizardButtons(true);
+            }
+        }
+
+        /// <summary>
+        /// The new electronic document for the caller, in Base64: an ASiC-E container of the mimetype entry, then each
+        /// scanned file under the name that the record gives it.
+        /// </summary>
+        private string NovyDokumentB64()
+        {
+            using (var ms = new MemoryStream())
+            {
+                using (ZipStorer zip = ZipStorer.Create(ms, string.Empty))
+                {
+                    using (var mimetype = new MemoryStream(System.Text.Encoding.ASCII.GetBytes("application/vnd.etsi.asic-e+zip")))
+                    {
+                        zip.AddStream(ZipStorer.Compression.Deflate, "mimetype", mimetype, ConversionDateTime, null);
+                    }
+                    foreach (string file in listFiles.Items.Cast<string>())
+                    {
+                        using (FileStream scan = File.OpenRead(file))
+                        {
+                            zip.AddStream(ZipStorer.Compression.Deflate, Path.GetFileName(file), scan, ConversionDateTime, null);
+                        }
+                    }
+                }
+                return System.Convert.ToBase64String(ms.ToArray());
             }
         }
 

@@ -9,13 +9,11 @@ using System.ServiceModel.Configuration;
 using System.Text;
 using System.Threading;
 using System.Windows.Forms;
-using System.Xml.Serialization;
 using D.Convert.Common;
 using D.Convert.Data;
 using D.Convert.E2LConversion;
 using DConvert.Tests.Verification;
-using Lorbenia.DBridge2Net.DConvert;
-using Microsoft.Win32;
+using DConvert.Tests.Plugin;
 using Xunit;
 
 namespace DConvert.Tests.E2L
@@ -184,23 +182,14 @@ namespace DConvert.Tests.E2L
         [Fact]
         public void Started_by_the_plug_in_it_converts_the_callers_document_and_leaves_what_the_plug_in_reads_back()
         {
-            using (var key = Registry.CurrentUser.CreateSubKey(@"Software\Lorbenia\DConvert"))
-                key.SetValue("ApplicationPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "D.Convert.exe"));
-            var session = new DConvertDBridgeServerPlugin().CreateSession(null).Result;
-            object Call(string method) => session.OnInvocation(method, new List<object>()).GetAwaiter().GetResult();
-            Call("initialize");
-            // What the plug-in's convert puts in its working folder before it starts the program there.
-            var folder = new DirectoryInfo(Path.Combine(Path.GetTempPath(), "DConvert")).GetDirectories().OrderBy(d => d.CreationTimeUtc).Last().FullName;
-            File.WriteAllBytes(Path.Combine(folder, "inDataObject.bin"), Documents.Asice("potvrdenie.xml", Potvrdenie, "application/xml"));
-            File.WriteAllText(Path.Combine(folder, "inParams.xml"), "<InputParams xmlns=\"http://tempuri.org/Params.xsd\"><ConversionType>LocalToExternal</ConversionType>"
-                + "<ExpectedOutput><WriteToOutput>B64</WriteToOutput></ExpectedOutput></InputParams>");
+            var caller = new Caller(Documents.Asice("potvrdenie.xml", Potvrdenie, "application/xml"), "LocalToExternal");
 
-            string number = InProgram.Run(typeof(ConversionTests), nameof(ConvertsForCaller), folder, _services.Port.ToString()).Trim().Split('\n').Last();
+            string number = InProgram.Run(typeof(ConversionTests), nameof(ConvertsForCaller), caller.Folder, _services.Port.ToString()).Trim().Split('\n').Last();
 
-            var outParams = Encoding.UTF8.GetString(Convert.FromBase64String((string)Call("getoutparams")));
+            var outParams = Encoding.UTF8.GetString(Convert.FromBase64String((string)caller.Call("getoutparams")));
             var clause = Encoding.UTF8.GetString(Convert.FromBase64String(outParams.Split(new[] { "<ConversionCertificateB64>", "</ConversionCertificateB64>" }, StringSplitOptions.None)[1]));
             Assert.Contains(number, clause);
-            var record = Encoding.UTF8.GetString(Convert.FromBase64String((string)Call("getconversionrecordb64")));
+            var record = Encoding.UTF8.GetString(Convert.FromBase64String((string)caller.Call("getconversionrecordb64")));
             Assert.Contains("<ConversionRecordEvidenceNumber>" + number + "</ConversionRecordEvidenceNumber>", record);
         }
 
@@ -210,11 +199,7 @@ namespace DConvert.Tests.E2L
         /// </summary>
         public static void ConvertsForCaller(string folder, string port)
         {
-            Settings.PathToInputDir = folder;
-            using (var reader = File.OpenRead(Path.Combine(folder, "inParams.xml")))
-                Settings.InputParams = (InputParamsCType)new XmlSerializer(typeof(InputParamsCType)).Deserialize(reader);
-            Settings.OutputParams = new OutputParamsCType();
-            Environment.ExitCode = -1;
+            Caller.Started(folder);
             Converts(Path.Combine(folder, "inDataObject.bin"), port);
             Assert.Equal(0, Environment.ExitCode);
         }

@@ -3,16 +3,19 @@ using System.Collections.Generic;
 using System.Configuration;
 using System.Data.SQLite;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Reflection;
 using System.Security.Cryptography;
 using System.Security.Cryptography.Xml;
+using System.Text;
 using System.ServiceModel.Configuration;
 using System.Windows.Forms;
 using System.Xml;
 using D.Convert.Common;
 using D.Convert.Data;
 using D.Convert.L2EConversion;
+using DConvert.Tests.Plugin;
 using DConvert.Tests.Verification;
 using Xunit;
 
@@ -165,8 +168,9 @@ namespace DConvert.Tests.L2E
                 using (var form = new Form())
                 {
                     var wizard = Open(form, Settings.Pouzivatel.User.FindById(Settings.DefaultUser.Value));
-                    Get<ListBox>(wizard, "listFiles").Items.AddRange(scans.Split('|'));
-                    Get<NumericUpDown>(wizard, "numPocetPovodnychDokumentov").Value = scans.Split('|').Length;
+                    var files = Get<ListBox>(wizard, "listFiles");
+                    files.Items.AddRange(scans.Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries));
+                    Get<NumericUpDown>(wizard, "numPocetPovodnychDokumentov").Value = files.Items.Count;
                     var tabs = Get<TabControl>(wizard, "wizardTabs");
                     while (tabs.SelectedTab.Name != "pageUdajeKonverzie")
                     {
@@ -181,6 +185,14 @@ namespace DConvert.Tests.L2E
                     Console.Write(string.Join("\n", new[] { wizard.ConversionEvidenceNumber, tabs.SelectedTab.Name, wizard.IsInProcess.ToString() }
                         .Concat(errors.Select(e => e.Replace("\r", "").Replace("\n", " ")))));
                 }
+            }
+
+            /// <summary>As the program that the plug-in starts on its working folder: the conversion of the caller's document alone.</summary>
+            public static void ConvertForCaller(string port, string folder)
+            {
+                Caller.Started(folder);
+                Convert(port, "");
+                Assert.Equal(0, Environment.ExitCode);
             }
         }
 
@@ -292,6 +304,30 @@ namespace DConvert.Tests.L2E
             Assert.StartsWith("Pri ukladaní záznamu o zaručenej konverzii nastala chyba. ", errors[1]);
             Assert.Null(Rows(number));
             Assert.False(Directory.Exists(Path.Combine(Root, "vystup")));
+        }
+
+        [Fact]
+        public void Run_for_a_caller_it_converts_the_callers_document_and_hands_it_back_as_the_new_electronic_document()
+        {
+            User(signing: TestCerts.Install("CN=Ján Novák, C=SK"));
+            byte[] document = Encoding.UTF8.GetBytes("%PDF-1.4 sken kúpnej zmluvy");
+            var caller = new Caller(document, "ExternalToLocal");
+
+            var output = InProgram.Run(typeof(Steps), nameof(Steps.ConvertForCaller), _services.Port.ToString(), caller.Folder).Split('\n');
+
+            Assert.Equal(new[] { "pageZaznamOKonverziiSign", "False" }, output.Skip(1));
+            string record = Encoding.UTF8.GetString(System.Convert.FromBase64String((string)caller.Call("getconversionrecordb64")));
+            Assert.Contains("<ElectronicFingerprintValue>" + BitConverter.ToString(SHA256.Create().ComputeHash(document)).Replace("-", "") + "</ElectronicFingerprintValue>", record);
+            using (var asice = new ZipArchive(new MemoryStream(System.Convert.FromBase64String((string)caller.Call("getoutdataobjectb64")))))
+            {
+                Assert.Equal(2, asice.Entries.Count);
+                Assert.Equal("mimetype", asice.Entries[0].FullName);
+                Assert.Equal("application/vnd.etsi.asic-e+zip", new StreamReader(asice.Entries[0].Open()).ReadToEnd());
+                Assert.Contains("<NewDocumentName>" + asice.Entries[1].FullName + "</NewDocumentName>", record);
+                var packed = new MemoryStream();
+                asice.Entries[1].Open().CopyTo(packed);
+                Assert.Equal(document, packed.ToArray());
+            }
         }
     }
 }
