@@ -113,9 +113,5 @@ namespace D.Convert.E2LConversion
         private System.Windows.Forms.DataGridViewTextBoxColumn ColMiesto;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColHasTS;
         private System.Windows.Forms.DataGridViewTextBoxColumn ColTypPodpisu;
-        private System.Drawing.SizeF AutoScaleDimensions;
-        private System.Drawing.Size AutoScrollMinSize;
-        private System.Drawing.Font Font;
-        private System.Drawing.Size Size;
     }
 }
