@@ -50,9 +50,10 @@ namespace D.Convert
             }
             if (cmbCiselnik.SelectedIndex == 0)
             {
-                // The value is checked only while the first code list is selected. Quotes are
-                // doubled because the value is placed inside a DataTable.Select filter literal.
-                bContainsError |= ciselniky.DruhPovodnehoDokumentu.Select("Value = '" + (gridCiselnik.Rows[e.RowIndex].Cells[e.ColumnIndex].Value?.ToString() ?? string.Empty).Replace("'", "''") + "'").Any();
+                // The value is checked only while the first code list is selected, against the other rows (Mono has
+                // already ended the edited row's edit). Quotes are doubled because the value is placed inside a
+                // DataTable.Select filter literal.
+                bContainsError |= ciselniky.DruhPovodnehoDokumentu.Select("Value = '" + (gridCiselnik.Rows[e.RowIndex].Cells[e.ColumnIndex].Value?.ToString() ?? string.Empty).Replace("'", "''") + "'").Any(r => r != (gridCiselnik.Rows[e.RowIndex].DataBoundItem as DataRowView)?.Row);
             }
 
             gridCiselnik.Rows[e.RowIndex].ErrorText = bContainsError ? errorMessage : null;
@@ -95,7 +96,7 @@ namespace D.Convert
                 // duplicates and ignores the rows' error text.
                 for (var index = row.Index + 1; index < gridCiselnik.Rows.Count; index++)
                 {
-                    if (row.Cells[0].Value.Equals(gridCiselnik.Rows[index].Cells[0].Value))
+                    if (Equals(row.Cells[0].Value, gridCiselnik.Rows[index].Cells[0].Value))
                     {
                         bContainsError = true;
                     }
@@ -111,6 +112,8 @@ namespace D.Convert
             // A double-click reveals the signing tab and the framework version button, then opens
             // both folders (where the system has no explorer.exe, that fails after the reveal).
             tabControlConfig.TabPages.Add(tabPodpisovanie);
+            // Its controls were bound while it was out of the window: they take the window's binding context now.
+            tabPodpisovanie.BindingContext = BindingContext;
             btnFrameworkVersion.Visible = true;
             Process.Start("explorer.exe", Settings.PathToExeFolder);
             Process.Start("explorer.exe", Settings.PathToAppData);

@@ -984,7 +984,7 @@ namespace D.Convert
             this.tablePodpisovaniePdfPlugin.Controls.Add(this.lblPodpisovanieConvert, 0, 3);
             this.tablePodpisovaniePdfPlugin.Controls.Add(this.chkPodpisovanieConvert, 1, 3);
             this.tablePodpisovaniePdfPlugin.Name = "tablePodpisovaniePdfPlugin";
-            this.tablePodpisovaniePdfPlugin.Dock = DockStyle.Fill;
+            this.tablePodpisovaniePdfPlugin.Dock = DockStyle.Top;
             this.tablePodpisovaniePdfPlugin.ColumnCount = 2;
             this.tablePodpisovaniePdfPlugin.RowCount = 5;
             this.tablePodpisovaniePdfPlugin.AutoSize = true;
@@ -1084,7 +1084,7 @@ namespace D.Convert
             this.tablePodpisovanieXmlPlugin.Controls.Add(this.btnPodpisovanieXsdView, 2, 3);
             this.tablePodpisovanieXmlPlugin.Controls.Add(this.btnPodpisovanieXsdChange, 3, 3);
             this.tablePodpisovanieXmlPlugin.Name = "tablePodpisovanieXmlPlugin";
-            this.tablePodpisovanieXmlPlugin.Dock = DockStyle.Fill;
+            this.tablePodpisovanieXmlPlugin.Dock = DockStyle.Top;
             this.tablePodpisovanieXmlPlugin.ColumnCount = 4;
             this.tablePodpisovanieXmlPlugin.RowCount = 7;
             this.tablePodpisovanieXmlPlugin.AutoSize = true;
@@ -1904,7 +1904,7 @@ namespace D.Convert
             this.tablePodpisovanieFormatPodpisu.Controls.Add(this.lblPodpisovanieFormatPodpisu, 0, 0);
             this.tablePodpisovanieFormatPodpisu.Controls.Add(this.cmbPodpisovanieFormatPodpisu, 1, 0);
             this.tablePodpisovanieFormatPodpisu.Name = "tablePodpisovanieFormatPodpisu";
-            this.tablePodpisovanieFormatPodpisu.Dock = DockStyle.Fill;
+            this.tablePodpisovanieFormatPodpisu.Dock = DockStyle.Top;
             this.tablePodpisovanieFormatPodpisu.ColumnCount = 2;
             this.tablePodpisovanieFormatPodpisu.RowCount = 2;
             this.tablePodpisovanieFormatPodpisu.AutoSize = true;

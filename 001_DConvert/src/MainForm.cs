@@ -308,6 +308,7 @@ namespace D.Convert
         public MainForm()
         {
             InitializeComponent();
+            gridCiselnik.AsOnWindows();
 
             ConfigureRegistry();
 

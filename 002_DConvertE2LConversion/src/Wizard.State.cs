@@ -24,6 +24,9 @@ namespace D.Convert.E2LConversion
                 new DataGridViewTextBoxColumn { Name = "colTyp", DataPropertyName = "colTyp", HeaderText = "Typ", ReadOnly = true, MinimumWidth = 160 },
                 new DataGridViewComboBoxColumn { Name = "colDruhDokumentu", DataPropertyName = "colDruhDokumentu", HeaderText = "Druh dokumentu", DataSource = bsDruhDokumentu, DisplayMember = "Value", ValueMember = "Id" },
                 new DataGridViewTextBoxColumn { Name = "colValue", DataPropertyName = "colValue", Visible = false });
+            gridDokumenty.AsOnWindows();
+            gridAutorizacia.AsOnWindows();
+            gridTimestamp.AsOnWindows();
             wizardTabs.SelectedTabPageChange += (sender, e) => e.Cancel = !changingStep;
             InitializeOsvedcovaciaDolozkaForm();
             ucFormatPapiera.InitializeForm();

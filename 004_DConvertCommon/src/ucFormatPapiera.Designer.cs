@@ -99,7 +99,6 @@ namespace D.Convert.Common {
 			this.Column2.HeaderText = "Iný Formát";
 			this.Column2.MaxInputLength = 10;
 			this.Column2.Name = "Column2";
-			this.Column2.ReadOnly = true;
 			// 
 			// Column3
 			// 

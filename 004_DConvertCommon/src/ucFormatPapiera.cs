@@ -58,6 +58,7 @@ namespace D.Convert.Common {
 			// Mono's BindingSource drops the DataMember that InitializeComponent sets beside a typeof(Ciselniky)
 			// source, so it is set again with the data.
 			this.bsFormatPapiera.DataMember = "FormatPapiera";
+			this.gridFormatPapiera.AsOnWindows();
 		}
 
 		/// <summary>

@@ -55,6 +55,7 @@ namespace D.Convert.L2EConversion
             bsSlovnyOpis.DataMember = "SlovnyOpis";
             bsMiestoUmiestnenia.Sort = "Value";
             bsSlovnyOpis.Sort = "Value";
+            gridBezpecnostnePrvky.AsOnWindows();
         }
         #endregion
 

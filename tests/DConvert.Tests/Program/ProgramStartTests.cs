@@ -98,7 +98,7 @@ namespace DConvert.Tests.Program
                 var caption = "";
                 for (var i = 0; i < 20 && caption.Length == 0; i++, Thread.Sleep(500))
                     caption = Desktop.Xdotool("search --onlyvisible --name \"^D\\.Convert \"");
-                Desktop.Xdotool($"mousemove --window {caption} 10 10 click --repeat 2 --delay 80 1");
+                Desktop.Xdotool($"mousemove --window {caption} 10 10 click --repeat 2 --delay 80 1 mousemove restore");
                 string error = null;
                 for (var i = 0; i < 20 && (error = Desktop.Window("Chyba")) == null; i++)
                     Thread.Sleep(500);

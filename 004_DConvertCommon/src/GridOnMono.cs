@@ -1,0 +1,105 @@
+using System;
+using System.Collections;
+using System.ComponentModel;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace D.Convert.Common
+{
+    /// <summary>
+    /// Where Mono's DataGridView differs from Windows Forms in what the grids of the program rely on, a grid is made to
+    /// behave as on Windows. On Windows nothing is changed.
+    /// </summary>
+    public static class GridOnMono
+    {
+        private static readonly bool IsMono = Type.GetType("Mono.Runtime") != null;
+
+        private static readonly FieldInfo NewRowEditing = typeof(DataGridView).GetField("new_row_editing", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        private static readonly MethodInfo OnCellValidated = typeof(DataGridView).GetMethod("OnCellValidated", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        /// <summary>
+        /// Call once the grid's columns are made, before its rows. Its combo cells keep the ValueMember of the chosen
+        /// item and show its DisplayMember (Mono keeps the chosen text, which a cleared grid then fails to commit, and
+        /// shows the value); a cell is validated again once its edit has ended (Mono raises CellValidated before the
+        /// committed value is set, and not when the cell is left); rows that the user adds to a bound grid are added
+        /// and kept as on Windows; an editing control shows the value that Rows.Add(values) gives its cell.
+        /// </summary>
+        public static void AsOnWindows(this DataGridView grid)
+        {
+            if (!IsMono)
+                return;
+            foreach (var column in grid.Columns.OfType<DataGridViewComboBoxColumn>())
+            {
+                var template = (DataGridViewComboBoxCell)column.CellTemplate;
+                column.CellTemplate = new ListComboBoxCell { DataSource = template.DataSource, DisplayMember = template.DisplayMember, ValueMember = template.ValueMember };
+            }
+            grid.CellEndEdit += (sender, e) =>
+            {
+                OnCellValidated.Invoke(grid, new object[] { e });
+                // Mono ends the adding of a row only on the grid's new row, which the row that a bound grid added no
+                // longer is: once its edit has ended, a click on the new row adds another row, as on Windows.
+                if (e.RowIndex != grid.NewRowIndex)
+                    NewRowEditing?.SetValue(grid, false);
+            };
+            // A row that the user added to a bound grid is committed when the grid is left, as Windows does, unless
+            // nothing was entered in it.
+            grid.Leave += (sender, e) =>
+            {
+                if (!(grid.CurrentRow?.DataBoundItem is DataRowView { IsNew: true } row))
+                    return;
+                if (row.Row.Table.Columns.Cast<DataColumn>().All(column => column.AutoIncrement || row.Row[column] == DBNull.Value))
+                    row.CancelEdit();
+                else
+                    row.EndEdit();
+            };
+            // Mono begins to edit a new row's first cell before Rows.Add(values) sets the values: the editing control
+            // takes its cell's value once it is set, unless the user has changed it.
+            grid.CellValueChanged += (sender, e) =>
+            {
+                if (grid.IsCurrentCellInEditMode && grid.CurrentCell.EditType != null && !grid.IsCurrentCellDirty && grid.CurrentCellAddress == new Point(e.ColumnIndex, e.RowIndex))
+                    grid.RefreshEdit();
+            };
+        }
+
+        /// <summary>A combo cell that maps between its list's ValueMember and DisplayMember, as on Windows.</summary>
+        private sealed class ListComboBoxCell : DataGridViewComboBoxCell
+        {
+            /// <summary>The member <paramref name="to"/> of the list item whose member <paramref name="from"/> is the value, or null.</summary>
+            private object Map(object value, string from, string to)
+            {
+                if (value == null || value == DBNull.Value || DataSource == null || string.IsNullOrEmpty(ValueMember))
+                    return null;
+                foreach (var item in (IEnumerable)ListBindingHelper.GetList(DataSource))
+                {
+                    var properties = TypeDescriptor.GetProperties(item);
+                    if (Equals(properties[from]?.GetValue(item)?.ToString(), value.ToString()))
+                        return properties[to]?.GetValue(item);
+                }
+                return null;
+            }
+
+            public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
+            {
+                return Map(formattedValue, DisplayMember, ValueMember)
+                    ?? (string.IsNullOrEmpty(formattedValue as string) ? cellStyle.DataSourceNullValue : base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter));
+            }
+
+            protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)
+            {
+                return Map(value, ValueMember, DisplayMember) ?? base.GetFormattedValue(value, rowIndex, ref cellStyle, valueTypeConverter, formattedValueTypeConverter, context);
+            }
+
+            /// <summary>The editing combo shows the cell's item (Mono leaves it on the list's first).</summary>
+            public override void InitializeEditingControl(int rowIndex, object initialFormattedValue, DataGridViewCellStyle dataGridViewCellStyle)
+            {
+                base.InitializeEditingControl(rowIndex, initialFormattedValue, dataGridViewCellStyle);
+                var combo = (ComboBox)DataGridView.EditingControl;
+                combo.SelectedIndex = combo.FindStringExact(initialFormattedValue as string ?? string.Empty);
+            }
+        }
+    }
+}

@@ -1,0 +1,149 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Drawing;
+using System.Threading;
+using System.Windows.Forms;
+using D.Convert;
+using D.Convert.Common;
+using Xunit;
+
+namespace DConvert.Tests.Program
+{
+    /// <summary>The grids of the main window, driven as a user does: the cell's editing control, then leaving the cell.</summary>
+    public class GridTests : MainWindow
+    {
+        private DataGridView Grid(string control) => All(Get<Control>(control)).OfType<DataGridView>().Single();
+
+        /// <summary>Enters the cell, as a click does, begins its edit (F2, where the grid does not edit on enter) and gives its editing control this text or choice.</summary>
+        private static void Edit(DataGridView grid, int column, string text, int row = 0)
+        {
+            grid.CurrentCell = grid[column, row];
+            grid.BeginEdit(true);
+            if (grid.EditingControl is ComboBox combo)
+                combo.SelectedIndex = combo.FindStringExact(text);
+            else
+                grid.EditingControl.Text = text;
+        }
+
+        /// <summary>The shipped form type with a paper format (A4) and a security feature (Pečiatka), open for a change.</summary>
+        private void ChangeShippedType()
+        {
+            Open();
+            Select("tabTypyFormularov");
+            Get<ComboBox>("cmbNazov").SelectedValue = 1;
+            Call("btnTypFormChange_Click");
+        }
+
+        [Fact]
+        public void A_choice_in_a_combo_cell_is_stored_as_its_list_value()
+        {
+            ChangeShippedType();
+            var formats = Grid("ucFormatyPapiera");
+            Edit(formats, 0, "A3");
+            formats.CurrentCell = formats[2, 0];
+            var features = Grid("ucBezpecnostnePrvky");
+            Edit(features, 3, "Iný manuálny vstup");
+            Edit(features, 4, "plomba");
+            features.CurrentCell = features[0, 0];
+            Call("btnTypFormularaSave_Click");
+
+            DropLoadedData();
+            Assert.Equal(2, Settings.Ciselniky.FormatyPapiera.Single(f => f.TypFormulara == 1).FormatPapiera);
+            var feature = Settings.Ciselniky.BezpecnostnePrvky.Single(b => b.TypFormulara == 1);
+            Assert.Equal((7, "plomba"), (feature.SlovnyOpis, feature.Text));
+            Assert.Equal("A3", formats[0, 0].FormattedValue);
+        }
+
+        /// <summary>
+        /// In a process of its own, the main window in the program's message loop, where a user on the screen (another
+        /// thread, with xdotool) answers the licence refusal and then, on the code-list tab: types a value into the
+        /// new row, Enter, and one into the next new row; renames a value, Enter; saves; and closes the window.
+        /// </summary>
+        public static void CodeListOnScreen()
+        {
+            MainForm form = null;
+            var shown = new ManualResetEventSlim();
+            Exception failure = null;
+            T Ui<T>(Func<T> read) => (T)form.Invoke(read);
+            void Do(string xdotool)
+            {
+                Desktop.Xdotool(xdotool);
+                Thread.Sleep(700);
+            }
+            void Click(Func<Control> control, Func<Control, Rectangle> area, int clicks = 1)
+            {
+                var point = Ui(() => { var c = control(); var a = area(c); return c.PointToScreen(new Point(a.X + a.Width / 2, a.Y + a.Height / 2)); });
+                Do($"mousemove {point.X} {point.Y} click --repeat {clicks} --delay 120 1");
+            }
+            var user = new Thread(() =>
+            {
+                try
+                {
+                    while (!shown.Wait(1000))
+                        Desktop.Xdotool("key Return");
+                    var grid = Ui(() =>
+                    {
+                        var tab = (TabPage)typeof(MainForm).GetField("tabCiselniky", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                        ((TabControl)tab.Parent).SelectedTab = tab;
+                        return (DataGridView)typeof(MainForm).GetField("gridCiselnik", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                    });
+                    Click(() => grid, g => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
+                    Do("type --delay 20 Dohoda");
+                    Do("key Return");
+                    Click(() => grid, g => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
+                    Do("type --delay 20 Zapisnica");
+                    Click(() => grid, g => grid.GetCellDisplayRectangle(0, 2, false), 2);
+                    Do("key End type --delay 20 \" platby\"");
+                    Do("key Return");
+                    Console.Write(Ui(() => grid.Rows[2].ErrorText));
+                    Click(() => (Control)typeof(MainForm).GetField("btnCiselnikySave", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form), c => c.ClientRectangle);
+                    // The message that the code lists were saved.
+                    Do("key Return");
+                }
+                catch (Exception e)
+                {
+                    failure = e;
+                }
+                finally
+                {
+                    // Back to the middle of the screen, where the next program's message box takes the keys.
+                    Desktop.Xdotool("mousemove --polar 0 0");
+                    form.BeginInvoke(new Action(form.Close));
+                }
+            });
+            user.Start();
+            form = new MainForm();
+            form.Shown += (sender, e) => shown.Set();
+            Application.Run(form);
+            user.Join();
+            if (failure != null)
+                throw failure;
+        }
+
+        [Fact]
+        public void Code_list_values_are_added_and_renamed_on_the_screen_and_saved()
+        {
+            // No row was flagged as a repeated value.
+            Assert.Equal("", InProgram.Run(typeof(GridTests), nameof(CodeListOnScreen)));
+
+            DropLoadedData();
+            var values = Settings.Ciselniky.DruhPovodnehoDokumentu.Select(d => d.Value).ToArray();
+            Assert.Equal(new[] { "Zmluva", "Rozhodnutie", "Potvrdenie platby", "Iný dokument", "Dohoda", "Zapisnica" }, values);
+        }
+
+        [Fact]
+        public void Grids_that_are_cleared_and_filled_again_go_on()
+        {
+            ChangeShippedType();
+            Call("btnTypFormularaCancel_Click");
+            Call("btnTypFormChange_Click");
+            var formats = Grid("ucFormatyPapiera");
+            formats.CurrentCell = formats[2, 0];
+            Call("btnTypFormularaCancel_Click");
+
+            Assert.Equal(1, formats[0, 0].Value);
+            Assert.Equal("2", Grid("ucBezpecnostnePrvky")[0, 0].FormattedValue);
+        }
+    }
+}
