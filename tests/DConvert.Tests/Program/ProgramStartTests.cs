@@ -89,7 +89,8 @@ namespace DConvert.Tests.Program
         {
             StartAndEnd(program =>
             {
-                // A double-click on the about tab's caption reveals the signing tab, then fails to start explorer.exe.
+                // A double-click on the about tab's caption reveals the signing tab, then fails to start explorer.exe. The
+                // pointer goes back to the middle of the screen, where the next program's message box takes the keys.
                 for (var i = 0; i < 5; i++)
                 {
                     Desktop.Xdotool("key ctrl+Tab");
@@ -98,7 +99,7 @@ namespace DConvert.Tests.Program
                 var caption = "";
                 for (var i = 0; i < 20 && caption.Length == 0; i++, Thread.Sleep(500))
                     caption = Desktop.Xdotool("search --onlyvisible --name \"^D\\.Convert \"");
-                Desktop.Xdotool($"mousemove --window {caption} 10 10 click --repeat 2 --delay 80 1 mousemove restore");
+                Desktop.Xdotool($"mousemove --window {caption} 10 10 click --repeat 2 --delay 80 1 mousemove --polar 0 0");
                 string error = null;
                 for (var i = 0; i < 20 && (error = Desktop.Window("Chyba")) == null; i++)
                     Thread.Sleep(500);
