@@ -22,11 +22,16 @@ namespace DConvert.Tests.Plugin
 
         public string Folder { get; }
 
-        public Caller(byte[] document, string conversionType)
+        /// <summary>What the program writes on start: where it is, which the plug-in reads to start it.</summary>
+        public static void ProgramInstalled()
         {
-            // What the program writes on start: where it is.
             using (var key = Registry.CurrentUser.CreateSubKey(@"Software\Lorbenia\DConvert"))
                 key.SetValue("ApplicationPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "D.Convert.exe"));
+        }
+
+        public Caller(byte[] document, string conversionType)
+        {
+            ProgramInstalled();
             _session = new DConvertDBridgeServerPlugin().CreateSession(null).Result;
             Call("initialize");
             Folder = new DirectoryInfo(Path.Combine(Path.GetTempPath(), "DConvert")).GetDirectories().OrderBy(d => d.CreationTimeUtc).Last().FullName;

@@ -7,7 +7,6 @@ using System.Threading.Tasks;
 using Lorbenia.DBridge2Net.DConvert;
 using Lorbenia.Zep.DBridge2Net;
 using Lorbenia.Zep.DBridge2Net.DBridgeServerPlugin;
-using Microsoft.Win32;
 using Xunit;
 
 namespace DConvert.Tests.Plugin
@@ -19,9 +18,7 @@ namespace DConvert.Tests.Plugin
 
         public PluginTests()
         {
-            // What the program writes on start: where it is.
-            using (var key = Registry.CurrentUser.CreateSubKey(@"Software\Lorbenia\DConvert"))
-                key.SetValue("ApplicationPath", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "D.Convert.exe"));
+            Caller.ProgramInstalled();
         }
 
         private object Call(string method, params object[] args) => session.OnInvocation(method, args.ToList()).GetAwaiter().GetResult();

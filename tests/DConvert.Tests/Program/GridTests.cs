@@ -71,9 +71,10 @@ namespace DConvert.Tests.Program
                 Desktop.Xdotool(xdotool);
                 Thread.Sleep(700);
             }
-            void Click(Func<Control> control, Func<Control, Rectangle> area, int clicks = 1)
+            T Field<T>(string name) => (T)typeof(MainForm).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+            void Click(Control control, Func<Rectangle> area, int clicks = 1)
             {
-                var point = Ui(() => { var c = control(); var a = area(c); return c.PointToScreen(new Point(a.X + a.Width / 2, a.Y + a.Height / 2)); });
+                var point = Ui(() => { var a = area(); return control.PointToScreen(new Point(a.X + a.Width / 2, a.Y + a.Height / 2)); });
                 Do($"mousemove {point.X} {point.Y} click --repeat {clicks} --delay 120 1");
             }
             var user = new Thread(() =>
@@ -82,22 +83,20 @@ namespace DConvert.Tests.Program
                 {
                     while (!shown.Wait(1000))
                         Desktop.Xdotool("key Return");
-                    var grid = Ui(() =>
-                    {
-                        var tab = (TabPage)typeof(MainForm).GetField("tabCiselniky", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                        ((TabControl)tab.Parent).SelectedTab = tab;
-                        return (DataGridView)typeof(MainForm).GetField("gridCiselnik", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-                    });
-                    Click(() => grid, g => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
+                    var tab = Field<TabPage>("tabCiselniky");
+                    Ui(() => ((TabControl)tab.Parent).SelectedTab = tab);
+                    var grid = Field<DataGridView>("gridCiselnik");
+                    Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
                     Do("type --delay 20 Dohoda");
                     Do("key Return");
-                    Click(() => grid, g => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
+                    Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
                     Do("type --delay 20 Zapisnica");
-                    Click(() => grid, g => grid.GetCellDisplayRectangle(0, 2, false), 2);
+                    Click(grid, () => grid.GetCellDisplayRectangle(0, 2, false), 2);
                     Do("key End type --delay 20 \" platby\"");
                     Do("key Return");
                     Console.Write(Ui(() => grid.Rows[2].ErrorText));
-                    Click(() => (Control)typeof(MainForm).GetField("btnCiselnikySave", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form), c => c.ClientRectangle);
+                    var save = Field<Button>("btnCiselnikySave");
+                    Click(save, () => save.ClientRectangle);
                     // The message that the code lists were saved.
                     Do("key Return");
                 }
