@@ -887,6 +887,7 @@ namespace D.Convert
             // 
             this.gridUsers.Name = "gridUsers";
             this.gridUsers.Dock = DockStyle.Fill;
+            this.gridUsers.MinimumSize = new Size(0, 50);
             this.gridUsers.AutoGenerateColumns = false;
             this.gridUsers.AllowUserToAddRows = false;
             this.gridUsers.AllowUserToDeleteRows = false;

@@ -364,6 +364,7 @@ namespace D.Convert.E2LConversion
       Message = null;
       // The buttons that waited for the verification come back whatever its outcome.
       SetWizardButtons(true);
+      ColStavOverenia.ReadOnly = true;
       #endregion
       #region Zobrazenie chyb
       // The error cases are recognised by matching exception message text and Source strings.
@@ -410,7 +411,10 @@ namespace D.Convert.E2LConversion
         // The "no authorization" checkbox becomes available again only when no authorization rows
         // were added.
         chkZiadnaAutorizacia.Enabled = gridAutorizacia.Rows.Count == 0;
-        WizardStepSuccess = false;
+        // Where the message asks for the authorization's state to be entered by hand, it is chosen in the grid and
+        // Next goes on; where the service could not be used, Next runs the verification again.
+        WizardStepSuccess = Message == Resources.Error_Validation1 || Message == Resources.Error_Validation2;
+        ColStavOverenia.ReadOnly = !WizardStepSuccess;
         return;
       }
       #endregion

@@ -52,9 +52,23 @@ namespace D.Convert.Common
                 if (!(grid.CurrentRow?.DataBoundItem is DataRowView { IsNew: true } row))
                     return;
                 if (row.Row.Table.Columns.Cast<DataColumn>().All(column => column.AutoIncrement || row.Row[column] == DBNull.Value))
+                {
+                    // Left on the cancelled row, Mono goes back to its new row and adds a row there, which a save kept
+                    // pending in the list and the next added row then overran.
+                    grid.CurrentCell = null;
+                    NewRowEditing?.SetValue(grid, false);
                     row.CancelEdit();
+                }
                 else
                     row.EndEdit();
+            };
+            // Mono takes the new row of a bound grid away as it begins to add a row there; where that row held the
+            // current cell (after a save, or from the last row), moving the cell cancelled the adding, and a second row
+            // was added under the first: the adding goes on.
+            grid.UserDeletedRow += (sender, e) =>
+            {
+                if (grid.DataSource != null && e.Row?.IsNewRow == true && NewRowEditing?.GetValue(grid) is false)
+                    NewRowEditing.SetValue(grid, true);
             };
             // Mono begins to edit a new row's first cell before Rows.Add(values) sets the values: the editing control
             // takes its cell's value once it is set, unless the user has changed it.

@@ -316,7 +316,7 @@ namespace D.Convert.L2EConversion
                 {
                     using (var mimetype = new MemoryStream(System.Text.Encoding.ASCII.GetBytes("application/vnd.etsi.asic-e+zip")))
                     {
-                        zip.AddStream(ZipStorer.Compression.Deflate, "mimetype", mimetype, ConversionDateTime, null);
+                        zip.AddStream(ZipStorer.Compression.Store, "mimetype", mimetype, ConversionDateTime, null);
                     }
                     foreach (string file in listFiles.Items.Cast<string>())
                     {

@@ -1,5 +1,5 @@
-// Stand-in for the ZipStorer package (3.x): writes a zip archive into a stream through System.IO.Compression.
-using System.IO.Compression;
+// Stand-in for the ZipStorer package (3.x): writes a zip archive into a stream through SharpZipLib.
+using ICSharpCode.SharpZipLib.Zip;
 
 namespace System.IO
 {
@@ -11,15 +11,17 @@ namespace System.IO
     {
         public enum Compression : ushort
         {
+            Store = 0,
             Deflate = 8
         }
 
-        private readonly ZipArchive archive;
+        private readonly ZipOutputStream archive;
 
         private ZipStorer(Stream stream, string comment)
         {
-            // ZipArchive of .NET Framework writes no archive comment.
-            archive = new ZipArchive(stream, ZipArchiveMode.Create, true);
+            // No Zip64 fields: nothing then stands between an entry's name and its data.
+            archive = new ZipOutputStream(stream) { IsStreamOwner = false, UseZip64 = UseZip64.Off };
+            archive.SetComment(comment);
         }
 
         public static ZipStorer Create(Stream stream, string comment)
@@ -28,15 +30,18 @@ namespace System.IO
         }
 
         /// <summary>
-        /// Adds the rest of the source stream, deflated, as the entry filename, dated modTime. ZipArchive of .NET
-        /// Framework writes no entry comment.
+        /// Adds the rest of the source stream, stored as it is or deflated, as the entry filename, dated modTime.
         /// </summary>
         public void AddStream(Compression method, string filename, Stream source, DateTime modTime, string comment)
         {
-            ZipArchiveEntry entry = archive.CreateEntry(filename, CompressionLevel.Optimal);
-            entry.LastWriteTime = modTime;
-            using (Stream target = entry.Open())
-                source.CopyTo(target);
+            archive.PutNextEntry(new ZipEntry(filename)
+            {
+                CompressionMethod = method == Compression.Store ? CompressionMethod.Stored : CompressionMethod.Deflated,
+                DateTime = modTime,
+                Comment = comment,
+            });
+            source.CopyTo(archive);
+            archive.CloseEntry();
         }
 
         public void Dispose()

@@ -161,6 +161,56 @@ namespace DConvert.Tests.E2L
         }
 
         [Fact]
+        public void After_a_document_type_that_the_service_does_not_know_the_state_chosen_by_hand_reaches_the_record()
+        {
+            // A split-archive marker in front: the wizard reads the container, the verification service does not know it.
+            byte[] content = Documents.Asice("potvrdenie.xml", Potvrdenie, "application/xml", before: new byte[] { 0x50, 0x4B, 0x07, 0x08 });
+
+            string number = InProgram.Run(typeof(ConversionTests), nameof(ConvertsByHand), Document(content), _services.Port.ToString()).Trim().Split('\n').Last();
+
+            using (var connection = new SQLiteConnection(Settings.ConnectionString))
+            using (var command = new SQLiteCommand("SELECT VysledokOvereniaPlatnostiAutorizacie FROM ZaznamOKonverzii WHERE EvidencneCislo = @n", connection))
+            {
+                connection.Open();
+                command.Parameters.AddWithValue("@n", number);
+                var result = (string)command.ExecuteScalar();
+                Assert.StartsWith("Elektronický podpis: Overenie platnosti autorizácie dokumentu s výsledkom NEPLATNÁ. Výsledok autorizácie uviedla osoba vykonávajúca konverziu.", result);
+                // The state chosen for the authorization set its timestamp's.
+                Assert.Contains("Časová pečiatka: Overenie platnosti časovej pečiatky s výsledkom NIE JE MOŽNÉ ZISTIŤ.", result);
+            }
+        }
+
+        /// <summary>
+        /// The child's steps after a verification that asks for the state by hand: Next refuses the row without one;
+        /// the state is chosen in the grid's editing control; the conversion goes on to its end; prints the number.
+        /// </summary>
+        public static void ConvertsByHand(string document, string port)
+        {
+            var dialogs = new List<string>();
+            using (new Modal(Enumerable.Repeat<Action<Form>>(form => Answer(form, dialogs), 8).ToArray()))
+            {
+                Wizard wizard = Created(port);
+                Assert.Null(Verified(wizard, document));
+                Assert.Equal("Informácia", dialogs.Last());
+                var grid = Get<DataGridView>(wizard, "gridAutorizacia");
+                Click(wizard, "btnNext");
+                Assert.Equal("Nie je určený stav overenia autorizácie.", grid.Rows[0].Cells["ColStavOverenia"].ErrorText);
+                Assert.Same(Get<TabPage>(wizard, "pageConversionData1"), Get<TabControl>(wizard, "wizardTabs").SelectedTab);
+                grid.CurrentCell = grid.Rows[0].Cells["ColStavOverenia"];
+                grid.BeginEdit(true);
+                var combo = (ComboBox)grid.EditingControl;
+                combo.SelectedIndex = combo.FindStringExact("Neplatná");
+                grid.CurrentCell = grid.Rows[0].Cells["ColCasOverenia"];
+                Recorded(wizard);
+                Click(wizard, "btnNext");
+                Click(wizard, "btnDolozkaPrintSuccess");
+                Click(wizard, "btnNext");
+                Assert.True(wizard.IsDisposed, string.Join(Environment.NewLine, dialogs));
+            }
+            Console.WriteLine(Settings.Konfiguracia.Ezzk.Single().PosledneEC);
+        }
+
+        [Fact]
         public void A_record_that_EZZK_refuses_leaves_no_row_in_the_register_and_the_pages_before_it_open()
         {
             // A number kept from an earlier run that the register never issued.

@@ -26,9 +26,10 @@ namespace DConvert.Tests.E2L
         /// <summary>
         /// An ASiC-E of one document with a XAdES signature: its signing time, the document's mime type and, when
         /// asked, a signature timestamp of the signing time. The signer's certificate is valid from validFrom to
-        /// validTo days from now; with tampered the container holds other data than were signed.
+        /// validTo days from now; with tampered the container holds other data than were signed; the container follows
+        /// the bytes given as before.
         /// </summary>
-        public static byte[] Asice(string name, string content, string mimeType, int validFrom = -1, int validTo = 30, bool timeStamp = true, bool tampered = false)
+        public static byte[] Asice(string name, string content, string mimeType, int validFrom = -1, int validTo = 30, bool timeStamp = true, bool tampered = false, byte[] before = null)
         {
             var generator = new RsaKeyPairGenerator();
             generator.Init(new KeyGenerationParameters(new SecureRandom(), 2048));
@@ -72,6 +73,7 @@ namespace DConvert.Tests.E2L
             }
 
             var zip = new MemoryStream();
+            zip.Write(before ?? new byte[0], 0, before?.Length ?? 0);
             using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
             {
                 Add(archive, "mimetype", Encoding.ASCII.GetBytes("application/vnd.etsi.asic-e+zip"));

@@ -318,7 +318,10 @@ namespace DConvert.Tests.L2E
             Assert.Equal(new[] { "pageZaznamOKonverziiSign", "False" }, output.Skip(1));
             string record = Encoding.UTF8.GetString(System.Convert.FromBase64String((string)caller.Call("getconversionrecordb64")));
             Assert.Contains("<ElectronicFingerprintValue>" + BitConverter.ToString(SHA256.Create().ComputeHash(document)).Replace("-", "") + "</ElectronicFingerprintValue>", record);
-            using (var asice = new ZipArchive(new MemoryStream(System.Convert.FromBase64String((string)caller.Call("getoutdataobjectb64")))))
+            byte[] container = System.Convert.FromBase64String((string)caller.Call("getoutdataobjectb64"));
+            // The mimetype entry comes first, stored, so that its text stands right after its name in the file.
+            Assert.Equal("mimetypeapplication/vnd.etsi.asic-e+zip", Encoding.ASCII.GetString(container, 30, 39));
+            using (var asice = new ZipArchive(new MemoryStream(container)))
             {
                 Assert.Equal(2, asice.Entries.Count);
                 Assert.Equal("mimetype", asice.Entries[0].FullName);

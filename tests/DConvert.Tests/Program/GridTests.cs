@@ -58,9 +58,10 @@ namespace DConvert.Tests.Program
         /// <summary>
         /// In a process of its own, the main window in the program's message loop, where a user on the screen (another
         /// thread, with xdotool) answers the licence refusal and then, on the code-list tab: types a value into the
-        /// new row, Enter, and one into the next new row; renames a value, Enter; saves; and closes the window.
+        /// new row, Enter, and one into the next new row; renames a value, Enter; saves; and closes the window. Or,
+        /// "after save": adds a value, Enter, and its code, Enter; saves; and does so again.
         /// </summary>
-        public static void CodeListOnScreen()
+        public static void CodeListOnScreen(string scenario)
         {
             MainForm form = null;
             var shown = new ManualResetEventSlim();
@@ -86,6 +87,24 @@ namespace DConvert.Tests.Program
                     var tab = Field<TabPage>("tabCiselniky");
                     Ui(() => ((TabControl)tab.Parent).SelectedTab = tab);
                     var grid = Field<DataGridView>("gridCiselnik");
+                    var save = Field<Button>("btnCiselnikySave");
+                    if (scenario == "after save")
+                    {
+                        foreach (var (value, code) in new[] { ("Prvy", "X1"), ("Druhy", "X2") })
+                        {
+                            Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
+                            Do($"type --delay 20 {value}");
+                            Do("key Return");
+                            Click(grid, () => grid.GetCellDisplayRectangle(2, grid.NewRowIndex - 1, false));
+                            Do($"type --delay 20 {code}");
+                            Do("key Return");
+                            Click(save, () => save.ClientRectangle);
+                            // The message that the code lists were saved; the window takes the keys back, as a window
+                            // manager gives them back when a message box closes.
+                            Do("key Return search --onlyvisible --name ^D.Convert$ windowfocus");
+                        }
+                        return;
+                    }
                     Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
                     Do("type --delay 20 Dohoda");
                     Do("key Return");
@@ -95,7 +114,6 @@ namespace DConvert.Tests.Program
                     Do("key End type --delay 20 \" platby\"");
                     Do("key Return");
                     Console.Write(Ui(() => grid.Rows[2].ErrorText));
-                    var save = Field<Button>("btnCiselnikySave");
                     Click(save, () => save.ClientRectangle);
                     // The message that the code lists were saved.
                     Do("key Return");
@@ -124,11 +142,21 @@ namespace DConvert.Tests.Program
         public void Code_list_values_are_added_and_renamed_on_the_screen_and_saved()
         {
             // No row was flagged as a repeated value.
-            Assert.Equal("", InProgram.Run(typeof(GridTests), nameof(CodeListOnScreen)));
+            Assert.Equal("", InProgram.Run(typeof(GridTests), nameof(CodeListOnScreen), "rename"));
 
             DropLoadedData();
             var values = Settings.Ciselniky.DruhPovodnehoDokumentu.Select(d => d.Value).ToArray();
             Assert.Equal(new[] { "Zmluva", "Rozhodnutie", "Potvrdenie platby", "Iný dokument", "Dohoda", "Zapisnica" }, values);
+        }
+
+        [Fact]
+        public void A_value_added_after_a_save_is_saved_with_its_code()
+        {
+            InProgram.Run(typeof(GridTests), nameof(CodeListOnScreen), "after save");
+
+            DropLoadedData();
+            Assert.Equal(new[] { "Zmluva/zmluva", "Rozhodnutie/rozhodnutie", "Potvrdenie/potvrdenie", "Iný dokument/", "Prvy/X1", "Druhy/X2" },
+                Settings.Ciselniky.DruhPovodnehoDokumentu.Select(d => d.Value + "/" + (d.IsExtCodeNull() ? "" : d.ExtCode)));
         }
 
         [Fact]

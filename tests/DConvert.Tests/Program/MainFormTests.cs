@@ -99,14 +99,32 @@ namespace DConvert.Tests.Program
             Assert.Empty(Settings.Pouzivatel.User);
         }
 
-        [Fact]
-        public void The_chosen_default_user_is_kept_when_a_profile_is_changed()
+        /// <summary>Stores a profile for each name, as the users tab does.</summary>
+        private static D.Convert.Data.Pouzivatel Profiles(params (string Meno, string Priezvisko)[] names)
         {
             var pouzivatel = new D.Convert.Data.Pouzivatel();
-            foreach (var (meno, priezvisko) in new[] { ("Eva", "Nová"), ("Ján", "Novák") })
+            foreach (var (meno, priezvisko) in names)
                 pouzivatel.User.AddUserRow(meno, priezvisko, "referent", "Mesto", "00312345", null, meno + " " + priezvisko, meno + " " + priezvisko, "CN=CA", "0A", 1,
                     "urn:oid:1.3.158.36061701.1.2.3", "sha256", null, null, null, null, 1, 1, 0, null, null, 2, "overovatel", "tajne", null, null, null, null, 1, "EZZK", "mesto", "heslo");
             Settings.Pouzivatel = pouzivatel;
+            return pouzivatel;
+        }
+
+        [Fact]
+        public void The_window_starts_with_the_second_of_three_profiles_as_the_default_user()
+        {
+            var pouzivatel = Profiles(("Eva", "Nová"), ("Ján", "Novák"), ("Ivo", "Malý"));
+            Settings.DefaultUser = pouzivatel.User[1].Id;
+            Open();
+            Assert.Equal("Ján Novák", Get<ComboBox>("cmbUserSelect").Text);
+            // The start went on past the user list and filled the code lists.
+            Assert.NotEmpty(Get<ComboBox>("cmbSearchDruhDokumentu").Items);
+        }
+
+        [Fact]
+        public void The_chosen_default_user_is_kept_when_a_profile_is_changed()
+        {
+            var pouzivatel = Profiles(("Eva", "Nová"), ("Ján", "Novák"));
             Settings.DefaultUser = pouzivatel.User[0].Id;
             var jan = pouzivatel.User[1].Id;
             Open();
