@@ -101,7 +101,8 @@ namespace DConvert.Tests.Program
                             Click(save, () => save.ClientRectangle);
                             // The message that the code lists were saved; the window takes the keys back, as a window
                             // manager gives them back when a message box closes.
-                            Do("key Return search --onlyvisible --name ^D.Convert$ windowfocus");
+                            Do("key Return");
+                            Do("windowfocus " + Ui(() => form.Handle));
                         }
                         return;
                     }
