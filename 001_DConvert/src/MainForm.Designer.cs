@@ -887,6 +887,7 @@ namespace D.Convert
             // 
             this.gridUsers.Name = "gridUsers";
             this.gridUsers.Dock = DockStyle.Fill;
+            // One row fits while the tab is hidden: Mono fails to scroll a grid that shows no row to a middle one.
             this.gridUsers.MinimumSize = new Size(0, 50);
             this.gridUsers.AutoGenerateColumns = false;
             this.gridUsers.AllowUserToAddRows = false;
