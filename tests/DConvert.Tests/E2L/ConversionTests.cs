@@ -196,10 +196,7 @@ namespace DConvert.Tests.E2L
                 Click(wizard, "btnNext");
                 Assert.Equal("Nie je určený stav overenia autorizácie.", grid.Rows[0].Cells["ColStavOverenia"].ErrorText);
                 Assert.Same(Get<TabPage>(wizard, "pageConversionData1"), Get<TabControl>(wizard, "wizardTabs").SelectedTab);
-                grid.CurrentCell = grid.Rows[0].Cells["ColStavOverenia"];
-                grid.BeginEdit(true);
-                var combo = (ComboBox)grid.EditingControl;
-                combo.SelectedIndex = combo.FindStringExact("Neplatná");
+                Program.GridTests.Edit(grid, grid.Columns["ColStavOverenia"].Index, "Neplatná");
                 grid.CurrentCell = grid.Rows[0].Cells["ColCasOverenia"];
                 Recorded(wizard);
                 Click(wizard, "btnNext");

@@ -16,7 +16,7 @@ namespace DConvert.Tests.Program
         private DataGridView Grid(string control) => All(Get<Control>(control)).OfType<DataGridView>().Single();
 
         /// <summary>Enters the cell, as a click does, begins its edit (F2, where the grid does not edit on enter) and gives its editing control this text or choice.</summary>
-        private static void Edit(DataGridView grid, int column, string text, int row = 0)
+        internal static void Edit(DataGridView grid, int column, string text, int row = 0)
         {
             grid.CurrentCell = grid[column, row];
             grid.BeginEdit(true);
