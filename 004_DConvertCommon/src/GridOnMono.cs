@@ -21,12 +21,25 @@ namespace D.Convert.Common
 
         private static readonly MethodInfo OnCellValidated = typeof(DataGridView).GetMethod("OnCellValidated", BindingFlags.Instance | BindingFlags.NonPublic);
 
+        private static readonly MethodInfo PrepareEditingRow = typeof(DataGridView).GetMethod("PrepareEditingRow", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        private static readonly FieldInfo CurrentCell = typeof(DataGridView).GetField("currentCell", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        private static readonly FieldInfo IsCurrentCellDirty = typeof(DataGridView).GetField("isCurrentCellDirty", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        private static readonly MethodInfo OnCurrentCellDirtyStateChanged = typeof(DataGridView).GetMethod("OnCurrentCellDirtyStateChanged", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        private static readonly MethodInfo OnUserDeletingRow = typeof(DataGridView).GetMethod("OnUserDeletingRow", BindingFlags.Instance | BindingFlags.NonPublic);
+
+        private static readonly MethodInfo OnUserDeletedRow = typeof(DataGridView).GetMethod("OnUserDeletedRow", BindingFlags.Instance | BindingFlags.NonPublic);
+
         /// <summary>
         /// Call once the grid's columns are made, before its rows. Its combo cells keep the ValueMember of the chosen
         /// item and show its DisplayMember (Mono keeps the chosen text, which a cleared grid then fails to commit, and
         /// shows the value); a cell is validated again once its edit has ended (Mono raises CellValidated before the
         /// committed value is set, and not when the cell is left); rows that the user adds to a bound grid are added
-        /// and kept as on Windows; an editing control shows the value that Rows.Add(values) gives its cell.
+        /// and kept as on Windows; an editing control shows the value that Rows.Add(values) gives its cell; the Delete key
+        /// asks UserDeletingRow and tells UserDeletedRow; a check box's tick makes its cell dirty at once.
         /// </summary>
         public static void AsOnWindows(this DataGridView grid)
         {
@@ -49,17 +62,7 @@ namespace D.Convert.Common
             // nothing was entered in it.
             grid.Leave += (sender, e) =>
             {
-                if (!(grid.CurrentRow?.DataBoundItem is DataRowView { IsNew: true } row))
-                    return;
-                if (row.Row.Table.Columns.Cast<DataColumn>().All(column => column.AutoIncrement || row.Row[column] == DBNull.Value))
-                {
-                    // Left on the cancelled row, Mono goes back to its new row and adds a row there, which a save kept
-                    // pending in the list and the next added row then overran.
-                    grid.CurrentCell = null;
-                    NewRowEditing?.SetValue(grid, false);
-                    row.CancelEdit();
-                }
-                else
+                if (grid.CurrentRow?.DataBoundItem is DataRowView { IsNew: true } row && !CancelUntouchedRow(grid))
                     row.EndEdit();
             };
             // Mono takes the new row of a bound grid away as it begins to add a row there; where that row held the
@@ -70,6 +73,56 @@ namespace D.Convert.Common
                 if (grid.DataSource != null && e.Row?.IsNewRow == true && NewRowEditing?.GetValue(grid) is false)
                     NewRowEditing.SetValue(grid, true);
             };
+            // A click on another cell of the row that Mono is adding: Mono ends a typed value's edit by going on to a
+            // new row, and a row left untouched it cancels, and fails on the removed cell. As on Windows, a row that
+            // holds a typed value no longer is the new row, and an untouched one stays added while the click moves on.
+            grid.MouseDown += (sender, e) =>
+            {
+                var row = grid.CurrentCellAddress.Y;
+                if (NewRowEditing?.GetValue(grid) is not true || row != grid.NewRowIndex || grid.HitTest(e.X, e.Y).RowIndex != row)
+                    return;
+                if ((grid.EditingControl as IDataGridViewEditingControl)?.EditingControlValueChanged == true)
+                {
+                    NewRowEditing.SetValue(grid, false);
+                    PrepareEditingRow.Invoke(grid, new object[] { false, false });
+                }
+                else if (!grid.IsCurrentCellInEditMode)
+                    CurrentCell.SetValue(grid, null);
+            };
+            // Mono's Delete key removes the selected rows without UserDeletingRow and UserDeletedRow: each row is
+            // asked for and removed here, as on Windows, and none is left selected for Mono.
+            grid.KeyDown += (sender, e) =>
+            {
+                if (e.KeyData != Keys.Delete || !grid.AllowUserToDeleteRows)
+                    return;
+                var rows = grid.SelectedRows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).ToList();
+                // A row that the grid began to add and that holds nothing would stay in the list under the removed ones.
+                CancelUntouchedRow(grid);
+                foreach (var row in rows)
+                {
+                    row.Selected = false;
+                    var deleting = new DataGridViewRowCancelEventArgs(row);
+                    OnUserDeletingRow.Invoke(grid, new object[] { deleting });
+                    if (deleting.Cancel)
+                        continue;
+                    if (grid.DataSource != null)
+                        ((CurrencyManager)grid.BindingContext[grid.DataSource, grid.DataMember]).RemoveAt(row.Index);
+                    else
+                        grid.Rows.Remove(row);
+                    OnUserDeletedRow.Invoke(grid, new object[] { new DataGridViewRowEventArgs(row) });
+                }
+            };
+            // Mono never makes the current cell dirty, and a check box's value changes only once its cell is left: a
+            // tick makes the cell dirty, so that a grid that commits on CurrentCellDirtyStateChanged gets it at once.
+            grid.CellContentClick += (sender, e) =>
+            {
+                if (grid.CurrentCell is DataGridViewCheckBoxCell { EditingCellValueChanged: true } && grid.CurrentCellAddress == new Point(e.ColumnIndex, e.RowIndex))
+                {
+                    IsCurrentCellDirty.SetValue(grid, true);
+                    OnCurrentCellDirtyStateChanged.Invoke(grid, new object[] { EventArgs.Empty });
+                    IsCurrentCellDirty.SetValue(grid, false);
+                }
+            };
             // Mono begins to edit a new row's first cell before Rows.Add(values) sets the values: the editing control
             // takes its cell's value once it is set, unless the user has changed it.
             grid.CellValueChanged += (sender, e) =>
@@ -77,6 +130,21 @@ namespace D.Convert.Common
                 if (grid.IsCurrentCellInEditMode && grid.CurrentCell.EditType != null && !grid.IsCurrentCellDirty && grid.CurrentCellAddress == new Point(e.ColumnIndex, e.RowIndex))
                     grid.RefreshEdit();
             };
+        }
+
+        /// <summary>Cancels the row that a bound grid adds and holds the current cell, unless something was entered in it.</summary>
+        private static bool CancelUntouchedRow(DataGridView grid)
+        {
+            if (!(grid.CurrentRow?.DataBoundItem is DataRowView { IsNew: true } row) || row.Row.Table.Columns.Cast<DataColumn>().Any(column => !column.AutoIncrement && row.Row[column] != DBNull.Value))
+                return false;
+            // Left on the cancelled row, Mono goes back to its new row and adds a row there, which a save kept pending in
+            // the list and the next added row then overran; the new row that Mono took away as it began to add this one
+            // is put back.
+            NewRowEditing?.SetValue(grid, false);
+            grid.CurrentCell = null;
+            row.CancelEdit();
+            PrepareEditingRow.Invoke(grid, new object[] { false, false });
+            return true;
         }
 
         /// <summary>A combo cell that maps between its list's ValueMember and DisplayMember, as on Windows.</summary>
@@ -98,8 +166,9 @@ namespace D.Convert.Common
 
             public override object ParseFormattedValue(object formattedValue, DataGridViewCellStyle cellStyle, TypeConverter formattedValueTypeConverter, TypeConverter valueTypeConverter)
             {
+                // A cell left without a choice keeps its value, as on Windows, where it is not committed.
                 return Map(formattedValue, DisplayMember, ValueMember)
-                    ?? (string.IsNullOrEmpty(formattedValue as string) ? cellStyle.DataSourceNullValue : base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter));
+                    ?? (string.IsNullOrEmpty(formattedValue as string) ? (RowIndex < 0 ? cellStyle.DataSourceNullValue : Value) : base.ParseFormattedValue(formattedValue, cellStyle, formattedValueTypeConverter, valueTypeConverter));
             }
 
             protected override object GetFormattedValue(object value, int rowIndex, ref DataGridViewCellStyle cellStyle, TypeConverter valueTypeConverter, TypeConverter formattedValueTypeConverter, DataGridViewDataErrorContexts context)

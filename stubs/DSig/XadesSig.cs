@@ -12,6 +12,7 @@ using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
+using ICSharpCode.SharpZipLib.Zip;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Tsp;
 
@@ -390,20 +391,22 @@ namespace DSig
         string Container(XmlDocument signatures)
         {
             var zip = new MemoryStream();
-            using (var archive = new ZipArchive(zip, ZipArchiveMode.Create, true))
+            // The mimetype entry first and stored, as ASiC requires (Mono's ZipArchive deflates even without compression).
+            using (var archive = new ZipOutputStream(zip) { IsStreamOwner = false, UseZip64 = UseZip64.Off })
             {
-                Add(archive, "mimetype", Encoding.ASCII.GetBytes("application/vnd.etsi.asic-s+zip"), CompressionLevel.NoCompression);
+                Add(archive, "mimetype", Encoding.ASCII.GetBytes("application/vnd.etsi.asic-s+zip"), CompressionMethod.Stored);
                 foreach (SignedObject data in Objects)
-                    Add(archive, data.Id, data.File, CompressionLevel.Optimal);
-                Add(archive, "META-INF/signatures.xml", Encoding.UTF8.GetBytes(signatures.OuterXml), CompressionLevel.Optimal);
+                    Add(archive, data.Id, data.File, CompressionMethod.Deflated);
+                Add(archive, "META-INF/signatures.xml", Encoding.UTF8.GetBytes(signatures.OuterXml), CompressionMethod.Deflated);
             }
             return Convert.ToBase64String(zip.ToArray());
         }
 
-        static void Add(ZipArchive archive, string name, byte[] content, CompressionLevel level)
+        static void Add(ZipOutputStream archive, string name, byte[] content, CompressionMethod method)
         {
-            using (var stream = archive.CreateEntry(name, level).Open())
-                stream.Write(content, 0, content.Length);
+            archive.PutNextEntry(new ZipEntry(name) { CompressionMethod = method });
+            archive.Write(content, 0, content.Length);
+            archive.CloseEntry();
         }
     }
 

@@ -5,8 +5,8 @@ using System.Runtime.InteropServices;
 namespace DConvert.Tests
 {
     /// <summary>
-    /// What a user does on the X display to a program of its own process: press a key, ask a window to close (as a
-    /// window manager's close button does, with WM_DELETE_WINDOW; Xvfb has no window manager).
+    /// What a user does on the X display to a program of its own process: press a key, give a window the keys, ask a
+    /// window to close (as a window manager's close button does, with WM_DELETE_WINDOW; Xvfb has no window manager).
     /// </summary>
     public static class Desktop
     {
@@ -25,6 +25,25 @@ namespace DConvert.Tests
         {
             var ids = Xdotool($"search --onlyvisible --name \"^{title}$\"");
             return ids.Length == 0 ? null : ids.Split('\n')[0];
+        }
+
+        /// <summary>
+        /// Gives the window the keys and makes it the active window, as a window manager does once a dialog has closed
+        /// (Mono takes the keys back when the active window that the manager names changes).
+        /// </summary>
+        public static void Focus(IntPtr window)
+        {
+            var display = XOpenDisplay(null);
+            var active = XInternAtom(display, "_NET_ACTIVE_WINDOW", false);
+            XSetInputFocus(display, window, 1, IntPtr.Zero);
+            // Mono reads the property once it gets the change: it sees none, then the window.
+            foreach (var value in new[] { IntPtr.Zero, window })
+            {
+                XChangeProperty(display, XDefaultRootWindow(display), active, new IntPtr(33), 32, 0, new[] { value }, 1); // XA_WINDOW, PropModeReplace
+                XFlush(display);
+                System.Threading.Thread.Sleep(300);
+            }
+            XCloseDisplay(display);
         }
 
         public static void Close(string windowId)
@@ -65,6 +84,9 @@ namespace DConvert.Tests
         [DllImport("libX11.so.6")] private static extern IntPtr XOpenDisplay(string name);
         [DllImport("libX11.so.6")] private static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
         [DllImport("libX11.so.6")] private static extern int XSendEvent(IntPtr display, IntPtr window, bool propagate, IntPtr mask, ref XClientMessageEvent message);
+        [DllImport("libX11.so.6")] private static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
+        [DllImport("libX11.so.6")] private static extern IntPtr XDefaultRootWindow(IntPtr display);
+        [DllImport("libX11.so.6")] private static extern int XChangeProperty(IntPtr display, IntPtr window, IntPtr property, IntPtr type, int format, int mode, IntPtr[] data, int elements);
         [DllImport("libX11.so.6")] private static extern int XFlush(IntPtr display);
         [DllImport("libX11.so.6")] private static extern int XCloseDisplay(IntPtr display);
     }

@@ -100,6 +100,9 @@ namespace DConvert.Tests.E2L
                     string ezzk = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ezzk-records", number.Substring(number.LastIndexOf('/') + 1) + (format == 1 ? ".xml" : ".asics"));
                     byte[] signed = Convert.FromBase64String((string)row["Subor"]);
                     Assert.Equal(signed, File.ReadAllBytes(ezzk));
+                    // An ASiC container's mimetype entry comes first, stored, so that its text stands right after its name.
+                    if (format != 1)
+                        Assert.Equal("mimetypeapplication/vnd.etsi.asic-s+zip", Encoding.ASCII.GetString(signed, 30, 39));
                     string record = format == 1 ? Encoding.UTF8.GetString(signed)
                         : new StreamReader(new System.IO.Compression.ZipArchive(new MemoryStream(signed)).Entries.Single(e => e.Name.StartsWith("Object")).Open()).ReadToEnd();
                     Assert.Contains("<ConversionRecordEvidenceNumber>" + number + "</ConversionRecordEvidenceNumber>", record);
@@ -181,7 +184,8 @@ namespace DConvert.Tests.E2L
         }
 
         /// <summary>
-        /// The child's steps after a verification that asks for the state by hand: Next refuses the row without one;
+        /// The child's steps after a verification that asks for the state by hand: Next refuses the row without one, also
+        /// where its combo was left without a choice;
         /// the state is chosen in the grid's editing control; the conversion goes on to its end; prints the number.
         /// </summary>
         public static void ConvertsByHand(string document, string port)
@@ -193,6 +197,9 @@ namespace DConvert.Tests.E2L
                 Assert.Null(Verified(wizard, document));
                 Assert.Equal("Informácia", dialogs.Last());
                 var grid = Get<DataGridView>(wizard, "gridAutorizacia");
+                // The state's combo left without a choice.
+                Program.GridTests.Edit(grid, grid.Columns["ColStavOverenia"].Index, "");
+                grid.CurrentCell = grid.Rows[0].Cells["ColCasOverenia"];
                 Click(wizard, "btnNext");
                 Assert.Equal("Nie je určený stav overenia autorizácie.", grid.Rows[0].Cells["ColStavOverenia"].ErrorText);
                 Assert.Same(Get<TabPage>(wizard, "pageConversionData1"), Get<TabControl>(wizard, "wizardTabs").SelectedTab);
@@ -320,8 +327,10 @@ namespace DConvert.Tests.E2L
             Call(wizard, "listFiles_DragDrop", null, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { document }), 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
             Click(wizard, "btnNext");
             var grid = Get<DataGridView>(wizard, "gridDokumenty");
-            grid.CurrentCell = grid.Rows[0].Cells["colPoradie"];
-            Call(wizard, "gridDokumenty_CellDoubleClick", grid, new DataGridViewCellEventArgs(grid.Columns["colPoradie"].Index, 0));
+            // A click on the check box: the tick counts at once.
+            grid.CurrentCell = grid.Rows[0].Cells["colChecked"];
+            typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.Columns["colChecked"].Index, 0) });
+            Assert.True(Get<Button>(wizard, "btnPrint").Enabled);
             Click(wizard, "btnPrint");
             Click(wizard, "btnNext");
             grid.Rows[0].Cells["colDruhDokumentu"].Value = 3;

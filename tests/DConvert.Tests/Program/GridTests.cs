@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Drawing;
@@ -59,7 +60,9 @@ namespace DConvert.Tests.Program
         /// In a process of its own, the main window in the program's message loop, where a user on the screen (another
         /// thread, with xdotool) answers the licence refusal and then, on the code-list tab: types a value into the
         /// new row, Enter, and one into the next new row; renames a value, Enter; saves; and closes the window. Or,
-        /// "after save": adds a value, Enter, and its code, Enter; saves; and does so again.
+        /// "after save": adds a value, Enter, and its code, Enter; saves; and does so again. Or, "delete and codes": types a
+        /// code in the last row, Enter, saves; changes it, Enter, and adds a value and its code by clicks; saves; deletes
+        /// a value that a form type uses, and saves.
         /// </summary>
         public static void CodeListOnScreen(string scenario)
         {
@@ -88,6 +91,14 @@ namespace DConvert.Tests.Program
                     Ui(() => ((TabControl)tab.Parent).SelectedTab = tab);
                     var grid = Field<DataGridView>("gridCiselnik");
                     var save = Field<Button>("btnCiselnikySave");
+                    void Save()
+                    {
+                        Click(save, () => save.ClientRectangle);
+                        // The message that the code lists were saved; the window takes the keys back, as a window
+                        // manager gives them back when a message box closes.
+                        Do("key Return");
+                        Desktop.Focus(Ui(() => form.Handle));
+                    }
                     if (scenario == "after save")
                     {
                         foreach (var (value, code) in new[] { ("Prvy", "X1"), ("Druhy", "X2") })
@@ -98,12 +109,35 @@ namespace DConvert.Tests.Program
                             Click(grid, () => grid.GetCellDisplayRectangle(2, grid.NewRowIndex - 1, false));
                             Do($"type --delay 20 {code}");
                             Do("key Return");
-                            Click(save, () => save.ClientRectangle);
-                            // The message that the code lists were saved; the window takes the keys back, as a window
-                            // manager gives them back when a message box closes.
-                            Do("key Return");
-                            Do("windowfocus " + Ui(() => form.Handle));
+                            Save();
                         }
+                        return;
+                    }
+                    if (scenario == "delete and codes")
+                    {
+                        // A code typed in the last row, Enter (into the new row), saved: is it in the file?
+                        Click(grid, () => grid.GetCellDisplayRectangle(2, grid.NewRowIndex - 1, false));
+                        Do("type --delay 20 iny");
+                        Do("key Return");
+                        Save();
+                        Console.WriteLine(File.ReadAllText(Path.Combine(Settings.PathToAppData, "Ciselniky.xml")).Contains(">iny<"));
+                        // The code changed, Enter, then a value and its code in the new row, from cell to cell by clicks.
+                        Click(grid, () => grid.GetCellDisplayRectangle(2, grid.NewRowIndex - 1, false));
+                        Do("type --delay 20 ine");
+                        Do("key Return");
+                        Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
+                        Do("type --delay 20 Piaty");
+                        Click(grid, () => grid.GetCellDisplayRectangle(2, grid.CurrentCellAddress.Y, false));
+                        Do("type --delay 20 P5");
+                        Save();
+                        // Zmluva, which the shipped form type uses, chosen by its row header, and Delete.
+                        Click(grid, () => { var row = grid.GetRowDisplayRectangle(0, false); return new Rectangle(row.X, row.Y, grid.RowHeadersWidth, row.Height); });
+                        Do("key Delete");
+                        var error = Ui(() => Application.OpenForms.OfType<ErrorForm>().Single());
+                        Console.WriteLine(Ui(() => error.Controls.Find("lblMessage", true)[0].Text));
+                        var close = Ui(() => error.Controls.Find("btnZatvorit", true)[0]);
+                        Click(close, () => close.ClientRectangle);
+                        Save();
                         return;
                     }
                     Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
@@ -157,6 +191,19 @@ namespace DConvert.Tests.Program
 
             DropLoadedData();
             Assert.Equal(new[] { "Zmluva/zmluva", "Rozhodnutie/rozhodnutie", "Potvrdenie/potvrdenie", "Iný dokument/", "Prvy/X1", "Druhy/X2" },
+                Settings.Ciselniky.DruhPovodnehoDokumentu.Select(d => d.Value + "/" + (d.IsExtCodeNull() ? "" : d.ExtCode)));
+        }
+
+        [Fact]
+        public void Code_list_codes_are_saved_as_typed_and_a_value_in_use_is_not_deleted()
+        {
+            var output = InProgram.Run(typeof(GridTests), nameof(CodeListOnScreen), "delete and codes");
+
+            // The first save wrote the code typed in the last row; Delete was refused with the code's message, and the
+            // value stays.
+            Assert.Equal("True\nNie je možné vymazať položku, ktorá je priradená typu formulára\n", output);
+            DropLoadedData();
+            Assert.Equal(new[] { "Zmluva/zmluva", "Rozhodnutie/rozhodnutie", "Potvrdenie/potvrdenie", "Iný dokument/ine", "Piaty/P5" },
                 Settings.Ciselniky.DruhPovodnehoDokumentu.Select(d => d.Value + "/" + (d.IsExtCodeNull() ? "" : d.ExtCode)));
         }
 
