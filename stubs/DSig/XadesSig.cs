@@ -12,7 +12,6 @@ using System.Security.Cryptography.Xml;
 using System.Text;
 using System.Xml;
 using System.Xml.Linq;
-using ICSharpCode.SharpZipLib.Zip;
 using Org.BouncyCastle.Security;
 using Org.BouncyCastle.Tsp;
 
@@ -392,21 +391,20 @@ namespace DSig
         {
             var zip = new MemoryStream();
             // The mimetype entry first and stored, as ASiC requires (Mono's ZipArchive deflates even without compression).
-            using (var archive = new ZipOutputStream(zip) { IsStreamOwner = false, UseZip64 = UseZip64.Off })
+            using (var archive = ZipStorer.Create(zip, string.Empty))
             {
-                Add(archive, "mimetype", Encoding.ASCII.GetBytes("application/vnd.etsi.asic-s+zip"), CompressionMethod.Stored);
+                Add(archive, "mimetype", Encoding.ASCII.GetBytes("application/vnd.etsi.asic-s+zip"), ZipStorer.Compression.Store);
                 foreach (SignedObject data in Objects)
-                    Add(archive, data.Id, data.File, CompressionMethod.Deflated);
-                Add(archive, "META-INF/signatures.xml", Encoding.UTF8.GetBytes(signatures.OuterXml), CompressionMethod.Deflated);
+                    Add(archive, data.Id, data.File, ZipStorer.Compression.Deflate);
+                Add(archive, "META-INF/signatures.xml", Encoding.UTF8.GetBytes(signatures.OuterXml), ZipStorer.Compression.Deflate);
             }
             return Convert.ToBase64String(zip.ToArray());
         }
 
-        static void Add(ZipOutputStream archive, string name, byte[] content, CompressionMethod method)
+        static void Add(ZipStorer archive, string name, byte[] content, ZipStorer.Compression method)
         {
-            archive.PutNextEntry(new ZipEntry(name) { CompressionMethod = method });
-            archive.Write(content, 0, content.Length);
-            archive.CloseEntry();
+            using (var source = new MemoryStream(content))
+                archive.AddStream(method, name, source, DateTime.Now, null);
         }
     }
 

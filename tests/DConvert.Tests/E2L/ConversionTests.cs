@@ -185,8 +185,8 @@ namespace DConvert.Tests.E2L
 
         /// <summary>
         /// The child's steps after a verification that asks for the state by hand: Next refuses the row without one, also
-        /// where its combo was left without a choice;
-        /// the state is chosen in the grid's editing control; the conversion goes on to its end; prints the number.
+        /// where its combo was left without a choice; the state is chosen in the grid's editing control; the conversion
+        /// goes on to its end; prints the number.
         /// </summary>
         public static void ConvertsByHand(string document, string port)
         {
