@@ -23,6 +23,8 @@ namespace D.Convert.Common
 
         private static readonly MethodInfo PrepareEditingRow = typeof(DataGridView).GetMethod("PrepareEditingRow", BindingFlags.Instance | BindingFlags.NonPublic);
 
+        private static readonly FieldInfo EditingRow = typeof(DataGridView).GetField("editing_row", BindingFlags.Instance | BindingFlags.NonPublic);
+
         private static readonly FieldInfo CurrentCell = typeof(DataGridView).GetField("currentCell", BindingFlags.Instance | BindingFlags.NonPublic);
 
         private static readonly FieldInfo IsCurrentCellDirty = typeof(DataGridView).GetField("isCurrentCellDirty", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -75,7 +77,9 @@ namespace D.Convert.Common
             };
             // A click on another cell of the row that Mono is adding: Mono ends a typed value's edit by going on to a
             // new row, and a row left untouched it cancels, and fails on the removed cell. As on Windows, a row that
-            // holds a typed value no longer is the new row, and an untouched one stays added while the click moves on.
+            // holds a typed value no longer is the new row: the list adds it (a row that the list still held as being
+            // added, Mono would cancel once the new row is entered), and the row that the grid adds for it below is
+            // the new row. An untouched one stays added while the click moves on.
             grid.MouseDown += (sender, e) =>
             {
                 var row = grid.CurrentCellAddress.Y;
@@ -84,7 +88,8 @@ namespace D.Convert.Common
                 if ((grid.EditingControl as IDataGridViewEditingControl)?.EditingControlValueChanged == true)
                 {
                     NewRowEditing.SetValue(grid, false);
-                    PrepareEditingRow.Invoke(grid, new object[] { false, false });
+                    grid.BindingContext[grid.DataSource, grid.DataMember].EndCurrentEdit();
+                    EditingRow.SetValue(grid, grid.Rows[grid.NewRowIndex]);
                 }
                 else if (!grid.IsCurrentCellInEditMode)
                     CurrentCell.SetValue(grid, null);

@@ -61,8 +61,8 @@ namespace DConvert.Tests.Program
         /// thread, with xdotool) answers the licence refusal and then, on the code-list tab: types a value into the
         /// new row, Enter, and one into the next new row; renames a value, Enter; saves; and closes the window. Or,
         /// "after save": adds a value, Enter, and its code, Enter; saves; and does so again. Or, "delete and codes": types a
-        /// code in the last row, Enter, saves; changes it, Enter, and adds a value and its code by clicks; saves; deletes
-        /// a value that a form type uses, and saves.
+        /// code in the last row, Enter, saves; changes it, Enter, and adds a value and its code by clicks, Enter; saves;
+        /// deletes a value that a form type uses, and saves.
         /// </summary>
         public static void CodeListOnScreen(string scenario)
         {
@@ -129,6 +129,9 @@ namespace DConvert.Tests.Program
                         Do("type --delay 20 Piaty");
                         Click(grid, () => grid.GetCellDisplayRectangle(2, grid.CurrentCellAddress.Y, false));
                         Do("type --delay 20 P5");
+                        // Enter goes on to the new row, right below the row just added.
+                        Do("key Return");
+                        Console.WriteLine(Ui(() => grid.Rows.Count));
                         Save();
                         // Zmluva, which the shipped form type uses, chosen by its row header, and Delete.
                         Click(grid, () => { var row = grid.GetRowDisplayRectangle(0, false); return new Rectangle(row.X, row.Y, grid.RowHeadersWidth, row.Height); });
@@ -163,7 +166,7 @@ namespace DConvert.Tests.Program
                     Desktop.Xdotool("mousemove --polar 0 0");
                     form.BeginInvoke(new Action(form.Close));
                 }
-            });
+            }) { IsBackground = true }; // a window that fails ends the process, where the user still waits on it
             user.Start();
             form = new MainForm();
             form.Shown += (sender, e) => shown.Set();
@@ -199,9 +202,9 @@ namespace DConvert.Tests.Program
         {
             var output = InProgram.Run(typeof(GridTests), nameof(CodeListOnScreen), "delete and codes");
 
-            // The first save wrote the code typed in the last row; Delete was refused with the code's message, and the
-            // value stays.
-            Assert.Equal("True\nNie je možné vymazať položku, ktorá je priradená typu formulára\n", output);
+            // The first save wrote the code typed in the last row; after Piaty/P5 the grid held the five values and its
+            // new row; Delete was refused with the code's message, and the value stays.
+            Assert.Equal("True\n6\nNie je možné vymazať položku, ktorá je priradená typu formulára\n", output);
             DropLoadedData();
             Assert.Equal(new[] { "Zmluva/zmluva", "Rozhodnutie/rozhodnutie", "Potvrdenie/potvrdenie", "Iný dokument/ine", "Piaty/P5" },
                 Settings.Ciselniky.DruhPovodnehoDokumentu.Select(d => d.Value + "/" + (d.IsExtCodeNull() ? "" : d.ExtCode)));
