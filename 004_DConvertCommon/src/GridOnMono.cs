@@ -79,13 +79,21 @@ namespace D.Convert.Common
             // new row, and a row left untouched it cancels, and fails on the removed cell. As on Windows, a row that
             // holds a typed value no longer is the new row: the list adds it (a row that the list still held as being
             // added, Mono would cancel once the new row is entered), and the row that the grid adds for it below is
-            // the new row. An untouched one stays added while the click moves on.
+            // the new row. An untouched one stays added while the click moves on. A click on another row cancels an
+            // untouched one first (Mono, cancelling it as the click leaves it, begins to add a row again).
             grid.MouseDown += (sender, e) =>
             {
                 var row = grid.CurrentCellAddress.Y;
-                if (NewRowEditing?.GetValue(grid) is not true || row != grid.NewRowIndex || grid.HitTest(e.X, e.Y).RowIndex != row)
+                var hit = grid.HitTest(e.X, e.Y).RowIndex;
+                var typed = (grid.EditingControl as IDataGridViewEditingControl)?.EditingControlValueChanged == true;
+                if (NewRowEditing?.GetValue(grid) is not true || row != grid.NewRowIndex || hit < 0)
                     return;
-                if ((grid.EditingControl as IDataGridViewEditingControl)?.EditingControlValueChanged == true)
+                if (hit != row)
+                {
+                    if (!typed)
+                        CancelUntouchedRow(grid);
+                }
+                else if (typed)
                 {
                     NewRowEditing.SetValue(grid, false);
                     grid.BindingContext[grid.DataSource, grid.DataMember].EndCurrentEdit();
@@ -98,6 +106,18 @@ namespace D.Convert.Common
             // asked for and removed here, as on Windows, and none is left selected for Mono.
             grid.KeyDown += (sender, e) =>
             {
+                // A key that goes up from the row that Mono is adding, left untouched: the row is cancelled first, as a
+                // click on another row does, and the key goes on from the new row, which Mono leaves without adding.
+                if (e.KeyCode is Keys.Up or Keys.PageUp || e.KeyData == (Keys.Control | Keys.Home))
+                {
+                    var column = grid.CurrentCellAddress.X;
+                    if (NewRowEditing?.GetValue(grid) is true && CancelUntouchedRow(grid))
+                    {
+                        NewRowEditing.SetValue(grid, true);
+                        grid.CurrentCell = grid[column, grid.NewRowIndex];
+                        NewRowEditing.SetValue(grid, false);
+                    }
+                }
                 if (e.KeyData != Keys.Delete || !grid.AllowUserToDeleteRows)
                     return;
                 var rows = grid.SelectedRows.Cast<DataGridViewRow>().Where(row => !row.IsNewRow).ToList();

@@ -61,8 +61,8 @@ namespace DConvert.Tests.Program
         /// thread, with xdotool) answers the licence refusal and then, on the code-list tab: types a value into the
         /// new row, Enter, and one into the next new row; renames a value, Enter; saves; and closes the window. Or,
         /// "after save": adds a value, Enter, and its code, Enter; saves; and does so again. Or, "delete and codes": types a
-        /// code in the last row, Enter, saves; changes it, Enter, and adds a value and its code by clicks, Enter; saves;
-        /// deletes a value that a form type uses, and saves.
+        /// code in the last row, Enter, leaves the new row untouched by clicks, saves; changes the code, Enter, Up, and adds
+        /// a value and its code by clicks, Enter; saves; deletes a value that a form type uses, and saves.
         /// </summary>
         public static void CodeListOnScreen(string scenario)
         {
@@ -119,12 +119,20 @@ namespace DConvert.Tests.Program
                         Click(grid, () => grid.GetCellDisplayRectangle(2, grid.NewRowIndex - 1, false));
                         Do("type --delay 20 iny");
                         Do("key Return");
+                        // The new row, entered by Enter and then by a click, each time left untouched by a click on
+                        // another row.
+                        Click(grid, () => grid.GetCellDisplayRectangle(0, 0, false));
+                        Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
+                        Click(grid, () => grid.GetCellDisplayRectangle(0, 1, false));
+                        Console.WriteLine(Ui(() => grid.Rows.Count));
                         Save();
                         Console.WriteLine(File.ReadAllText(Path.Combine(Settings.PathToAppData, "Ciselniky.xml")).Contains(">iny<"));
                         // The code changed, Enter, then a value and its code in the new row, from cell to cell by clicks.
                         Click(grid, () => grid.GetCellDisplayRectangle(2, grid.NewRowIndex - 1, false));
                         Do("type --delay 20 ine");
                         Do("key Return");
+                        // Up leaves the new row untouched.
+                        Do("key Up");
                         Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
                         Do("type --delay 20 Piaty");
                         Click(grid, () => grid.GetCellDisplayRectangle(2, grid.CurrentCellAddress.Y, false));
@@ -202,9 +210,10 @@ namespace DConvert.Tests.Program
         {
             var output = InProgram.Run(typeof(GridTests), nameof(CodeListOnScreen), "delete and codes");
 
-            // The first save wrote the code typed in the last row; after Piaty/P5 the grid held the five values and its
-            // new row; Delete was refused with the code's message, and the value stays.
-            Assert.Equal("True\n6\nNie je možné vymazať položku, ktorá je priradená typu formulára\n", output);
+            // The new row left untouched added no row, and the first save wrote the code typed in the last row; after
+            // Piaty/P5 the grid held the five values and its new row; Delete was refused with the code's message, and the
+            // value stays.
+            Assert.Equal("5\nTrue\n6\nNie je možné vymazať položku, ktorá je priradená typu formulára\n", output);
             DropLoadedData();
             Assert.Equal(new[] { "Zmluva/zmluva", "Rozhodnutie/rozhodnutie", "Potvrdenie/potvrdenie", "Iný dokument/ine", "Piaty/P5" },
                 Settings.Ciselniky.DruhPovodnehoDokumentu.Select(d => d.Value + "/" + (d.IsExtCodeNull() ? "" : d.ExtCode)));
