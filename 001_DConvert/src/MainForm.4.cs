@@ -469,14 +469,14 @@ namespace D.Convert
 
         /// <summary>
         /// Parsing the text and writing it back normalizes it, for example "007" becomes "7". The
-        /// second TextChanged this triggers finds the same text and writes nothing new. int.Parse
-        /// throws on a non-digit or an overflowing value such as "99999999999", because nothing
-        /// here catches the exception.
+        /// second TextChanged this triggers finds the same text and writes nothing new. A non-digit
+        /// or an overflowing value such as "99999999999" is left as typed, and ValidateTypFormulara
+        /// marks the field.
         /// </summary>
         private void tbPocetListov_TextChanged(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(tbPocetListov.Text)) return;
-            int pocetListov = int.Parse(tbPocetListov.Text);
+            if (!int.TryParse(tbPocetListov.Text, out int pocetListov)) return;
             // Zero is not allowed; the field is cleared instead, which stores null when the type
             // is saved.
             if (pocetListov <= 0)
@@ -494,7 +494,7 @@ namespace D.Convert
         private void tbPocetStran_TextChanged(object sender, EventArgs e)
         {
             if (string.IsNullOrEmpty(tbPocetStran.Text)) return;
-            int pocetStran = int.Parse(tbPocetStran.Text);
+            if (!int.TryParse(tbPocetStran.Text, out int pocetStran)) return;
             if (pocetStran <= 0)
             {
                 tbPocetStran.Clear();

@@ -101,8 +101,9 @@ namespace D.Convert
                 lblDruhPovodnehoDokumentu.ForeColor = defaultLabelColor;
             }
 
-            // An empty box means no value and passes. A value that is present must be at least 1.
-            int? pocetListov = !String.IsNullOrEmpty(tbPocetListov.Text) ? (int?)int.Parse(tbPocetListov.Text) : null;
+            // An empty box means no value and passes. A value that is present must be at least 1; one
+            // that is no number (or too large for one) counts as 0.
+            int? pocetListov = !String.IsNullOrEmpty(tbPocetListov.Text) ? (int?)(int.TryParse(tbPocetListov.Text, out int listy) ? listy : 0) : null;
             if (pocetListov.HasValue && pocetListov <= 0)
             {
                 validateErrors += Environment.NewLine + lblPocetListov.Text + " musí byť väčší ako 0";
@@ -115,7 +116,7 @@ namespace D.Convert
 
             // Same rule as the sheet count: an empty box passes, and a present value must be
             // greater than 0.
-            int? pocetStran = !String.IsNullOrEmpty(tbPocetStran.Text) ? (int?)int.Parse(tbPocetStran.Text) : null;
+            int? pocetStran = !String.IsNullOrEmpty(tbPocetStran.Text) ? (int?)(int.TryParse(tbPocetStran.Text, out int strany) ? strany : 0) : null;
             if (pocetStran.HasValue && pocetStran <= 0)
             {
                 validateErrors += Environment.NewLine + lblPocetStran.Text + " musí byť väčší ako 0";

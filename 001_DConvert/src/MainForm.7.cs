@@ -336,11 +336,10 @@ namespace D.Convert {
                             }
                         }
                     }
-                    if (!string.IsNullOrEmpty(defaultTypForm)) {
-                        // First throws if no form type has this name. That can happen when
-                        // chkImportujTypyFormularov is unchecked and the imported default form is
-                        // not already present. The exception ends up in the catch below after the
-                        // rows have been added, and they are left uncommitted.
+                    // No form type has this name when chkImportujTypyFormularov is unchecked and
+                    // the imported default form is not already present: the default is then left
+                    // as it is.
+                    if (!string.IsNullOrEmpty(defaultTypForm) && ciselniky.TypFormulara.Any(r => r.Nazov == defaultTypForm)) {
                         var defaultTypFormId = ciselniky.TypFormulara.First(r => r.Nazov == defaultTypForm).Id;
                         // An existing default is kept. The imported default is applied only when
                         // there is no default row or its form type is null.

@@ -92,8 +92,10 @@ namespace D.Convert
             {
                 if (row.IsNewRow)
                     continue;
-                // Compares column 0 of each row with every later row. This recheck uses only
-                // duplicates and ignores the rows' error text.
+                // Compares column 0 of each row with every later row. Duplicates are checked again,
+                // and a row that still shows the empty-value error keeps Save disabled.
+                if (row.ErrorText == "Nesmie byť prázdna hodnota")
+                    bContainsError = true;
                 for (var index = row.Index + 1; index < gridCiselnik.Rows.Count; index++)
                 {
                     if (Equals(row.Cells[0].Value, gridCiselnik.Rows[index].Cells[0].Value))

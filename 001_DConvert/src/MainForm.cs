@@ -396,6 +396,7 @@ namespace D.Convert
             reg = Registry.CurrentUser.OpenSubKey(keyDLauncher);
             if (reg != null)
             {
+                reg.Close();
                 const string keyLorbeniaProducts = @"SOFTWARE\Lorbenia\DLauncher2\Products\sk.lorbenia.dconvert.dotnet";
                 reg = Registry.CurrentUser.OpenSubKey(keyLorbeniaProducts, true)
                       ?? Registry.CurrentUser.CreateSubKey(keyLorbeniaProducts, true);

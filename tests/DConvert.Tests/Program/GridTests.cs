@@ -62,7 +62,8 @@ namespace DConvert.Tests.Program
         /// new row, Enter, and one into the next new row; renames a value, Enter; saves; and closes the window. Or,
         /// "after save": adds a value, Enter, and its code, Enter; saves; and does so again. Or, "delete and codes": types a
         /// code in the last row, Enter, leaves the new row untouched by clicks, saves; changes the code, Enter, Up, and adds
-        /// a value and its code by clicks, Enter; saves; deletes a value that a form type uses, and saves.
+        /// a value and its code by clicks, Enter; saves; deletes a value that a form type uses, and saves; clears a code,
+        /// Enter, and deletes another value.
         /// </summary>
         public static void CodeListOnScreen(string scenario)
         {
@@ -149,6 +150,13 @@ namespace DConvert.Tests.Program
                         var close = Ui(() => error.Controls.Find("btnZatvorit", true)[0]);
                         Click(close, () => close.ClientRectangle);
                         Save();
+                        // The code of Rozhodnutie cleared, Enter; Potvrdenie deleted: is Save still disabled?
+                        Click(grid, () => grid.GetCellDisplayRectangle(2, 1, false), 2);
+                        Do("key End " + string.Join(" ", Enumerable.Repeat("BackSpace", "rozhodnutie".Length)));
+                        Do("key Return");
+                        Click(grid, () => { var row = grid.GetRowDisplayRectangle(2, false); return new Rectangle(row.X, row.Y, grid.RowHeadersWidth, row.Height); });
+                        Do("key Delete");
+                        Console.WriteLine(Ui(() => save.Enabled));
                         return;
                     }
                     Click(grid, () => grid.GetCellDisplayRectangle(0, grid.NewRowIndex, false));
@@ -212,8 +220,8 @@ namespace DConvert.Tests.Program
 
             // The new row left untouched added no row, and the first save wrote the code typed in the last row; after
             // Piaty/P5 the grid held the five values and its new row; Delete was refused with the code's message, and the
-            // value stays.
-            Assert.Equal("5\nTrue\n6\nNie je možné vymazať položku, ktorá je priradená typu formulára\n", output);
+            // value stays; a value deleted while another row shows an empty code leaves Save disabled.
+            Assert.Equal("5\nTrue\n6\nNie je možné vymazať položku, ktorá je priradená typu formulára\nFalse\n", output);
             DropLoadedData();
             Assert.Equal(new[] { "Zmluva/zmluva", "Rozhodnutie/rozhodnutie", "Potvrdenie/potvrdenie", "Iný dokument/ine", "Piaty/P5" },
                 Settings.Ciselniky.DruhPovodnehoDokumentu.Select(d => d.Value + "/" + (d.IsExtCodeNull() ? "" : d.ExtCode)));

@@ -42,13 +42,20 @@ namespace DConvert.Tests.Program
             Open();
             Select("tabTypyFormularov");
             Call("btnTypFormNew_Click");
+            // Counts that are no number, or too large for one, are kept as typed and marked.
+            Get<TextBox>("tbPocetListov").Text = "99999999999";
+            Get<TextBox>("tbPocetStran").Text = "2.";
             var errors = new List<string>();
             using (new Modal(Error(errors)))
                 Call("btnTypFormularaSave_Click");
             Assert.Equal("Vyplňte správne všetky položky", errors[0]);
-            Assert.Equal(new[] { "Názov:", "Názov pôvodného dokumentu:" }, errors[1].Split('\n').Select(l => l.Trim()).Take(2).ToArray());
+            var lines = errors[1].Split('\n').Select(l => l.Trim()).ToArray();
+            Assert.Equal(new[] { "Názov:", "Názov pôvodného dokumentu:" }, lines.Take(2).ToArray());
+            Assert.Contains("Počet listov: musí byť väčší ako 0", lines);
+            Assert.Contains("Počet strán: musí byť väčší ako 0", lines);
 
             errors.Clear();
+            Get<TextBox>("tbPocetListov").Text = Get<TextBox>("tbPocetStran").Text = "";
             Get<ComboBox>("cmbNazov").Text = "Zmluva v listinnej podobe";
             Get<TextBox>("tbNazovPovodnehoDokumentu").Text = "Zmluva";
             Get<ComboBox>("cmbDruhPovodnehoDokumentu").SelectedIndex = 0;
@@ -78,6 +85,16 @@ namespace DConvert.Tests.Program
             Open();
             Select("tabCiselniky");
             Get<RadioButton>("rbMerge").Checked = true;
+            // Without the form types, the imported default names a type that is not there: the values are merged, and
+            // the default stays.
+            var messages = new List<string>();
+            using (new Modal(Choose(file), Press("Yes"), box => { messages.Add(MessageText(box)); Modal.Close(box); }))
+                Call("btnImport_Click");
+            Assert.StartsWith("Import číselníkov úspešne dokončený", messages.Single());
+            DropLoadedData();
+            Assert.Contains(Settings.Ciselniky.DruhPovodnehoDokumentu, d => d.Value == "Osvedčenie");
+            Assert.Equal(1, Settings.DefaultTypFormulara);
+
             Get<CheckBox>("chkImportujTypyFormularov").Checked = true;
             using (new Modal(Choose(file), Press("Yes"), Press("OK")))
                 Call("btnImport_Click");
