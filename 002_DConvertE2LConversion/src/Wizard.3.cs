@@ -76,6 +76,9 @@ namespace D.Convert.E2LConversion
             catch (Exception e)
             {
                 errorMsg = "CreateInstance(typeXadesSig): " + e.Message;
+                // The finally below is not reached from here, so the object made above is released here.
+                if (Marshal.IsComObject(dXmlPlugin))
+                    Marshal.FinalReleaseComObject(dXmlPlugin);
                 return false;
             }
 

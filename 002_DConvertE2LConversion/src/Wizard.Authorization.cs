@@ -237,6 +237,9 @@ namespace D.Convert.E2LConversion
             catch (Exception exc)
             {
                 errorMsg = @"CreateInstance(typeXadesSig): " + exc.Message;
+                // The finally below is not reached from here, so the object made above is released here.
+                if (System.Runtime.InteropServices.Marshal.IsComObject(XmlPlugin))
+                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(XmlPlugin);
                 return false;
             }
 

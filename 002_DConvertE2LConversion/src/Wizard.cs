@@ -429,9 +429,14 @@ namespace D.Convert.E2LConversion
         VerificationReportXml = Encoding.UTF8.GetString(VerificationResultTuple.Item1.XmlReport);
       else if(VerificationResultTuple?.Item2?.XmlReport != null)
         VerificationReportXml = Encoding.UTF8.GetString(VerificationResultTuple.Item2.XmlReport);
+      else
+        VerificationReportXml = null;
       #endregion
       #region Ziskanie udajov z XML protokolu
-      GetReportXmlData(VerificationReportXml);
+      // A report without its XML protocol gives no data from one, and none of an earlier pass stays.
+      ReportData = null;
+      if(VerificationReportXml != null)
+        GetReportXmlData(VerificationReportXml);
       #endregion
 
       #region Dvojprechod
@@ -642,6 +647,10 @@ namespace D.Convert.E2LConversion
       List<Authorization> authFilteredList =
         this.Authorizations.FindAll(
           a => a.AuthorizedObjects.Exists(ao => this.DigestValsAndPrintIds.ContainsValue(ao.DigestValue)));
+      // The grid shows only the authorizations that cover a printed document, so a row added by hand can lie below
+      // the number of all authorizations and still beyond those shown.
+      if(authFilteredList.Count - 1 < e.RowIndex)
+        return;
 
       tbIdOsoby.Text = authFilteredList[e.RowIndex].SignatureCertificate.GetMandatar();
       tbKonanieVMene.Text = authFilteredList[e.RowIndex].SignatureCertificate.GetMandant();

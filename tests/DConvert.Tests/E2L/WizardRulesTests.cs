@@ -1,8 +1,10 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using D.Convert.E2LConversion;
+using Lorbenia.Zep.AuthorizationInfo;
 using Xunit;
 
 namespace DConvert.Tests.E2L
@@ -45,6 +47,30 @@ namespace DConvert.Tests.E2L
                 grid.Rows[row].Cells["ColCasOverenia"].Value = DateTime.Now.ToString();
                 Control<TextBox>(wizard, "tbIdOsoby").Text = "Meno: Ján Novák";
                 Assert.True((bool)Call(wizard, "ValidateConversionData1", args), (string)args[0]);
+            }
+        }
+
+        [Fact]
+        public void A_row_added_by_hand_below_the_number_of_authorizations_but_beyond_those_shown_shows_no_signer()
+        {
+            Shipped("Ciselniky.xml");
+            using (var form = new Form())
+            {
+                var wizard = new Wizard();
+                form.Controls.Add(wizard);
+                form.Show();
+                // Two authorizations, of which only the second covers the printed document: the grid shows one.
+                var printed = new AuthObject { Id = Guid.NewGuid(), DigestValue = "AA==" };
+                void Set(string property, object value) => typeof(Wizard).GetProperty(property, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(wizard, value);
+                Set("Authorizations", new List<Authorization> { new Authorization { AuthorizedObjects = { new AuthObject { DigestValue = "AQ==" } } }, new Authorization { AuthorizedObjects = { printed } } });
+                Set("DigestValsAndPrintIds", new Dictionary<Guid, string> { [printed.Id] = printed.DigestValue });
+                var grid = Control<DataGridView>(wizard, "gridAutorizacia");
+                grid.Rows.Add();
+
+                Call(wizard, "btnGridAutorizaciaAdd_Click", null, EventArgs.Empty);
+                grid.CurrentCell = grid.Rows[1].Cells["ColCasOverenia"];
+                Assert.Equal(1, grid.CurrentCellAddress.Y);
+                Assert.Equal("", Control<TextBox>(wizard, "tbIdOsoby").Text);
             }
         }
     }
