@@ -108,6 +108,7 @@ namespace D.Convert.Common
             };
 
             frm.ShowDialog(this);
+            frm.Dispose();
         }
 
         private static string GetSystemInfo()

@@ -141,7 +141,7 @@ namespace D.Convert.Common
 
             if (!System.IO.File.Exists(fileName))
             {
-                throw new System.IO.FileNotFoundException("File not found", nameof(fileName));
+                throw new System.IO.FileNotFoundException("File not found", fileName);
             }
 
             pouzivatel.ReadXml(fileName);
@@ -294,7 +294,7 @@ namespace D.Convert.Common
                     }
                     if (value.StartsWith("VAT") && string.IsNullOrEmpty(ico))
                     {
-                        dic = "DIČ: " + value.Substring("VAT".Length + 2); //DIČ
+                        dic = "DIČ: " + value.Substring("VAT".Length + 2).TrimStart('-'); //DIČ
                         szColl = "";
                     }
                     if (value.StartsWith("SZ:") && string.IsNullOrEmpty(ico) && string.IsNullOrEmpty(dic))
@@ -377,7 +377,7 @@ namespace D.Convert.Common
                 {
                     cisloDokladu = "Číslo dokladu: " + csRule.Value.Substring("IDC".Length + 2).TrimStart('-');
                 }
-                if (csRule.Value.StartsWith("PAS") && string.IsNullOrEmpty(rc) && string.IsNullOrEmpty(cisloPasu))
+                if (csRule.Value.StartsWith("PAS") && string.IsNullOrEmpty(rc) && string.IsNullOrEmpty(cisloDokladu))
                 {
                     cisloPasu = "Číslo pasu: " + csRule.Value.Substring("PAS".Length + 2).TrimStart('-');
                 }

@@ -93,6 +93,7 @@ namespace D.Convert.Common
 
                 var dataStream = ex.Response.GetResponseStream();
                 string responseFromServer = dataStream != null ? new StreamReader(dataStream).ReadToEnd() : "Response stream is null.";
+                ex.Response.Close();
                 return new PdfResult()
                 {
                     Code = -2,

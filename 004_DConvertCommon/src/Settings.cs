@@ -182,8 +182,7 @@ namespace D.Convert.Common
         {
             get
             {
-                // Returns null when the file is missing, which DefaultTypFormulara's getter does
-                // not guard against.
+                // Returns null when the file is missing; DefaultTypFormulara then reads no default.
                 if (_ciselniky == null && File.Exists(Path.Combine(Settings.PathToAppData, "Ciselniky.xml")))
                 {
                     _ciselniky = new Ciselniky();
@@ -266,7 +265,7 @@ namespace D.Convert.Common
             {
                 // Only the first DefaultValues row counts; no row or a null column both read as
                 // null.
-                return Ciselniky.DefaultValues.Rows.Count == 0 || Ciselniky.DefaultValues[0].IsTypFormularaNull() ?
+                return Ciselniky == null || Ciselniky.DefaultValues.Rows.Count == 0 || Ciselniky.DefaultValues[0].IsTypFormularaNull() ?
                     null : (int?)Ciselniky.DefaultValues[0].TypFormulara;
             }
             set

@@ -110,8 +110,9 @@ namespace D.Convert.Common
         /// <param name="e"></param>
         public static void AllowNumbersOnly_KeyPress(KeyPressEventArgs e)
         {
-            // Backspace, Delete, Left, Right, Up, Down
-            if (e.KeyChar == (char)Keys.Back || e.KeyChar == (char)Keys.Delete || e.KeyChar == (char)Keys.Left || e.KeyChar == (char)Keys.Right || e.KeyChar == (char)Keys.Up || e.KeyChar == (char)Keys.Down)
+            // Backspace. Delete and the arrow keys raise no KeyPress: their key codes, cast to chars, are '.', '%', '\'',
+            // '&' and '(', which are refused below.
+            if (e.KeyChar == (char)Keys.Back)
             {
                 return;
             }
@@ -220,11 +221,15 @@ namespace D.Convert.Common
                     errorMsg += Environment.NewLine + args.Exception;
             };
 
-            var reader = XmlReader.Create(File.OpenRead(path), settings);
-            // Reading fills the DataSet as a side effect. The caller only gets the error text and
-            // the bool back, so this instance is thrown away.
-            ds.ReadXml(reader); // invokes ValidationEventHandler for invalid XML
-            reader.Close();
+            // The reader closes the file that it reads when it is closed, also where ReadXml throws.
+            settings.CloseInput = true;
+            using (var reader = XmlReader.Create(File.OpenRead(path), settings))
+            {
+                // Reading fills the DataSet as a side effect. The caller only gets the error text and
+                // the bool back, so this instance is thrown away.
+                ds.ReadXml(reader); // invokes ValidationEventHandler for invalid XML
+                reader.Close();
+            }
 
             msSchema.Flush();
             msSchema.Close();
@@ -401,7 +406,7 @@ namespace D.Convert.Common
                 case "application/excel":
                     return ".xls";
                 case "application/vnd.openxmlformats-officedocument.wordprocessingml.document":
-                    return ".xlsx";
+                    return ".docx";
                 case "application/vnd.oasis.opendocument.text":
                     return ".odt";
                 case "application/vnd.oasis.opendocument.spreadsheet":

@@ -17,6 +17,7 @@ namespace D.Convert.Common
 
         private void InitializeComponent()
         {
+            this.components = new System.ComponentModel.Container();
             System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frmEnumCerts));
             this.tbHeaderText = new System.Windows.Forms.TextBox();
             this.gvCertificates = new System.Windows.Forms.DataGridView();
@@ -28,7 +29,7 @@ namespace D.Convert.Common
             this.btnOK = new System.Windows.Forms.Button();
             this.btnShowCert = new System.Windows.Forms.Button();
             this.btnCancel = new System.Windows.Forms.Button();
-            this.ttEnumCerts = new System.Windows.Forms.ToolTip();
+            this.ttEnumCerts = new System.Windows.Forms.ToolTip(this.components);
             this.lblFilter = new System.Windows.Forms.Label();
             this.ddlCertificateFilters = new System.Windows.Forms.ComboBox();
             ((System.ComponentModel.ISupportInitialize)(this.gvCertificates)).BeginInit();

@@ -122,6 +122,8 @@ namespace D.Convert.Common {
 				this.gbFormatPapiera.ForeColor = errors.Count > 0 ? errorColor : enabledColor;
 			}
 
+			// Formaty again, from the error text that the rows have now.
+			this.ucFormatPapiera_Leave(null, null);
 			return errors;
 		}
 

@@ -3,6 +3,7 @@ using System.Data;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using D.Convert.Common;
 using D.Convert.Data;
 using Xunit;
@@ -95,6 +96,26 @@ namespace DConvert.Tests.Common
             source.WriteXml(file);
             Assert.Equal(1, Tools.NacitajZoradCiselniky(ref ciselniky, file));
             Assert.DoesNotContain(ciselniky.FormatPapiera, f => string.IsNullOrWhiteSpace(f.Value));
+        }
+
+        [Fact]
+        public void A_numbers_only_field_takes_digits_and_backspace_and_refuses_other_characters()
+        {
+            bool Refused(char key)
+            {
+                var press = new KeyPressEventArgs(key);
+                Tools.AllowNumbersOnly_KeyPress(press);
+                return press.Handled;
+            }
+
+            Assert.False(Refused('7') || Refused('\b'));
+            Assert.All(".%&'(", key => Assert.True(Refused(key), key.ToString()));
+        }
+
+        [Fact]
+        public void A_word_document_gets_its_own_extension()
+        {
+            Assert.Equal(".docx", Tools.GetFileExtension("application/vnd.openxmlformats-officedocument.wordprocessingml.document"));
         }
     }
 }
