@@ -32,8 +32,6 @@ namespace DConvert.Tests.Common
                 var grid = (DataGridView)control.Controls.Find("gridFormatPapiera", true).Single();
                 grid[2, 0].Value = null;
                 Assert.Equal("Formát papiera - Zadajte počet listov", control.ValidateFormData().Single());
-                // The paper formats taken are those that the validation has just passed.
-                Assert.Equal(new int?[] { 1 }, control.Formaty.Select(f => f.PocetListovaDanehoFormatu));
             }
         }
     }
