@@ -248,6 +248,8 @@ namespace D.Convert.L2EConversion
                 string errorMsg;
                 if (!(asic ? SignRecordWithAsic(out errorMsg) : SignRecordWithXadesZep(out errorMsg)))
                 {
+                    // A failure before the signing began leaves its status shown.
+                    lblStatus.Visible = progressBar.Visible = false;
                     // A failure that signing has shown already leaves errorMsg empty.
                     if (!string.IsNullOrEmpty(errorMsg))
                     {

@@ -68,6 +68,9 @@ namespace D.Convert.L2EConversion
 			catch (Exception ex)
 			{
 				errorMsg = "CreateInstance(typeXadesSig): " + ex.Message;
+				// The finally below is not reached from here, so the object made above is released here.
+				if (Marshal.IsComObject(xmlPlugin))
+					Marshal.FinalReleaseComObject(xmlPlugin);
 				return false;
 			}
 			try
@@ -259,6 +262,9 @@ namespace D.Convert.L2EConversion
 			catch (Exception ex)
 			{
 				errorMsg = "CreateInstance(typeXadesSig): " + ex.Message;
+				// The finally below is not reached from here, so the object made above is released here.
+				if (Marshal.IsComObject(xmlPlugin))
+					Marshal.FinalReleaseComObject(xmlPlugin);
 				return false;
 			}
 			try

@@ -171,6 +171,8 @@ namespace D.Convert.L2EConversion
                 groupBezpecnostnePrvky.ForeColor = hasError ? errorColor : SystemColors.HotTrack;
             }
 
+            // BezpecnostnePrvky again, from the error text that the rows have now.
+            ucBezpecnostnePrvky_Leave(null, null);
             return result;
         }
 
@@ -302,7 +304,8 @@ namespace D.Convert.L2EConversion
 
         private void gridBezpecnostnePrvky_SelectionChanged(object sender, EventArgs e)
         {
-            btnDel.Enabled = gridBezpecnostnePrvky.Rows.Count > 0;
+            // As in ReadOnlyChanged, a read-only grid keeps Delete disabled.
+            btnDel.Enabled = gridBezpecnostnePrvky.Rows.Count > 0 && !gridBezpecnostnePrvky.ReadOnly;
         }
 
         private void btnAdd_Click(object sender, EventArgs e)
