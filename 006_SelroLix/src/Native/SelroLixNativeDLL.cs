@@ -762,7 +762,8 @@ namespace SelroLix.Native
                     }
 
                     Marshal.PtrToStructure(tempPtr, documents[i]);
-                    if (pd.documentSize != 0)
+                    // An entry without content (a null pointer) is kept without its bytes.
+                    if (documents[i].content != IntPtr.Zero)
                     {
                         // The content bytes are copied into a managed array here, while the native
                         // buffer is still alive. The length is narrowed to int for `Marshal.Copy`
