@@ -149,14 +149,22 @@ namespace Lorbenia.DBridge2Net.DConvert.Invokers
                 Tools.WriteFile(inDataObjectPath, args[0] as string);
 
                 // Parameters that are not well-formed XML are silently skipped; the converter then
-                // runs without inParams.xml.
+                // runs without inParams.xml, also where an earlier call of the session left one.
                 if (Tools.CheckXmlDocument(args[1] as string))
                 {
                     Tools.WriteTextFile(System.IO.Path.Combine(workingDir, "inParams.xml"), args[1] as string);
                 }
+                else
+                {
+                    System.IO.File.Delete(System.IO.Path.Combine(workingDir, "inParams.xml"));
+                }
 
                 // The converter reads inputs from and writes outputs to workingDir; nonzero exit
-                // codes are passed as the exception value.
+                // codes are passed as the exception value. The outputs of an earlier call go first.
+                foreach (string output in new[] { "OutDataObject.asice", "ConversionRecord.asice", "OutParams.xml", "Error.txt" })
+                {
+                    System.IO.File.Delete(System.IO.Path.Combine(workingDir, output));
+                }
                 int result = Tools.RunDConvert(dconvertAppPath, workingDir);
 
                 if (result == 0)

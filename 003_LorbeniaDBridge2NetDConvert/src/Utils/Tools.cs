@@ -139,10 +139,12 @@ namespace Lorbenia.DBridge2Net.DConvert.Utils
                         Arguments = "\"" + workingDir + "\""
                     };
 
-            Process process = Process.Start(startInfo);
-            process.WaitForExit();
+            using (Process process = Process.Start(startInfo))
+            {
+                process.WaitForExit();
 
-            return process.ExitCode;
+                return process.ExitCode;
+            }
         }
     }
 }
