@@ -444,10 +444,12 @@ namespace TalnoZa.Native
                 byte[] modifiedDocument = null;
 
                 // An empty output archive is reported as null instead of as an exception. In that
-                // case the buffer is not passed to IVZC_FreeData.
+                // case the buffer is not passed to IVZC_FreeData; the native strings are freed.
                 if (outArchiveZEPf.fileSize == 0)
                 {
                     log.Error("VerifyResultNative() - IVZC_ModifiedZEPf is null.");
+                    GetNativeWStringAndFree(reason_ptr);
+                    GetNativeWStringAndFree(nextTime_ptr);
                     return null;
                 }
 
