@@ -29,6 +29,11 @@ namespace D.Convert
         }
         
         /// <summary>
+        /// The error text of a code-list row with an empty value, which UserDeletedRow looks for again.
+        /// </summary>
+        private const string PrazdnaHodnota = "Nesmie byť prázdna hodnota";
+
+        /// <summary>
         /// Kontroluje duplicitu hodnôt
         /// </summary>
         /// <param name="e"><see cref="DataGridViewCellEventArgs"/></param>
@@ -46,7 +51,7 @@ namespace D.Convert
             if (string.IsNullOrWhiteSpace(gridCiselnik.Rows[e.RowIndex].Cells[e.ColumnIndex].Value.ToString())) 
             {
                 bContainsError = true;
-                errorMessage = "Nesmie byť prázdna hodnota";
+                errorMessage = PrazdnaHodnota;
             }
             if (cmbCiselnik.SelectedIndex == 0)
             {
@@ -94,7 +99,7 @@ namespace D.Convert
                     continue;
                 // Compares column 0 of each row with every later row. Duplicates are checked again,
                 // and a row that still shows the empty-value error keeps Save disabled.
-                if (row.ErrorText == "Nesmie byť prázdna hodnota")
+                if (row.ErrorText == PrazdnaHodnota)
                     bContainsError = true;
                 for (var index = row.Index + 1; index < gridCiselnik.Rows.Count; index++)
                 {

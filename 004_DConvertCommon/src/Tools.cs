@@ -228,7 +228,6 @@ namespace D.Convert.Common
                 // Reading fills the DataSet as a side effect. The caller only gets the error text and
                 // the bool back, so this instance is thrown away.
                 ds.ReadXml(reader); // invokes ValidationEventHandler for invalid XML
-                reader.Close();
             }
 
             msSchema.Flush();

@@ -84,10 +84,6 @@ namespace D.Convert.Common {
 			var enabledColor = SystemColors.HotTrack;
 			var errorColor = Color.Firebrick;
 
-			// Rebuilds Formaty from the rows' current error text before the loop below validates
-			// the rows again.
-			this.ucFormatPapiera_Leave(null, null);
-
 			if (this.gridFormatPapiera.Rows.Count == 0 && this.PovinnyPrvok) {
 				errors.Add(this.gbFormatPapiera.Text);
 				this.gbFormatPapiera.ForeColor = errorColor;
@@ -122,7 +118,7 @@ namespace D.Convert.Common {
 				this.gbFormatPapiera.ForeColor = errors.Count > 0 ? errorColor : enabledColor;
 			}
 
-			// Formaty again, from the error text that the rows have now.
+			// Rebuilds Formaty from the rows' error text as this validation has left it.
 			this.ucFormatPapiera_Leave(null, null);
 			return errors;
 		}

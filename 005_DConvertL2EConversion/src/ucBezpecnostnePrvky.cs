@@ -98,10 +98,6 @@ namespace D.Convert.L2EConversion
             var regularColor = SystemColors.HotTrack;
             var errorColor = Color.Firebrick;
 
-            // Rebuilds BezpecnostnePrvky from the grid first. It filters on each row's ErrorText
-            // as it stands before the loop below re-checks the rows.
-            ucBezpecnostnePrvky_Leave(null, null);
-
             // Všeobecná validácia
             foreach (DataGridViewRow r in gridBezpecnostnePrvky.Rows)
             {
@@ -171,7 +167,8 @@ namespace D.Convert.L2EConversion
                 groupBezpecnostnePrvky.ForeColor = hasError ? errorColor : SystemColors.HotTrack;
             }
 
-            // BezpecnostnePrvky again, from the error text that the rows have now.
+            // Rebuilds BezpecnostnePrvky from the grid, filtered on each row's ErrorText as this
+            // validation has left it.
             ucBezpecnostnePrvky_Leave(null, null);
             return result;
         }
