@@ -322,7 +322,7 @@ namespace TalnoZa.Native
             try
             {
                 log.Debug("ParseZEPfNative()");
-                string signedDataSummaryXml;
+                string outMimetype;
 
                 VerifyZEPClientPInvoke.Data document = new VerifyZEPClientPInvoke.Data();
 
@@ -346,11 +346,8 @@ namespace TalnoZa.Native
                 byte[] outDocument = new byte[document.fileSize];
                 Marshal.Copy(document.file, outDocument, 0, (int)document.fileSize);
 
-                // The variable names cross over here: signedDataSummaryXml holds the string from
-                // mimetype_ptr, and outMimetype holds the string from signedDataSummary_ptr. Each
-                // is then passed to the constructor slot that matches the pointer it came from.
-                signedDataSummaryXml = GetNativeStringAndFree(mimetype_ptr);
-                string outMimetype = GetNativeStringAndFree(signedDataSummary_ptr);
+                outMimetype = GetNativeStringAndFree(mimetype_ptr);
+                string signedDataSummaryXml = GetNativeStringAndFree(signedDataSummary_ptr);
 
                 error = VerifyZEPClientPInvoke.IVZC_FreeData(document);
                 if (error != 0)
@@ -361,8 +358,8 @@ namespace TalnoZa.Native
                 }
 
                 log.Info("ParseZEPfNative() succeed");
-                var doc = new Document(outDocument, signedDataSummaryXml);
-                return new DocumentSummary(outMimetype, new List<Document>() { doc });
+                var doc = new Document(outDocument, outMimetype);
+                return new DocumentSummary(signedDataSummaryXml, new List<Document>() { doc });
             }
             finally
             {
