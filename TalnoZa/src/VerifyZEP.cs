@@ -544,7 +544,7 @@ namespace TalnoZa
             {
                 // A port outside -1..65535 makes the Port setter throw
                 // ArgumentOutOfRangeException.
-                epUri.Port = (int)this.ConnectionParameters.ServerPort.Value;
+                epUri.Port = this.ConnectionParameters.ServerPort.Value;
             }
             log.Info("WS Endpoint address: " + epUri.Uri.ToString());
 
@@ -560,7 +560,7 @@ namespace TalnoZa
                 /* Setup proxy address */
                 UriBuilder proxyUri = new UriBuilder(ConnectionParameters.ProxyHost);
                 if (ConnectionParameters.ProxyPort.HasValue)
-                    proxyUri.Port = (int)ConnectionParameters.ProxyPort.Value;
+                    proxyUri.Port = ConnectionParameters.ProxyPort.Value;
                 // ProxyAddress only takes effect with UseDefaultWebProxy set to false. This method
                 // sets no proxy credentials.
                 binding.UseDefaultWebProxy = false;
@@ -679,7 +679,7 @@ namespace TalnoZa
             UriBuilder epUri = new UriBuilder(this.ConnectionParameters.ServerURI);
             if (this.ConnectionParameters.ServerPort.HasValue)
             {
-                epUri.Port = (int)this.ConnectionParameters.ServerPort.Value;
+                epUri.Port = this.ConnectionParameters.ServerPort.Value;
             }
             
             log.Info("WS Endpoint address: " + epUri.ToString());
@@ -700,7 +700,7 @@ namespace TalnoZa
                 /* Setup proxy address */
                 UriBuilder proxyUri = new UriBuilder(ConnectionParameters.ProxyHost);
                 if (ConnectionParameters.ProxyPort.HasValue)
-                    proxyUri.Port = (int)ConnectionParameters.ProxyPort.Value;
+                    proxyUri.Port = ConnectionParameters.ProxyPort.Value;
                 var proxyAddress = proxyUri.ToString();
 
 
