@@ -46,7 +46,7 @@ namespace D.Convert.Common
             }
             else
             {
-                ComboboxItem defaultItemIftDefolt = null;
+                ComboboxItem defaultFilterItem = null;
                 foreach (string key in ConfigReader.CertFilters.Keys)
                 {
                     var c = ConfigReader.CertFilters[key];
@@ -59,14 +59,14 @@ namespace D.Convert.Common
                     var newItem = new ComboboxItem { Key = key, Value = name };
                     ddlCertificateFilters.Items.Add(newItem);
                     // Among CheckedDefault filters only the first one found is kept, because
-                    // defaultItemIftDefolt is then non-null.
-                    if (((string.IsNullOrWhiteSpace(defaultFilterId) || !ConfigReader.CertFilters.ContainsKey(defaultFilterId)) && defaultItemIftDefolt == null && c.CheckedDefault) || (!string.IsNullOrWhiteSpace(defaultFilterId) && ConfigReader.CertFilters.ContainsKey(defaultFilterId) && key == defaultFilterId))
+                    // defaultFilterItem is then non-null.
+                    if (((string.IsNullOrWhiteSpace(defaultFilterId) || !ConfigReader.CertFilters.ContainsKey(defaultFilterId)) && defaultFilterItem == null && c.CheckedDefault) || (!string.IsNullOrWhiteSpace(defaultFilterId) && ConfigReader.CertFilters.ContainsKey(defaultFilterId) && key == defaultFilterId))
                     {
-                        defaultItemIftDefolt = newItem;
+                        defaultFilterItem = newItem;
                     }
                 }
 
-                if (defaultItemIftDefolt == null)
+                if (defaultFilterItem == null)
                 {
                     ddlCertificateFilters.SelectedItem = ddlCertificateFilters.Items[0];
                 }
@@ -80,7 +80,7 @@ namespace D.Convert.Common
                     }
                     else
                     {
-                        ddlCertificateFilters.SelectedItem = defaultItemIftDefolt;
+                        ddlCertificateFilters.SelectedItem = defaultFilterItem;
                     }
                 }
             }
