@@ -20,13 +20,13 @@ namespace D.Convert.Common
             {
                 // A certificate's DER is a SEQUENCE of tbsCertificate, signature algorithm and
                 // signature, so any other element count is rejected.
-                var tbsCertSequence = (Asn1Sequence) Asn1Object.FromByteArray(cert.RawData);
-                if (tbsCertSequence.Count != 3)
+                var certSequence = (Asn1Sequence) Asn1Object.FromByteArray(cert.RawData);
+                if (certSequence.Count != 3)
                 {
                     return false;
                 }
 
-                var cert1 = TbsCertificateStructure.GetInstance(tbsCertSequence[0]);
+                var tbsCertificate = TbsCertificateStructure.GetInstance(certSequence[0]);
 
                 var key = subjectAttrValue.Substring(0, subjectAttrValue.IndexOf('=')).ToLower().Trim();
                 // Only the first '=' splits, so "CN=a=b" tests the pattern "a=b".
@@ -36,11 +36,11 @@ namespace D.Convert.Common
                 {
                     // A key not in the lookup must be a dotted OID, or the DerObjectIdentifier
                     // constructor below throws.
-                    key = ((DerObjectIdentifier) X509Name.DefaultLookup[key]).Id;
+                    key = X509Name.DefaultLookup[key].Id;
                 }
 
                 // Several values of the same attribute are tried in turn, and one match is enough.
-                foreach (var v in cert1.Subject.GetValueList(new DerObjectIdentifier(key)))
+                foreach (var v in tbsCertificate.Subject.GetValueList(new DerObjectIdentifier(key)))
                 {
                     Regex regex = new Regex(val);
                     if (regex.IsMatch(v))
@@ -60,23 +60,23 @@ namespace D.Convert.Common
         {
             if (issuerAttrValue.IndexOf('=') > 0)
             {
-                var tbsCertSequence = (Asn1Sequence) Asn1Object.FromByteArray(cert.RawData);
-                if (tbsCertSequence.Count != 3)
+                var certSequence = (Asn1Sequence) Asn1Object.FromByteArray(cert.RawData);
+                if (certSequence.Count != 3)
                 {
                     return false;
                 }
 
-                var cert1 = TbsCertificateStructure.GetInstance(tbsCertSequence[0]);
+                var tbsCertificate = TbsCertificateStructure.GetInstance(certSequence[0]);
 
                 var key = issuerAttrValue.Substring(0, issuerAttrValue.IndexOf('=')).ToLower().Trim();
                 var val = issuerAttrValue.Substring(issuerAttrValue.IndexOf('=') + 1).Trim();
 
                 if (X509Name.DefaultLookup.ContainsKey(key))
                 {
-                    key = ((DerObjectIdentifier) X509Name.DefaultLookup[key]).Id;
+                    key = X509Name.DefaultLookup[key].Id;
                 }
 
-                foreach (var v in cert1.Issuer.GetValueList(new DerObjectIdentifier(key)))
+                foreach (var v in tbsCertificate.Issuer.GetValueList(new DerObjectIdentifier(key)))
                 {
                     Regex regex = new Regex(val);
                     if (regex.IsMatch(v))
