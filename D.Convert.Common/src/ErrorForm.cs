@@ -113,13 +113,13 @@ namespace D.Convert.Common
 
         private static string GetSystemInfo()
         {
-            string caption = string.Empty;
+            string systemInfo = string.Empty;
 
             var sComputerInfo = new ManagementObjectSearcher("SELECT Caption, OSArchitecture, Version, ServicePackMajorVersion, ServicePackMinorVersion, LocalDateTime, Status FROM Win32_OperatingSystem");
-            ManagementObjectCollection coleco;
+            ManagementObjectCollection operatingSystems;
             try
             {
-                coleco = sComputerInfo.Get();
+                operatingSystems = sComputerInfo.Get();
             }
             catch (NotImplementedException)
             {
@@ -127,17 +127,17 @@ namespace D.Convert.Common
                 return $"{Environment.OSVersion.VersionString}{Environment.NewLine}64-bit: {Environment.Is64BitOperatingSystem}";
             }
 
-            foreach (var mo in coleco)
+            foreach (var mo in operatingSystems)
             {
                 foreach (var prop in mo.Properties)
                 {
                     // Writes one "Name: Value" line per property; TrimEnd removes the final
                     // newline.
-                    caption += $"{prop.Name}: {prop.Value}{Environment.NewLine}";
+                    systemInfo += $"{prop.Name}: {prop.Value}{Environment.NewLine}";
                 }
             }
 
-            return caption.TrimEnd();
+            return systemInfo.TrimEnd();
         }
 
         private static string GetAppInfo()

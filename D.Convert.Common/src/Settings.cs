@@ -308,23 +308,23 @@ namespace D.Convert.Common
                 if (Pouzivatel.User.Rows.Count == 0)
                     return;
 
-                var cis = (Pouzivatel)Pouzivatel.Copy();
+                var pouzivatel = (Pouzivatel)Pouzivatel.Copy();
 
                 if (value.HasValue)
                 {
-                    if (cis.DefaultValues.Rows.Count == 0)
-                        cis.DefaultValues.AddDefaultValuesRow(value.Value);
+                    if (pouzivatel.DefaultValues.Rows.Count == 0)
+                        pouzivatel.DefaultValues.AddDefaultValuesRow(value.Value);
                     else
-                        cis.DefaultValues[0].User = value.Value;
+                        pouzivatel.DefaultValues[0].User = value.Value;
                 }
                 else
                 {
-                    if (cis.DefaultValues.Rows.Count > 0)
-                        cis.DefaultValues[0].SetUserNull();
+                    if (pouzivatel.DefaultValues.Rows.Count > 0)
+                        pouzivatel.DefaultValues[0].SetUserNull();
                 }
 
-                cis.DefaultValues.AcceptChanges();
-                Pouzivatel = cis;
+                pouzivatel.DefaultValues.AcceptChanges();
+                Pouzivatel = pouzivatel;
             }
         }
 

@@ -218,8 +218,8 @@ namespace D.Convert.Common
                 request.ContentType = TS_QUERY_MIME_TYPE;
                 // A null name or password concatenates as empty. Example: name "a", password "b"
                 // encodes "a:b".
-                var dataCrypted = (userName + ":" + userPassword).ToB64();
-                request.Headers.Add(HttpRequestHeader.Authorization, @"Basic " + dataCrypted);
+                var credentials = (userName + ":" + userPassword).ToB64();
+                request.Headers.Add(HttpRequestHeader.Authorization, @"Basic " + credentials);
                 request.Proxy = Tools.GetProxy();
 
                 var stream = request.GetRequestStream(); // Get request stream
