@@ -131,7 +131,7 @@ namespace D.Convert.Common
                     if (deleting.Cancel)
                         continue;
                     if (grid.DataSource != null)
-                        ((CurrencyManager)grid.BindingContext[grid.DataSource, grid.DataMember]).RemoveAt(row.Index);
+                        grid.BindingContext[grid.DataSource, grid.DataMember].RemoveAt(row.Index);
                     else
                         grid.Rows.Remove(row);
                     OnUserDeletedRow.Invoke(grid, new object[] { new DataGridViewRowEventArgs(row) });

@@ -580,11 +580,10 @@ namespace D.Convert.Common
                 proxyUri = new Uri($@"{proxyUri.Scheme}://{proxyUri.Host}:{nastavenia.WebProxyPort}{proxyUri.PathAndQuery}");
             }
 
-            var result = new WebProxy(proxyUri, false)
+            return new WebProxy(proxyUri, false)
             {
                 Credentials = !string.IsNullOrWhiteSpace(nastavenia.WebProxyUser) ? new NetworkCredential(nastavenia.WebProxyUser, nastavenia.WebProxyUserPassword, nastavenia.WebProxyUserDomain) : CredentialCache.DefaultCredentials
             };
-            return result;
         }
 
         /// <summary>

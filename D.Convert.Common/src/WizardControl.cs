@@ -422,7 +422,7 @@ namespace D.Convert.Common
                                         Encoding = "base64",
                                         Id = ConversionEvidenceNumber,
                                         IsSigned = true,
-                                        Mimetype = Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == 2 ? "application/vnd.etsi.asic-s+zip" : "application/x-xades_zep",
+                                        Mimetype = Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == (int)Settings.SignatureType.ASiC ? "application/vnd.etsi.asic-s+zip" : "application/x-xades_zep",
                                         Data = dataInB64
                                     }
                                 }
