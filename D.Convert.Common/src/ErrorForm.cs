@@ -88,22 +88,22 @@ namespace D.Convert.Common
 
         private void btnDetail_Click(object sender, EventArgs e)
         {
-            string prop;
+            string errorText;
             // Application and system info are appended only for calls that pass showInfo, such as
             // the Exception overload.
             if (_showInfo)
             {
-                prop = $"{_message}{Environment.NewLine}{Environment.NewLine}Error detail:{Environment.NewLine}{_detail}{Environment.NewLine}{Environment.NewLine}Application info:{Environment.NewLine}{GetAppInfo()}{Environment.NewLine}{Environment.NewLine}System info:{Environment.NewLine}{GetSystemInfo()}";
+                errorText = $"{_message}{Environment.NewLine}{Environment.NewLine}Error detail:{Environment.NewLine}{_detail}{Environment.NewLine}{Environment.NewLine}Application info:{Environment.NewLine}{GetAppInfo()}{Environment.NewLine}{Environment.NewLine}System info:{Environment.NewLine}{GetSystemInfo()}";
             }
             else
 
             {
-                prop = $"{_message}{Environment.NewLine}{Environment.NewLine}{_detail}";
+                errorText = $"{_message}{Environment.NewLine}{Environment.NewLine}{_detail}";
             }
 
             var frm = new XmlView
             {
-                DisplayText = prop,
+                DisplayText = errorText,
                 Text = @"Detail chyby"
             };
 
@@ -191,10 +191,10 @@ namespace D.Convert.Common
                     Directory.CreateDirectory(pathToDir);
                 }
 
-                var prop = $"{_message}{Environment.NewLine}{Environment.NewLine}Error detail:{Environment.NewLine}{_detail}{Environment.NewLine}{Environment.NewLine}Application info:{Environment.NewLine}{GetAppInfo()}{Environment.NewLine}{Environment.NewLine}System info:{Environment.NewLine}{GetSystemInfo()}";
+                var errorText = $"{_message}{Environment.NewLine}{Environment.NewLine}Error detail:{Environment.NewLine}{_detail}{Environment.NewLine}{Environment.NewLine}Application info:{Environment.NewLine}{GetAppInfo()}{Environment.NewLine}{Environment.NewLine}System info:{Environment.NewLine}{GetSystemInfo()}";
                 // Overwrites any earlier Error.txt, so only the most recent error stays in the
                 // folder.
-                File.WriteAllText(Path.Combine(pathToDir, "Error.txt"), prop);
+                File.WriteAllText(Path.Combine(pathToDir, "Error.txt"), errorText);
             }
             catch
             {
