@@ -3,8 +3,6 @@ using System.Windows.Forms;
 using D.Convert.Common;
 using System.Xml.Serialization;
 
-using CiselnikyD4 = D.Convert.Data.Ciselniky;
-
 namespace D.Convert.L2EConversion
 {
     public sealed partial class Wizard : WizardControl
