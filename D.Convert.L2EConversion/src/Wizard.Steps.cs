@@ -228,7 +228,7 @@ namespace D.Convert.L2EConversion
             SetWizardButtons(false);
             try
             {
-                bool asic = Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == 2;
+                bool asic = Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == (int)Settings.SignatureType.ASiC;
                 string outputFile;
                 try
                 {
