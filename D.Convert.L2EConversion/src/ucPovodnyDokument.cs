@@ -42,7 +42,7 @@ namespace D.Convert.L2EConversion {
             // Placeholder row with Id -1 and an empty Nazov stands for "no template"; sorting by
             // Nazov ascending puts it first, and every handler treats a negative Id as no
             // selection.
-            typFormulara.Rows.Add(new object[] { -1, string.Empty, 2, 2, 3, -1, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, false, string.Empty });
+            typFormulara.Rows.Add(new object[] { -1, string.Empty, (int)Ciselniky.TypyKonverzie.ListovaPokladEPokladA, (int)Ciselniky.FormatyPovodnehoDokumentu.EArch, (int)Ciselniky.FormatyNovehoDokumentu.Doc, -1, string.Empty, string.Empty, -1, string.Empty, string.Empty, string.Empty, string.Empty, false, string.Empty });
             typFormulara.DefaultView.Sort = "Nazov ASC";
             this.cmbSablona.DataSource = typFormulara.DefaultView;
             this.cmbSablona.DisplayMember = "Nazov";
