@@ -37,8 +37,8 @@ namespace D.Convert.L2EConversion {
         public void InitializeForm(ref Ciselniky ciselniky) {
             // Rows are copied into a clone so the placeholder row is never added to the shared
             // Ciselniky table.
-            var typFormulara = (DataTable)ciselniky.TypFormulara.Clone();
-            foreach (DataRow t in ((DataTable)ciselniky.TypFormulara).Rows) typFormulara.ImportRow(t);
+            var typFormulara = ciselniky.TypFormulara.Clone();
+            foreach (DataRow t in ciselniky.TypFormulara.Rows) typFormulara.ImportRow(t);
             // Placeholder row with Id -1 and an empty Nazov stands for "no template"; sorting by
             // Nazov ascending puts it first, and every handler treats a negative Id as no
             // selection.
@@ -51,7 +51,7 @@ namespace D.Convert.L2EConversion {
             // and clears the fields before the explicit clears below.
             this.cmbSablona.SelectedValue = -1;
 
-            var druhDokumentu = (DataTable)ciselniky.DruhPovodnehoDokumentu;
+            var druhDokumentu = ciselniky.DruhPovodnehoDokumentu;
             druhDokumentu.DefaultView.Sort = "Value ASC";
             this.cmbDruhDokumentu.DataSource = druhDokumentu.DefaultView;
             this.cmbDruhDokumentu.DisplayMember = "Value";
