@@ -430,14 +430,14 @@ namespace D.Convert
 		}
 		#endregion gridUsers_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
 
-		#region ValidateKonfiguracia(out string validateErrorrs)
+		#region ValidateKonfiguracia(out string validateErrors)
 
 		/// <summary>
 		/// Kontrola konfigurácie
 		/// </summary>
-		/// <param name="validateErrorrs">Body s chybami</param>
+		/// <param name="validateErrors">Body s chybami</param>
 		/// <returns>True, ak konfigurácia je platná</returns>
-		private bool ValidateKonfiguracia(out string validateErrorrs)
+		private bool ValidateKonfiguracia(out string validateErrors)
 		{
 			var selTab = tabControlConfig.SelectedTab;
 			foreach (TabPage tabPage in tabControlConfig.TabPages)
@@ -445,12 +445,12 @@ namespace D.Convert
 				tabControlConfig.SelectTab(tabPage);
 			}
 			tabControlConfig.SelectTab(selTab);
-			validateErrorrs = string.Empty;
+			validateErrors = string.Empty;
 			var defaultColor = Control.DefaultForeColor;
 			var errorColor = Color.Firebrick;
 			if (string.IsNullOrWhiteSpace(tbPouzityProstriedok.Text))
 			{
-				validateErrorrs += Environment.NewLine + tabNastavenia.Text + " - " + lblPouzityProstriedok.Text;
+				validateErrors += Environment.NewLine + tabNastavenia.Text + " - " + lblPouzityProstriedok.Text;
 				lblPouzityProstriedok.ForeColor = errorColor;
 			}
 			else
@@ -468,9 +468,9 @@ namespace D.Convert
 			}
 			#endregion Web Proxy Server
 
-			return String.IsNullOrEmpty(validateErrorrs);
+			return String.IsNullOrEmpty(validateErrors);
 		}
-		#endregion ValidateKonfiguracia(out string validateErrorrs)
+		#endregion ValidateKonfiguracia(out string validateErrors)
 
 		#region ImportKonfiguraciaXml(string sourceFile, Type type)
 

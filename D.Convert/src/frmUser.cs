@@ -116,7 +116,7 @@ namespace D.Convert
             {
                 SignCertLocation = Common.Settings.CertSearchLocation.WindowsUserProfile;
                 TsCertLocation = Common.Settings.CertSearchLocation.WindowsUserProfile;
-                VerifytCertLocation = Common.Settings.CertSearchLocation.WindowsUserProfile;
+                VerifyCertLocation = Common.Settings.CertSearchLocation.WindowsUserProfile;
                 SetDefaultData();
             }
             else
@@ -125,7 +125,7 @@ namespace D.Convert
                 _id = pouzivatel.Id;
                 SignCertLocation = (Common.Settings.CertSearchLocation)pouzivatel.SignCertLocation;
                 TsCertLocation = (Common.Settings.CertSearchLocation)pouzivatel.TsSslCertLocation;
-                VerifytCertLocation = (Common.Settings.CertSearchLocation)pouzivatel.VerifyCertLocation;
+                VerifyCertLocation = (Common.Settings.CertSearchLocation)pouzivatel.VerifyCertLocation;
 
                 _signCertSubject = pouzivatel.SignCertName;
                 _signCertIssuer = pouzivatel.SignCertIssuer;
@@ -213,7 +213,7 @@ namespace D.Convert
         /// <summary>
         /// Same index mapping and exceptions as SignCertLocation.
         /// </summary>
-        private Common.Settings.CertSearchLocation VerifytCertLocation
+        private Common.Settings.CertSearchLocation VerifyCertLocation
         {
             get
             {
@@ -382,7 +382,7 @@ namespace D.Convert
                 tbTsCertLoginPassword.Text,
                 (int)cmbVerifyAuthType.SelectedValue,
                 tbVerifyLoginName.Text.Trim(), tbVerifyLoginPassword.Text,
-                tbVerifyCert.Text.Trim(), _verifyCertSubject, _verifyCertIssuer, _verifyCertSerial, (int)VerifytCertLocation,
+                tbVerifyCert.Text.Trim(), _verifyCertSubject, _verifyCertIssuer, _verifyCertSerial, (int)VerifyCertLocation,
                 "EZZK", tbEzzkUserName.Text.Trim(), tbEzzkPassword.Text);
 
             // Only an existing profile gets its Id back. A new profile keeps whatever Id the new
@@ -520,7 +520,7 @@ namespace D.Convert
 
         private void btnVerifyCert_Click(object sender, EventArgs e)
         {
-            switch (VerifytCertLocation)
+            switch (VerifyCertLocation)
             {
                 case Common.Settings.CertSearchLocation.WindowsUserProfile:
                     if (File.Exists(Path.Combine(Common.Settings.PathToExeFolder, "certificatefilter.xml")))
