@@ -125,30 +125,30 @@ namespace D.Convert
                     {
                         // The Id of the just-added type row links each paper-format row to it;
                         // each value passed here is then overwritten or cleared below.
-                        var row2 = ciselniky.FormatyPapiera.AddFormatyPapieraRow(
+                        var formatyPapieraRow = ciselniky.FormatyPapiera.AddFormatyPapieraRow(
                             ciselniky.TypFormulara[typFormularaIdx].Id,
                             1,
                             null,
                             0);
                         if (format.FormatPapieraId != null)
-                            row2.FormatPapiera = format.FormatPapieraId.Value;
+                            formatyPapieraRow.FormatPapiera = format.FormatPapieraId.Value;
                         else
-                            row2.SetFormatPapieraNull();
+                            formatyPapieraRow.SetFormatPapieraNull();
                         if (string.IsNullOrWhiteSpace(format.InyFormat))
-                            row2.SetInyFormatNull();
+                            formatyPapieraRow.SetInyFormatNull();
                         else
-                            row2.InyFormat = format.InyFormat;
+                            formatyPapieraRow.InyFormat = format.InyFormat;
                         if (format.PocetListovaDanehoFormatu != null)
-                            row2.PocetListovDanehoFormatu = format.PocetListovaDanehoFormatu.Value;
+                            formatyPapieraRow.PocetListovDanehoFormatu = format.PocetListovaDanehoFormatu.Value;
                         else
-                            row2.SetPocetListovDanehoFormatuNull();
+                            formatyPapieraRow.SetPocetListovDanehoFormatuNull();
                     }
                     
                     foreach (var bezPrvok in ucBezpecnostnePrvky.BezpecnostnePrvky)
                     {
                         // As with paper formats, every placeholder argument is replaced by the
                         // user's value or set to null below.
-                        var row2 = ciselniky.BezpecnostnePrvky.AddBezpecnostnePrvkyRow(
+                        var bezpecnostnePrvkyRow = ciselniky.BezpecnostnePrvky.AddBezpecnostnePrvkyRow(
                             ciselniky.TypFormulara[typFormularaIdx].Id,
                             0,
                             0,
@@ -158,29 +158,29 @@ namespace D.Convert
                             0
                             );
                         if (bezPrvok.VyskytNaListePovodnehoDokumentu != null)
-                            row2.VyskytNaListe = bezPrvok.VyskytNaListePovodnehoDokumentu.Value;
+                            bezpecnostnePrvkyRow.VyskytNaListe = bezPrvok.VyskytNaListePovodnehoDokumentu.Value;
                         else
-                            row2.SetVyskytNaListeNull();
+                            bezpecnostnePrvkyRow.SetVyskytNaListeNull();
                         if (bezPrvok.VyskytNaStranePovodnehoDokumentu != null)
-                            row2.VyskytNaStrane = bezPrvok.VyskytNaStranePovodnehoDokumentu.Value;
+                            bezpecnostnePrvkyRow.VyskytNaStrane = bezPrvok.VyskytNaStranePovodnehoDokumentu.Value;
                         else
-                            row2.SetVyskytNaStraneNull();
+                            bezpecnostnePrvkyRow.SetVyskytNaStraneNull();
                         if (bezPrvok.MiestoUmiestneniaId != null)
-                            row2.MiestoUmiestnenia = bezPrvok.MiestoUmiestneniaId.Value;
+                            bezpecnostnePrvkyRow.MiestoUmiestnenia = bezPrvok.MiestoUmiestneniaId.Value;
                         else
-                            row2.SetMiestoUmiestneniaNull();
+                            bezpecnostnePrvkyRow.SetMiestoUmiestneniaNull();
                         if (bezPrvok.SlovnyOpisId != null)
-                            row2.SlovnyOpis = bezPrvok.SlovnyOpisId.Value;
+                            bezpecnostnePrvkyRow.SlovnyOpis = bezPrvok.SlovnyOpisId.Value;
                         else
-                            row2.SetSlovnyOpisNull();
+                            bezpecnostnePrvkyRow.SetSlovnyOpisNull();
                         if (string.IsNullOrWhiteSpace(bezPrvok.Text))
-                            row2.SetTextNull();
+                            bezpecnostnePrvkyRow.SetTextNull();
                         else
-                            row2.Text = bezPrvok.Text;
+                            bezpecnostnePrvkyRow.Text = bezPrvok.Text;
                         if (bezPrvok.VyskytNaStraneKonvertovanehoDokumentu != null)
-                            row2.StranaNovehoDokumentu = bezPrvok.VyskytNaStraneKonvertovanehoDokumentu.Value;
+                            bezpecnostnePrvkyRow.StranaNovehoDokumentu = bezPrvok.VyskytNaStraneKonvertovanehoDokumentu.Value;
                         else
-                            row2.SetStranaNovehoDokumentuNull();
+                            bezpecnostnePrvkyRow.SetStranaNovehoDokumentuNull();
                     }
                     this.cmbNazov.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
                     // This id is remembered so the combo can reselect the type after
@@ -245,23 +245,23 @@ namespace D.Convert
 
                     foreach (var format in ucFormatyPapiera.Formaty)
                     {
-                        var row4 = ciselniky.FormatyPapiera.AddFormatyPapieraRow(
+                        var formatyPapieraRow = ciselniky.FormatyPapiera.AddFormatyPapieraRow(
                            _idTypFormulara,
                            1,
                            null,
                            0);
                         if (format.FormatPapieraId != null)
-                            row4.FormatPapiera = format.FormatPapieraId.Value;
+                            formatyPapieraRow.FormatPapiera = format.FormatPapieraId.Value;
                         else
-                            row4.SetFormatPapieraNull();
+                            formatyPapieraRow.SetFormatPapieraNull();
                         if (string.IsNullOrWhiteSpace(format.InyFormat))
-                            row4.SetInyFormatNull();
+                            formatyPapieraRow.SetInyFormatNull();
                         else
-                            row4.InyFormat = format.InyFormat;
+                            formatyPapieraRow.InyFormat = format.InyFormat;
                         if (format.PocetListovaDanehoFormatu != null)
-                            row4.PocetListovDanehoFormatu = format.PocetListovaDanehoFormatu.Value;
+                            formatyPapieraRow.PocetListovDanehoFormatu = format.PocetListovaDanehoFormatu.Value;
                         else
-                            row4.SetPocetListovDanehoFormatuNull();
+                            formatyPapieraRow.SetPocetListovDanehoFormatuNull();
                     }
 
                     // Commits the deletions, which removes the deleted rows from the table,
@@ -274,7 +274,7 @@ namespace D.Convert
                         bpRow.Delete();
                     foreach (var bezPrvok in ucBezpecnostnePrvky.BezpecnostnePrvky)
                     {
-                        var row2 = ciselniky.BezpecnostnePrvky.AddBezpecnostnePrvkyRow(
+                        var bezpecnostnePrvkyRow = ciselniky.BezpecnostnePrvky.AddBezpecnostnePrvkyRow(
                             _idTypFormulara,
                             0,
                             0,
@@ -284,29 +284,29 @@ namespace D.Convert
                             0
                             );
                         if (bezPrvok.VyskytNaListePovodnehoDokumentu != null)
-                            row2.VyskytNaListe = bezPrvok.VyskytNaListePovodnehoDokumentu.Value;
+                            bezpecnostnePrvkyRow.VyskytNaListe = bezPrvok.VyskytNaListePovodnehoDokumentu.Value;
                         else
-                            row2.SetVyskytNaListeNull();
+                            bezpecnostnePrvkyRow.SetVyskytNaListeNull();
                         if (bezPrvok.VyskytNaStranePovodnehoDokumentu != null)
-                            row2.VyskytNaStrane = bezPrvok.VyskytNaStranePovodnehoDokumentu.Value;
+                            bezpecnostnePrvkyRow.VyskytNaStrane = bezPrvok.VyskytNaStranePovodnehoDokumentu.Value;
                         else
-                            row2.SetVyskytNaStraneNull();
+                            bezpecnostnePrvkyRow.SetVyskytNaStraneNull();
                         if (bezPrvok.MiestoUmiestneniaId != null)
-                            row2.MiestoUmiestnenia = bezPrvok.MiestoUmiestneniaId.Value;
+                            bezpecnostnePrvkyRow.MiestoUmiestnenia = bezPrvok.MiestoUmiestneniaId.Value;
                         else
-                            row2.SetMiestoUmiestneniaNull();
+                            bezpecnostnePrvkyRow.SetMiestoUmiestneniaNull();
                         if (bezPrvok.SlovnyOpisId != null)
-                            row2.SlovnyOpis = bezPrvok.SlovnyOpisId.Value;
+                            bezpecnostnePrvkyRow.SlovnyOpis = bezPrvok.SlovnyOpisId.Value;
                         else
-                            row2.SetSlovnyOpisNull();
+                            bezpecnostnePrvkyRow.SetSlovnyOpisNull();
                         if (string.IsNullOrWhiteSpace(bezPrvok.Text))
-                            row2.SetTextNull();
+                            bezpecnostnePrvkyRow.SetTextNull();
                         else
-                            row2.Text = bezPrvok.Text;
+                            bezpecnostnePrvkyRow.Text = bezPrvok.Text;
                         if (bezPrvok.VyskytNaStraneKonvertovanehoDokumentu != null)
-                            row2.StranaNovehoDokumentu = bezPrvok.VyskytNaStraneKonvertovanehoDokumentu.Value;
+                            bezpecnostnePrvkyRow.StranaNovehoDokumentu = bezPrvok.VyskytNaStraneKonvertovanehoDokumentu.Value;
                         else
-                            row2.SetStranaNovehoDokumentuNull();
+                            bezpecnostnePrvkyRow.SetStranaNovehoDokumentuNull();
                     }
                     this.ciselniky.BezpecnostnePrvky.AcceptChanges();
                     this.cmbNazov.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;

@@ -441,7 +441,7 @@ namespace D.Convert
 
 		private void ZobrazSuborZaznamuOKonverzii(long zaznamId)
 		{
-			string xmlVersion = "";
+			string fileExtension = "";
 			try
 			{
 				SQLiteConnection db = new SQLiteConnection(Settings.ConnectionString);
@@ -485,7 +485,7 @@ namespace D.Convert
 									&& reader.NamespaceURI.StartsWith("http://www.lorbenia.sk/ep/signature_formats/xades_zep/", StringComparison.OrdinalIgnoreCase)
 									)
 								{
-									xmlVersion = ".xzep";
+									fileExtension = ".xzep";
 									break;
 								}
 								else
@@ -495,30 +495,30 @@ namespace D.Convert
 							}
 						}
 					}
-					xmlVersion = string.IsNullOrEmpty(xmlVersion) ? ".xml" : xmlVersion;
-					File.WriteAllText(tempFileName + xmlVersion, value, System.Text.UTF8Encoding.UTF8);
+					fileExtension = string.IsNullOrEmpty(fileExtension) ? ".xml" : fileExtension;
+					File.WriteAllText(tempFileName + fileExtension, value, System.Text.UTF8Encoding.UTF8);
 				}
 				catch
 				{
 					// If the decoded content is not readable XML, the raw Base64 bytes are written
 					// out as an ASiC-E container instead.
-					xmlVersion = ".asice";
-					File.WriteAllBytes(tempFileName + xmlVersion, System.Convert.FromBase64String(returnValue.ToString()));
+					fileExtension = ".asice";
+					File.WriteAllBytes(tempFileName + fileExtension, System.Convert.FromBase64String(returnValue.ToString()));
 				}
 
 				// The temp file is opened with the shell association for its extension. A missing
 				// association raises Win32Exception, which is handled below.
-				Process.Start(tempFileName + xmlVersion);
+				Process.Start(tempFileName + fileExtension);
 			}
 			catch (Win32Exception ex)
 			{
-				if (xmlVersion.Equals(".xzep") && ex.Message.Contains("Application not found"))
+				if (fileExtension.Equals(".xzep") && ex.Message.Contains("Application not found"))
 				{
 					ErrorForm.Show("Pre zobrazenie súboru je potrebné nainštalovať aplikáciu D.Viewer.", ex);
 				}
 				else
 				{
-					ErrorForm.Show("So súborom typu '" + xmlVersion + "' nie je asociovaná žiadna aplikácia.", ex);
+					ErrorForm.Show("So súborom typu '" + fileExtension + "' nie je asociovaná žiadna aplikácia.", ex);
 				}
 			}
 			catch (Exception ex)
@@ -529,7 +529,7 @@ namespace D.Convert
 
 		private void ZobrazSuborVysledkuOverenia(long zaznamId)
 		{
-			string fileVersion = "";
+			string fileExtension = "";
 			try
 			{
 				SQLiteConnection db = new SQLiteConnection(Settings.ConnectionString);
@@ -559,22 +559,22 @@ namespace D.Convert
 					// Base64 content is decoded as UTF-8 and shown as formatted XML. A value that
 					// is not Base64 throws FormatException and is saved as plain text instead.
 					value = Encoding.UTF8.GetString(System.Convert.FromBase64String(returnValue.ToString())).FormatXml();
-					fileVersion = ".xml";
+					fileExtension = ".xml";
 				}
 				catch (FormatException)
 				{
 					value = returnValue.ToString();
-					fileVersion = ".txt";
+					fileExtension = ".txt";
 				}
 				
 				string tempFileName = Path.Combine(Path.GetTempPath(), string.Format("VysledokOverenia_{0}", Guid.NewGuid()));
-				File.WriteAllText(tempFileName + fileVersion, value, System.Text.UTF8Encoding.UTF8);
+				File.WriteAllText(tempFileName + fileExtension, value, System.Text.UTF8Encoding.UTF8);
 
-				Process.Start(tempFileName + fileVersion);
+				Process.Start(tempFileName + fileExtension);
 			}
 			catch (Win32Exception ex)
 			{
-				ErrorForm.Show("So súborom typu '" + fileVersion + "' nie je asociovaná žiadna aplikácia.", ex);
+				ErrorForm.Show("So súborom typu '" + fileExtension + "' nie je asociovaná žiadna aplikácia.", ex);
 			}
 			catch (Exception ex)
 			{

@@ -79,7 +79,7 @@ namespace D.Convert
                 string.Empty, // VerifyCertIssuer
                 string.Empty, // VerifyCertSerial
                 (int)Common.Settings.CertSearchLocation.WindowsUserProfile, // VerifyCertLocation
-                "EZZK", // ApiName
+                "EZZK", // EzzkAppId
                 string.Empty, // EzzkUserName
                 string.Empty // EzzkPassword
             );
