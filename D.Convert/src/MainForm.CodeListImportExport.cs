@@ -171,12 +171,12 @@ namespace D.Convert {
                         ciselniky.FormatPapiera.AddFormatPapieraRow(tempRow.Value, tempRow.ExtCode);
                         novyIDFormatPapiera.Add(tempRow.Id, ciselniky.FormatPapiera[ciselniky.FormatPapiera.Rows.Count - 1].Id);
                     }
-                    foreach (var tempRow in newCiselniky.SlovnyOpis.Cast<Ciselniky.SlovnyOpisRow>()) {
+                    foreach (var tempRow in newCiselniky.SlovnyOpis) {
                         if (string.IsNullOrWhiteSpace(tempRow.Value)) {
                             prazdnyIdentifikator = true;
                             continue;
                         }
-                        var existujuci = ciselniky.SlovnyOpis.Cast<Ciselniky.SlovnyOpisRow>().FirstOrDefault(r => r.Value == tempRow.Value);
+                        var existujuci = ciselniky.SlovnyOpis.FirstOrDefault(r => r.Value == tempRow.Value);
                         if (existujuci != null) {
                             novyIDSlovnyOpis.Add(tempRow.Id, existujuci.Id);
                             continue;
@@ -184,12 +184,12 @@ namespace D.Convert {
                         ciselniky.SlovnyOpis.AddSlovnyOpisRow(tempRow.Value, tempRow.ExtCode);
                         novyIDSlovnyOpis.Add(tempRow.Id, ciselniky.SlovnyOpis[ciselniky.SlovnyOpis.Rows.Count - 1].Id);
                     }
-                    foreach (var tempRow in newCiselniky.MiestoUmiestnenia.Cast<Ciselniky.MiestoUmiestneniaRow>()) {
+                    foreach (var tempRow in newCiselniky.MiestoUmiestnenia) {
                         if (string.IsNullOrWhiteSpace(tempRow.Value)) {
                             prazdnyIdentifikator = true;
                             continue;
                         }
-                        var existujuci = ciselniky.MiestoUmiestnenia.Cast<Ciselniky.MiestoUmiestneniaRow>().FirstOrDefault(r => r.Value == tempRow.Value);
+                        var existujuci = ciselniky.MiestoUmiestnenia.FirstOrDefault(r => r.Value == tempRow.Value);
                         if (existujuci != null) {
                             novyIDMiestoUmiestnenia.Add(tempRow.Id, existujuci.Id);
                             continue;
@@ -251,7 +251,7 @@ namespace D.Convert {
                             newTypForm.SetInyFormatNull();
                             // Child rows are selected by the imported form's Id and attached to
                             // the new form's Id. The form type is new, so none of them is there yet.
-                            foreach (var bezpecnostnePrvkyRow in newCiselniky.BezpecnostnePrvky.Cast<Ciselniky.BezpecnostnePrvkyRow>().Where(bpr => bpr.TypFormulara == typFormRow.Id)) {
+                            foreach (var bezpecnostnePrvkyRow in newCiselniky.BezpecnostnePrvky.Where(bpr => bpr.TypFormulara == typFormRow.Id)) {
                                 // Each nullable column is copied through the Is...Null and
                                 // Set...Null pair, because reading a typed property whose value is
                                 // DBNull throws StrongTypingException.
@@ -306,7 +306,7 @@ namespace D.Convert {
                                 ciselniky.BezpecnostnePrvky.AddBezpecnostnePrvkyRow(newBezpecnostnePrvkyRow);
                             }
                             // Paper format rows are copied the same way.
-                            foreach (var formatyPapieraRow in newCiselniky.FormatyPapiera.Cast<Ciselniky.FormatyPapieraRow>().Where(fpr => fpr.TypFormulara == typFormRow.Id)) {
+                            foreach (var formatyPapieraRow in newCiselniky.FormatyPapiera.Where(fpr => fpr.TypFormulara == typFormRow.Id)) {
                                 var newFormatyPapieraRow = ciselniky.FormatyPapiera.NewFormatyPapieraRow();
                                 if (formatyPapieraRow.IsFormatPapieraNull()) {
                                     newFormatyPapieraRow.SetFormatPapieraNull();

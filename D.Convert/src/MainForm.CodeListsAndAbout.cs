@@ -254,7 +254,7 @@ namespace D.Convert
             }
 
             // przu?ka - vloženie riadkov do novej tabu?ky a vynulovanie zlého parametra
-            foreach (var tf in cis.TypFormulara.Cast<Ciselniky.TypFormularaRow>().Where(tf => !tf.IsFormatPapieraNull()))
+            foreach (var tf in cis.TypFormulara.Where(tf => !tf.IsFormatPapieraNull()))
             {
                 // The paper format is copied into FormatyPapiera with a sheet count of null.
                 cis.FormatyPapiera.AddFormatyPapieraRow(tf.Id, tf.FormatPapiera, tf.InyFormat, 0).SetPocetListovDanehoFormatuNull();

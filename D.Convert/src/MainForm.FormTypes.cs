@@ -3,7 +3,6 @@ using D.Convert.Data;
 using System;
 using System.Linq;
 using static D.Convert.Common.Settings;
-using static D.Convert.Data.Ciselniky;
 using D.Convert.L2EConversion;
 
 namespace D.Convert
@@ -230,10 +229,10 @@ namespace D.Convert
                     // Child rows are replaced wholesale: every existing paper format of this type
                     // is deleted, and the list is rebuilt from the control. ToList takes a copy so
                     // that deleting does not change the sequence while it is being enumerated.
-                    foreach (var fpRow in ciselniky.FormatyPapiera.Cast<FormatyPapieraRow>()
+                    foreach (var fpRow in ciselniky.FormatyPapiera
                         .Where(fp => fp.TypFormulara == _idTypFormulara).ToList())
                         fpRow.Delete();
-                    foreach (var tf in ciselniky.TypFormulara.Cast<TypFormularaRow>()
+                    foreach (var tf in ciselniky.TypFormulara
                         .Where(tf => tf.Id == _idTypFormulara).ToList())
                     {
                         tf.SetFormatPapieraNull();
@@ -269,7 +268,7 @@ namespace D.Convert
                     this.ciselniky.FormatyPapiera.AcceptChanges();
 
                     // Security features use the same delete-then-recreate scheme as paper formats.
-                    foreach (var bpRow in ciselniky.BezpecnostnePrvky.Cast<BezpecnostnePrvkyRow>()
+                    foreach (var bpRow in ciselniky.BezpecnostnePrvky
                         .Where(bp => bp.TypFormulara == _idTypFormulara).ToList())
                         bpRow.Delete();
                     foreach (var bezPrvok in ucBezpecnostnePrvky.BezpecnostnePrvky)

@@ -181,7 +181,7 @@ namespace D.Convert
             if (_typOperacie != OperationType.Konverzia)
                 return;
 
-            var tfRow = ciselniky.TypFormulara.Cast<Data.Ciselniky.TypFormularaRow>()
+            var tfRow = ciselniky.TypFormulara
                                               .FirstOrDefault(tf => tf.Id == (int)cmbNazov.SelectedValue);
 
             // If no row has this Id, the detail controls keep their previous contents. The default
