@@ -209,16 +209,16 @@ namespace D.Convert
             // ends with 4, and a later run skips this because the count is then above 1.
             if (cis.StavAutorizacie.Rows.Count <= 1)
             {
-                cis.StavAutorizacie.Rows.Add(new object[] { 1, "Platná" });
-                cis.StavAutorizacie.Rows.Add(new object[] { 2, "Neplatná" });
-                cis.StavAutorizacie.Rows.Add(new object[] { 3, "Nie je možné zistiť" });
+                cis.StavAutorizacie.Rows.Add(new object[] { (int)Settings.StavAutorizacie.Platna, "Platná" });
+                cis.StavAutorizacie.Rows.Add(new object[] { (int)Settings.StavAutorizacie.Neplatna, "Neplatná" });
+                cis.StavAutorizacie.Rows.Add(new object[] { (int)Settings.StavAutorizacie.NieJeMozneZistit, "Nie je možné zistiť" });
             }
 
             if (cis.StavCasovejPeciatky.Rows.Count <= 1)
             {
-                cis.StavCasovejPeciatky.Rows.Add(new object[] { 1, "Platná" });
-                cis.StavCasovejPeciatky.Rows.Add(new object[] { 2, "Neplatná" });
-                cis.StavCasovejPeciatky.Rows.Add(new object[] { 3, "Nie je možné zistiť" });
+                cis.StavCasovejPeciatky.Rows.Add(new object[] { (int)Settings.StavCasovejPeciatky.Platna, "Platná" });
+                cis.StavCasovejPeciatky.Rows.Add(new object[] { (int)Settings.StavCasovejPeciatky.Neplatna, "Neplatná" });
+                cis.StavCasovejPeciatky.Rows.Add(new object[] { (int)Settings.StavCasovejPeciatky.NieJeMozneZistit, "Nie je možné zistiť" });
             }
 
             // Each description is added only when its value is absent, so repeated runs add no

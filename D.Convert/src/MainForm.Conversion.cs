@@ -354,7 +354,7 @@ namespace D.Convert
         {
             try
             {
-                if (Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == 1)
+                if (Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == (int)Settings.SignatureType.XAdES_ZEP)
                 {
                     if (Tools.GetTypeFromProgID("DSig.XmlPlugin") == null)
                     {
@@ -371,7 +371,7 @@ namespace D.Convert
                         return false;
                     }
                 }
-                else if (Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == 2)
+                else if (Settings.Konfiguracia.Podpisovanie[0].VystupnyFormatPodpisu == (int)Settings.SignatureType.ASiC)
                 {
                     if (Tools.GetTypeFromProgID("DSig.XmlBpPlugin") == null)
                     {

@@ -766,9 +766,9 @@ namespace D.Convert
             // Key 0 needs no credentials.
             switch ((int)cmbTsCertAuthType.SelectedValue)
             {
-                case 0:
+                case (int)Common.Settings.AuthorizationType.Anonymous:
                     break;
-                case 1:
+                case (int)Common.Settings.AuthorizationType.Certificate:
                     if (string.IsNullOrWhiteSpace(tbTsCert.Text.Trim()))
                     {
                         validateErrors += Environment.NewLine + lblTsCert.Text;
@@ -779,7 +779,7 @@ namespace D.Convert
                         lblTsCert.ForeColor = defaultColor;
                     }
                     break;
-                case 2:
+                case (int)Common.Settings.AuthorizationType.LoginPassword:
                     if (string.IsNullOrWhiteSpace(tbTsCertLoginName.Text.Trim()))
                     {
                         validateErrors += Environment.NewLine + lblTsCertLoginName.Text;
@@ -825,7 +825,7 @@ namespace D.Convert
             // The verify combo never offers key 0, so only certificate and login are checked.
             switch ((int)cmbVerifyAuthType.SelectedValue)
             {
-                case 1:
+                case (int)Common.Settings.AuthorizationType.Certificate:
                     if (string.IsNullOrWhiteSpace(tbVerifyCert.Text.Trim()))
                     {
                         validateErrors += Environment.NewLine + lblVerifyCert.Text;
@@ -837,7 +837,7 @@ namespace D.Convert
                     }
 
                     break;
-                case 2:
+                case (int)Common.Settings.AuthorizationType.LoginPassword:
                     if (string.IsNullOrWhiteSpace(tbVerifyLoginName.Text.Trim()))
                     {
                         validateErrors += Environment.NewLine + lblVerifyLoginName.Text;
