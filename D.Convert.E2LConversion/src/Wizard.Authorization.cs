@@ -246,19 +246,19 @@ namespace D.Convert.E2LConversion
             try
             {
                 {
-                    string certificateFilterUrl = Path.Combine(Settings.PathToExeFolder, @"certificatefilter.xml");
-                    string tsaPoliciesUrl = Path.Combine(Settings.PathToExeFolder, @"tsapolicies.xml");
+                    string certificateFilterPath = Path.Combine(Settings.PathToExeFolder, @"certificatefilter.xml");
+                    string tsaPoliciesPath = Path.Combine(Settings.PathToExeFolder, @"tsapolicies.xml");
                     // Both configuration files must exist. They are packed into one in-memory zip,
                     // sent base64-encoded, and LoadConfiguration signals success with 0. Any other
                     // value is turned into an exception carrying the component's ErrorMessage.
-                    if (File.Exists(certificateFilterUrl) && File.Exists(tsaPoliciesUrl))
+                    if (File.Exists(certificateFilterPath) && File.Exists(tsaPoliciesPath))
                     {
                         byte[] zipArray;
                         using (MemoryStream zipStream = new MemoryStream())
                         {
                             using (ZipStorer zip = ZipStorer.Create(zipStream, String.Empty))
                             {
-                                string text = File.ReadAllText(certificateFilterUrl, Encoding.UTF8);
+                                string text = File.ReadAllText(certificateFilterPath, Encoding.UTF8);
                                 using (MemoryStream textStream = new MemoryStream(Encoding.UTF8.GetBytes(text)))
                                 {
                                     // Zip entries carry ConversionDateTime as their timestamp, so
@@ -266,7 +266,7 @@ namespace D.Convert.E2LConversion
                                     // files' own times.
                                     zip.AddStream(ZipStorer.Compression.Deflate, @"certificatefilter.xml", textStream, ConversionDateTime, null);
                                 }
-                                text = File.ReadAllText(tsaPoliciesUrl, Encoding.UTF8);
+                                text = File.ReadAllText(tsaPoliciesPath, Encoding.UTF8);
                                 using (MemoryStream textStream = new MemoryStream(Encoding.UTF8.GetBytes(text)))
                                 {
                                     zip.AddStream(ZipStorer.Compression.Deflate, @"tsapolicies.xml", textStream, ConversionDateTime, null);
@@ -285,23 +285,23 @@ namespace D.Convert.E2LConversion
                     }
                     else
                     {
-                        throw new Exception(@"Nepodarilo sa načítať konfiguračné súbory '" + certificateFilterUrl + @"' a '" + tsaPoliciesUrl + @"'.");
+                        throw new Exception(@"Nepodarilo sa načítať konfiguračné súbory '" + certificateFilterPath + @"' a '" + tsaPoliciesPath + @"'.");
                     }
                 }
 
                 // Only the first conversion record row is used. An empty table throws here, and
                 // the outer catch reports the failure.
-                var zaznamOKonverzi = Settings.Konfiguracia.ZaznamOKonverzii[0];
+                var zaznamOKonverzii = Settings.Konfiguracia.ZaznamOKonverzii[0];
                 object[] arguments = new object[]
                 {
                     @"Object" + ConversionDateTime.ToString(@"yyyyMMddHHmmssfff"),
-                    zaznamOKonverzi.XmlObjectDescription,
+                    zaznamOKonverzii.XmlObjectDescription,
                     xmlForSign,
-                    File.ReadAllText(Path.Combine(Settings.PathToExeFolder, zaznamOKonverzi.XsdData)),
-                    zaznamOKonverzi.XsdNsUri,
-                    zaznamOKonverzi.XsdUri,
-                    File.ReadAllText(Path.Combine(Settings.PathToExeFolder, zaznamOKonverzi.XsltData)),
-                    zaznamOKonverzi.XsltUri,
+                    File.ReadAllText(Path.Combine(Settings.PathToExeFolder, zaznamOKonverzii.XsdData)),
+                    zaznamOKonverzii.XsdNsUri,
+                    zaznamOKonverzii.XsdUri,
+                    File.ReadAllText(Path.Combine(Settings.PathToExeFolder, zaznamOKonverzii.XsltData)),
+                    zaznamOKonverzii.XsltUri,
                 };
                 try
                 {
@@ -378,8 +378,8 @@ namespace D.Convert.E2LConversion
                         // Before the timestamp request, the configuration is loaded again with
                         // only the TSA policies. If the file is missing, this step is skipped and
                         // the earlier configuration stays in effect.
-                        string TSAsUrl = Path.Combine(Settings.PathToExeFolder, @"tsapolicies.xml");
-                        if (File.Exists(TSAsUrl))
+                        string tsaPoliciesPath = Path.Combine(Settings.PathToExeFolder, @"tsapolicies.xml");
+                        if (File.Exists(tsaPoliciesPath))
                         {
                             byte[] zipArray;
                             MemoryStream zipStream = null;
@@ -388,7 +388,7 @@ namespace D.Convert.E2LConversion
                                 zipStream = new MemoryStream();
                                 using (ZipStorer zip = ZipStorer.Create(zipStream, String.Empty))
                                 {
-                                    string text = File.ReadAllText(TSAsUrl, Encoding.UTF8);
+                                    string text = File.ReadAllText(tsaPoliciesPath, Encoding.UTF8);
                                     using (MemoryStream textStream = new MemoryStream(Encoding.UTF8.GetBytes(text)))
                                     {
                                         zip.AddStream(ZipStorer.Compression.Deflate, @"tsapolicies.xml", textStream, ConversionDateTime, null);

@@ -90,39 +90,39 @@ namespace D.Convert.E2LConversion
             if (res is int stavOverenia) stav = stavOverenia;
             else return;
 
-            var oduIndex = 0;
-            var spCpIndex = 0;
+            var autorizaciaIndex = 0;
+            var cpIndex = 0;
 
             // This filter must select the same authorizations, in the same order, that fill
-            // gridAutorizacia, or oduIndex points at the wrong row.
+            // gridAutorizacia, or autorizaciaIndex points at the wrong row.
             var authorizations = Authorizations.FindAll(a =>
                 a.AuthorizedObjects.Any(o => DigestValsAndPrintIds.ContainsValue(o.DigestValue)));
             foreach (var auth in authorizations)
             {
                 // Each timestamp of each matching authorization takes one row in gridTimestamp, in
-                // the same order as the authorization rows, so spCpIndex must advance for every
+                // the same order as the authorization rows, so cpIndex must advance for every
                 // timestamp, not only for those of the edited row.
                 for (int cpi = 0; cpi < auth.TimeStamps.Count; cpi++)
                 {
                     // Example: if the first authorization has two timestamps and the second row is
                     // edited, its timestamps start at gridTimestamp row 2.
-                    if (oduIndex == senderCombo.EditingControlRowIndex)
+                    if (autorizaciaIndex == senderCombo.EditingControlRowIndex)
                     {
                         // State 1 on the authorization sets its timestamps to 1; any other
                         // positive state sets them to 3.
                         if (stav == 1)
                         {
-                            gridTimestamp.Rows[spCpIndex].Cells["ColStavCP"].Value = 1;
+                            gridTimestamp.Rows[cpIndex].Cells["ColStavCP"].Value = 1;
                         }
                         else
                         {
-                            gridTimestamp.Rows[spCpIndex].Cells["ColStavCP"].Value = 3;
+                            gridTimestamp.Rows[cpIndex].Cells["ColStavCP"].Value = 3;
                         }
                     }
-                    spCpIndex++;
+                    cpIndex++;
                 }
   
-                oduIndex++;
+                autorizaciaIndex++;
             }
         }
 

@@ -25,7 +25,7 @@ namespace D.Convert.E2LConversion
 
 		private bool DoStep4()
 		{
-			string osvedcenieOaia;
+			string dolozkaXml;
 			try
 			{
 				// Only objects whose digest appears among the values of DigestValsAndPrintIds are
@@ -109,7 +109,7 @@ namespace D.Convert.E2LConversion
 						// ColAutorizaciaIndex equals the authorization row's index; with no such
 						// row the state stays null.
 						DataGridViewRow gridTimestampRow = gridTimestamp.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (int)r.Cells["ColAutorizaciaIndex"].Value == row.Index);
-						StavCasovejPeciatky? stavCPecBoL = gridTimestampRow?.Cells["ColStavCP"].Value != null ? (StavCasovejPeciatky?)(StavCasovejPeciatky)Enum.Parse(typeof(StavCasovejPeciatky), gridTimestampRow.Cells["ColStavCP"].Value.ToString()) : null;
+						StavCasovejPeciatky? stavCP = gridTimestampRow?.Cells["ColStavCP"].Value != null ? (StavCasovejPeciatky?)(StavCasovejPeciatky)Enum.Parse(typeof(StavCasovejPeciatky), gridTimestampRow.Cells["ColStavCP"].Value.ToString()) : null;
 						string typPodpisu = GetAutorizacneUdaje(row.Cells["ColTypPodpisu"].Value.ToString());
 						// The authorization is matched back to its grid row by signature type and
 						// by the time rendered with the "G" format, so the grid cell text must
@@ -208,9 +208,9 @@ namespace D.Convert.E2LConversion
 										ItemName = new ItemNameSCType
 										{
 											Language = "sk",
-											Value = ciselniky.StavCasovejPeciatky.FindById((int)stavCPecBoL).Value
+											Value = ciselniky.StavCasovejPeciatky.FindById((int)stavCP).Value
 										},
-										ItemCode = ciselniky.StavCasovejPeciatky.FindById((int)stavCPecBoL).Value
+										ItemCode = ciselniky.StavCasovejPeciatky.FindById((int)stavCP).Value
 									},
 									CodelistCode = "16"
 								};
@@ -275,12 +275,12 @@ namespace D.Convert.E2LConversion
 					FamilyName = tbFyzickaOsobaPriezvisko.Text
 				};
 
-				osvedcenieOaia = xmlDolozkaData.Serialize();
+				dolozkaXml = xmlDolozkaData.Serialize();
 				// The Base64 copy is exported only when the caller's expected output explicitly
 				// lists B64.
 				if (Settings.InputParams?.ExpectedOutput?.WriteToOutput != null
 				&& Settings.InputParams.ExpectedOutput.WriteToOutput.Contains(ExpectedOutputCTypeWriteToOutput.B64))
-					Settings.OutputParams.ConversionCertificateB64 = osvedcenieOaia.ToB64();
+					Settings.OutputParams.ConversionCertificateB64 = dolozkaXml.ToB64();
 			}
 			catch (Exception ex)
 			{
@@ -300,7 +300,7 @@ namespace D.Convert.E2LConversion
 				string pdfFile = Path.Combine(tempDir, Guid.NewGuid().ToString() + ".pdf");
 				// The same serialized certificate is sent as Base64 to the PDF service; only code
 				// 0 carries usable PdfData.
-				PdfResult pdfResult = new PdfFop().PrintPdf(null, osvedcenieOaia.ToB64(), Settings.Konfiguracia.Nastavenia[0].PdfFopPrinterUri);
+				PdfResult pdfResult = new PdfFop().PrintPdf(null, dolozkaXml.ToB64(), Settings.Konfiguracia.Nastavenia[0].PdfFopPrinterUri);
 				if (pdfResult.Code == 0)
 				{
 					File.WriteAllBytes(pdfFile, pdfResult.PdfData);

@@ -483,10 +483,10 @@ namespace D.Convert.E2LConversion
           }
           #endregion
           #region Stav overovania - Valid(Vsetky CP)
-          foreach (DataGridViewRow gridTimesstampRow in
+          foreach (DataGridViewRow gridTimestampRow in
             gridTimestamp.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
           {
-            gridTimesstampRow.Cells["ColStavCP"].Value = 1;
+            gridTimestampRow.Cells["ColStavCP"].Value = 1;
           }
           #endregion
         }
