@@ -71,7 +71,7 @@ namespace D.Convert.E2LConversion
             // Only column 0 gets the combo handler; the authorization state column is expected to
             // sit there.
             if (gridAutorizacia.CurrentCell.ColumnIndex != 0) return;
-            if ((e.Control as DataGridViewComboBoxEditingControl) is DataGridViewComboBoxEditingControl combo)
+            if (e.Control is DataGridViewComboBoxEditingControl combo)
             {
                 // Removing before adding keeps one subscription, because the grid reuses the same
                 // editing control each time a combo cell is edited.
@@ -84,10 +84,9 @@ namespace D.Convert.E2LConversion
         {
             var senderCombo = (DataGridViewComboBoxEditingControl)sender;
             int stav;
-            var res = senderCombo.SelectedValue;
             // SelectedValue is not an int while the combo has no selection, so nothing changes
             // then.
-            if (res is int stavOverenia) stav = stavOverenia;
+            if (senderCombo.SelectedValue is int stavOverenia) stav = stavOverenia;
             else return;
 
             var autorizaciaIndex = 0;
@@ -159,10 +158,7 @@ namespace D.Convert.E2LConversion
         {
             try
             {
-                var validCheck = 
-                    ValidateConversionData1(out var errors);
-
-                if (!validCheck)
+                if (!ValidateConversionData1(out var errors))
                 {
                     ErrorForm.Show("Doplňte chybne zadané údaje.", errors, false);
                     return false;
@@ -212,8 +208,7 @@ namespace D.Convert.E2LConversion
                     new DataGridViewCellCancelEventArgs(
                         row.Cells[ColStavOverenia.Name].ColumnIndex, row.Index));
             }
-            var validGrid = gridAutorizacia.ValidateGrid(out string gridErrors);
-            if (!validGrid)
+            if (!gridAutorizacia.ValidateGrid(out string gridErrors))
             {
                 errors += Environment.NewLine + groupAutorizacnePrvky.Text + ":" +
                                Environment.NewLine + gridErrors;

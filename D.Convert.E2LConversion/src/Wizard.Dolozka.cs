@@ -109,7 +109,7 @@ namespace D.Convert.E2LConversion
 						// ColAutorizaciaIndex equals the authorization row's index; with no such
 						// row the state stays null.
 						DataGridViewRow gridTimestampRow = gridTimestamp.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (int)r.Cells["ColAutorizaciaIndex"].Value == row.Index);
-						StavCasovejPeciatky? stavCP = gridTimestampRow?.Cells["ColStavCP"].Value != null ? (StavCasovejPeciatky?)(StavCasovejPeciatky)Enum.Parse(typeof(StavCasovejPeciatky), gridTimestampRow.Cells["ColStavCP"].Value.ToString()) : null;
+						StavCasovejPeciatky? stavCP = gridTimestampRow?.Cells["ColStavCP"].Value != null ? (StavCasovejPeciatky)Enum.Parse(typeof(StavCasovejPeciatky), gridTimestampRow.Cells["ColStavCP"].Value.ToString()) : null;
 						string typPodpisu = GetAutorizacneUdaje(row.Cells["ColTypPodpisu"].Value.ToString());
 						// The authorization is matched back to its grid row by signature type and
 						// by the time rendered with the "G" format, so the grid cell text must

@@ -528,12 +528,10 @@ namespace D.Convert.E2LConversion
           if (report == VerificationReport.VerificationStatus.Invalid)
           {
             #region Stav overovania - Invalid(Z niektorych dovodov)
-            string msg = Resources.Warning_Validation2;
             // %pDatumACas% is replaced with the next verification date in local time, for example
             // "5. 3. 2024 14:07", or with "N/A" when no date is given.
-            msg = msg.Replace("%pDatumACas%",
+            Message = Resources.Warning_Validation2.Replace("%pDatumACas%",
               VerificationResultTuple.Item1.NextVerifyDate?.ToLocalTime().ToString("d. M. yyyy HH:mm") ?? "N/A");
-            Message = msg;
             #endregion
           }
           else
