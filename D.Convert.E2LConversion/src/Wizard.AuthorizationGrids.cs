@@ -109,13 +109,13 @@ namespace D.Convert.E2LConversion
                     {
                         // State 1 on the authorization sets its timestamps to 1; any other
                         // positive state sets them to 3.
-                        if (stav == 1)
+                        if (stav == (int)Settings.StavAutorizacie.Platna)
                         {
-                            gridTimestamp.Rows[cpIndex].Cells["ColStavCP"].Value = 1;
+                            gridTimestamp.Rows[cpIndex].Cells["ColStavCP"].Value = (int)Settings.StavCasovejPeciatky.Platna;
                         }
                         else
                         {
-                            gridTimestamp.Rows[cpIndex].Cells["ColStavCP"].Value = 3;
+                            gridTimestamp.Rows[cpIndex].Cells["ColStavCP"].Value = (int)Settings.StavCasovejPeciatky.NieJeMozneZistit;
                         }
                     }
                     cpIndex++;

@@ -150,7 +150,7 @@ namespace D.Convert.E2LConversion
                 
                 // A timestamp's status starts at 3 and stays read-only. It becomes 1 only when the
                 // whole verification passes.
-                gridTimestamp.Rows[j].Cells["ColStavCP"].Value = 3;
+                gridTimestamp.Rows[j].Cells["ColStavCP"].Value = (int)Common.Settings.StavCasovejPeciatky.NieJeMozneZistit;
                 gridTimestamp.Rows[j].Cells["ColStavCP"].ReadOnly = true;
                 gridTimestamp.Rows[j].Cells["ColCasVystaveniaCP"].Value = ts.TimeStampDateTimeUtc; 
                 gridTimestamp.Rows[j].Cells["ColVydavatelCP"].Value = ts.TimeStampSignatureCertificate.Issuer.Find(rule => rule.Type == Lorbenia.Zep.AuthorizationInfo.SignatureCertificateInfo.CertRuleType.DistinguishedNamePart && rule.Key == "O")?.Value;
@@ -281,7 +281,7 @@ namespace D.Convert.E2LConversion
 
       // VerifyAuthType 1 means client-certificate authentication; any other value means name and
       // password.
-      AuthenticationMethod authMethod = SelectedUser.VerifyAuthType == 1 ? AuthenticationMethod.Certificate : AuthenticationMethod.BasicAuthentication;
+      AuthenticationMethod authMethod = SelectedUser.VerifyAuthType == (int)Common.Settings.AuthorizationType.Certificate ? AuthenticationMethod.Certificate : AuthenticationMethod.BasicAuthentication;
       System.Security.Cryptography.X509Certificates.X509Certificate2 clientCertificate = null;
       string zepUserName = null;
       string zepPassword = null;
@@ -303,7 +303,7 @@ namespace D.Convert.E2LConversion
         // Location 4 loads the certificate from the file path in VerifyCert. Locations 1 and 2
         // search the My store of the current user or the local machine, and any other value
         // throws.
-        if(SelectedUser.VerifyCertLocation == 4)
+        if(SelectedUser.VerifyCertLocation == (int)Common.Settings.CertSearchLocation.File)
           clientCertificate =
             new System.Security.Cryptography.X509Certificates.X509Certificate2(File.ReadAllBytes(
               SelectedUser.VerifyCert));
@@ -479,14 +479,14 @@ namespace D.Convert.E2LConversion
           foreach(DataGridViewRow gridAutorizaciaRow in
             gridAutorizacia.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
           {
-            gridAutorizaciaRow.Cells["ColStavOverenia"].Value = 1;
+            gridAutorizaciaRow.Cells["ColStavOverenia"].Value = (int)Common.Settings.StavAutorizacie.Platna;
           }
           #endregion
           #region Stav overovania - Valid(Vsetky CP)
           foreach (DataGridViewRow gridTimestampRow in
             gridTimestamp.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
           {
-            gridTimestampRow.Cells["ColStavCP"].Value = 1;
+            gridTimestampRow.Cells["ColStavCP"].Value = (int)Common.Settings.StavCasovejPeciatky.Platna;
           }
           #endregion
         }
@@ -497,7 +497,7 @@ namespace D.Convert.E2LConversion
           if(Authorizations.Count == 1)
           {
             #region Stav overovania - NotKeyValid
-            gridAutorizacia.Rows[0].Cells["ColStavOverenia"].Value = 3;
+            gridAutorizacia.Rows[0].Cells["ColStavOverenia"].Value = (int)Common.Settings.StavAutorizacie.NieJeMozneZistit;
             #endregion
           }
           else if(Authorizations.Count > 1)
@@ -506,7 +506,7 @@ namespace D.Convert.E2LConversion
             foreach(DataGridViewRow gridAutorizaciaRow in
               gridAutorizacia.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
             {
-              gridAutorizaciaRow.Cells["ColStavOverenia"].Value = 3;
+              gridAutorizaciaRow.Cells["ColStavOverenia"].Value = (int)Common.Settings.StavAutorizacie.NieJeMozneZistit;
             }
             #endregion
           }
@@ -521,7 +521,7 @@ namespace D.Convert.E2LConversion
           foreach (DataGridViewRow gridAutorizaciaRow in
             gridAutorizacia.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
           {
-            gridAutorizaciaRow.Cells["ColStavOverenia"].Value = report == VerificationReport.VerificationStatus.Invalid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.TOTAL_FAILED ? 2 : 3;
+            gridAutorizaciaRow.Cells["ColStavOverenia"].Value = report == VerificationReport.VerificationStatus.Invalid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.TOTAL_FAILED ? (int)Common.Settings.StavAutorizacie.Neplatna : (int)Common.Settings.StavAutorizacie.NieJeMozneZistit;
           }
           #endregion
 
