@@ -469,11 +469,11 @@ namespace D.Convert.E2LConversion
 
       #endregion
 
-      VerificationReport.VerificationStatus? report = VerificationResultTuple?.Item1?.Status;
+      VerificationReport.VerificationStatus? status = VerificationResultTuple?.Item1?.Status;
       {
         // Both report types are evaluated: Item1 for the ZEP/default verifier and Item2 for the
         // trust-list verifier. Status 1 means valid for every authorization and timestamp row.
-        if(report == VerificationReport.VerificationStatus.Valid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.TOTAL_PASSED)
+        if(status == VerificationReport.VerificationStatus.Valid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.TOTAL_PASSED)
         {
           #region Stav overovania - Valid(Vsetky autorizacie)
           foreach(DataGridViewRow gridAutorizaciaRow in
@@ -490,7 +490,7 @@ namespace D.Convert.E2LConversion
           }
           #endregion
         }
-        else if(report == VerificationReport.VerificationStatus.PartiallyValid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.INDETERMINATE)
+        else if(status == VerificationReport.VerificationStatus.PartiallyValid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.INDETERMINATE)
         {
           // A partial or indeterminate result is status 3 (Nie je možné zistiť), on row 0 with one
           // authorization and on every row with several.
@@ -521,11 +521,11 @@ namespace D.Convert.E2LConversion
           foreach (DataGridViewRow gridAutorizaciaRow in
             gridAutorizacia.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow))
           {
-            gridAutorizaciaRow.Cells["ColStavOverenia"].Value = report == VerificationReport.VerificationStatus.Invalid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.TOTAL_FAILED ? (int)Common.Settings.StavAutorizacie.Neplatna : (int)Common.Settings.StavAutorizacie.NieJeMozneZistit;
+            gridAutorizaciaRow.Cells["ColStavOverenia"].Value = status == VerificationReport.VerificationStatus.Invalid || VerificationResultTuple?.Item2?.Indication == VerificationReportTL.IndicationType.TOTAL_FAILED ? (int)Common.Settings.StavAutorizacie.Neplatna : (int)Common.Settings.StavAutorizacie.NieJeMozneZistit;
           }
           #endregion
 
-          if (report == VerificationReport.VerificationStatus.Invalid)
+          if (status == VerificationReport.VerificationStatus.Invalid)
           {
             #region Stav overovania - Invalid(Z niektorych dovodov)
             // %pDatumACas% is replaced with the next verification date in local time, for example
