@@ -13,7 +13,7 @@ namespace SelroLix
         /// Creates ZensaNiaProcessedResultTL from configuration file
         /// </summary>
         /// <param name="configFileName">name of configuration file</param>
-        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        /// <exception cref="SelroLix.Exceptions.DORTELORVerifyException"></exception>
         public ZensaNiaProcessedResultTL(string configFileName)
         {
             _verifier = new ZensaNia(configFileName);
@@ -25,7 +25,7 @@ namespace SelroLix
         /// <summary>
         /// Creates ZensaNiaProcessedResultTL using parameters
         /// </summary>
-        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        /// <exception cref="SelroLix.Exceptions.DORTELORVerifyException"></exception>
         public ZensaNiaProcessedResultTL(ConnectionParameters parameters, string xmlSchemasPath, string caCertPath = null, uint compatibilityMode = 2, RenewParameters renewParams = null)
         {
             _verifier = new ZensaNia(parameters, xmlSchemasPath, caCertPath, compatibilityMode, renewParams);
@@ -39,7 +39,7 @@ namespace SelroLix
         /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server. 
         /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
         /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
-        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        /// <exception cref="SelroLix.Exceptions.DORTELORVerifyException"></exception>
         public ProcessedVerificationReportTL Verify(string signedDocumentFilename, string filename, DateTime? verifyTime)
         {
             VerificationReport report = _verifier.Verify(signedDocumentFilename, filename, verifyTime);
@@ -53,7 +53,7 @@ namespace SelroLix
         /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server. 
         /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
         /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
-        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        /// <exception cref="SelroLix.Exceptions.DORTELORVerifyException"></exception>
         public ProcessedVerificationReportTLWithDocument VerifyAsicWithDocuments(string signedDocumentFilename, string filename, DateTime? verifyTime)
         {
             VerificationReportWithDocuments report = _verifier.VerifyAsicWithDocuments(signedDocumentFilename, filename, verifyTime);
@@ -67,7 +67,7 @@ namespace SelroLix
         /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server. 
         /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
         /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
-        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        /// <exception cref="SelroLix.Exceptions.DORTELORVerifyException"></exception>
         public ProcessedVerificationReportTL Verify(byte[] signedDocument, string filename, DateTime? verifyTime)
         {
             VerificationReport report = _verifier.Verify(signedDocument, filename, verifyTime);
@@ -91,7 +91,7 @@ namespace SelroLix
         /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server.
         /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
         /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
-        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        /// <exception cref="SelroLix.Exceptions.DORTELORVerifyException"></exception>
         public ProcessedVerificationReportTL VerifyCadesExternal(string signedDocumentFilename, string signedDocumentSignatureFilename, string filename, DateTime? verifyTime)
         {
             VerificationReport report = _verifier.VerifyCadesExternal(signedDocumentFilename, signedDocumentSignatureFilename, filename, verifyTime);
@@ -106,7 +106,7 @@ namespace SelroLix
         /// <param name="filename">the full path to the resulting verification protocol file (If NULL, changes are saved internally on the server.
         /// The resulting verification protocol file can be saved by GetVerifyProtocol method)</param>
         /// <param name="verifyTime">the date of verification (If NULL, the verification will be performed with the date of verification set as the date of the server)</param>
-        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        /// <exception cref="SelroLix.Exceptions.DORTELORVerifyException"></exception>
         public ProcessedVerificationReportTL VerifyCadesExternal(byte[] signedDocument, byte[] signedDocumentSignature, string filename, DateTime? verifyTime)
         {
             VerificationReport report = _verifier.VerifyCadesExternal(signedDocument, signedDocumentSignature, filename, verifyTime);

@@ -37,7 +37,7 @@ namespace SelroLix.Native
         /// <param name="schemasPath">Directory with XMLScheme schemas.</param>
         /// <param name="cACertPath">Path to directory or file with certificates of CA services.</param>
         /// <param name="compatibilityMode">Compatibility mode used BouncyCastle (it crypto library) or not</param>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// SelroLix dependencies files are missing or invalid
         /// </exception>
         private SelroLixNativeDLL(string schemasPath, string caCertPath, UInt32 compatibilityMode = 0)
@@ -186,7 +186,7 @@ namespace SelroLix.Native
         /// Gets compatibility mode used BouncyCastle (it crypto library) or not
         /// </summary>
         /// <returns>Compatibility mode</returns>  
-        /// <exception cref="ICAVerifyException">                  
+        /// <exception cref="DORTELORVerifyException">                  
         /// Internal error in dependencies.
         /// </exception>
         public UInt32 GetCompatibilityMode()
@@ -212,7 +212,7 @@ namespace SelroLix.Native
         /// Sets compatibility mode used BouncyCastle (it crypto library) or not
         /// </summary>
         /// <param name="bcMode">Compatibility mode</param>
-        /// <exception cref="ICAVerifyException">                  
+        /// <exception cref="DORTELORVerifyException">                  
         /// Internal error in dependencies.
         /// </exception>
         public void SetCompatibilityMode(UInt32 bcMode)
@@ -238,7 +238,7 @@ namespace SelroLix.Native
         /// <value>
         /// The instance.
         /// </value>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// SelroLix dependencies files are missing or invalid
         /// </exception>       
         public static SelroLixNativeDLL Instance
@@ -275,7 +275,7 @@ namespace SelroLix.Native
         /// input format. Actual file may not exist, but should contain desired extension.</param>
         /// <returns>Extended information about the signers on success
         /// or exception on failure</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ParsedDocument ProcessPades(byte[] signedDocument, string filename)
@@ -351,7 +351,7 @@ namespace SelroLix.Native
         /// input format. Actual file may not exist, but should contain desired extension.</param>
         /// <returns>Extended information about the signers on success
         /// or exception on failure</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ParsedDocument ProcessCadesExternal(byte[] signedDocument, byte[] signedDocumentSignature, string filename)
@@ -434,7 +434,7 @@ namespace SelroLix.Native
         /// input format. Actual file may not exist, but should contain desired extension.</param>
         /// <returns>Extended information about the signers on success
         /// or exception on failure</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ParsedDocument ProcessCadesInternal(byte[] signedDocument, string filename)
@@ -501,7 +501,7 @@ namespace SelroLix.Native
         /// input format. Actual file may not exist, but should contain desired extension.</param>
         /// <returns>Extended information about the signers on success
         /// or exception on failure</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ParsedDocument ProcessSMIME(byte[] signedDocument, string filename)
@@ -572,7 +572,7 @@ namespace SelroLix.Native
         /// input format. Actual file may not exist, but should contain desired extension.</param>
         /// <returns>Extended information about the signers on success
         /// or exception on failure</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ParsedDocument ProcessXades(byte[] signedDocument, string filename)
@@ -636,7 +636,7 @@ namespace SelroLix.Native
         /// input format. Actual file may not exist, but should contain desired extension.</param>
         /// <returns>Extended information about the signers on success
         /// or exception on failure</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ParsedDocument ProcessAsic(byte[] signedDocument, string filename)
@@ -700,7 +700,7 @@ namespace SelroLix.Native
         /// input format. Actual file may not exist, but should contain desired extension.</param>
         /// <returns>Extended information about the signers on success
         /// or exception on failure</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ParsedDocumetWithFilesFromAsic ProcessAsicWithDocuments(byte[] signedDocument, string filename)
@@ -805,7 +805,7 @@ namespace SelroLix.Native
         /// </summary>
         /// <param name="protocolXml">The protocol XML.</param>
         /// <param name="extSignature">The ext signature.</param>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ProcessedVerificationReport ProcessVerificationResult(byte[] protocolXml, byte[] extSignature)
@@ -893,7 +893,7 @@ namespace SelroLix.Native
         /// </summary>
         /// <param name="protocolXml">The protocol XML.</param>
         /// <param name="extSignature">The ext signature.</param>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ProcessedVerificationReportTL ProcessVerificationResultTL(byte[] protocolXml, byte[] extSignature)
@@ -973,7 +973,7 @@ namespace SelroLix.Native
         /// <param name="protocolXml">The protocol XML.</param>
         /// <param name="extSignature">The ext signature.</param>
         /// <param name="documentsFromAsic">The documents taken from the ASiC container.</param>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         public ProcessedVerificationReportTLWithDocument ProcessVerificationResultTLWithDocument(byte[] protocolXml, byte[] extSignature, System.Collections.Generic.List<Document> documentsFromAsic)
@@ -1050,7 +1050,7 @@ namespace SelroLix.Native
         /// </summary>
         /// <param name="nativeString">The native string.</param>
         /// <returns>Managed C# string</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         private static string GetNativeStringAndFree(IntPtr nativeString)
@@ -1084,7 +1084,7 @@ namespace SelroLix.Native
         /// </summary>
         /// <param name="nativeWString">The native wstring.</param>
         /// <returns>Managed C# string</returns>
-        /// <exception cref="ICAVerifyException">
+        /// <exception cref="DORTELORVerifyException">
         /// Exception that is raised from this method when verification error occurs
         /// </exception>
         private static string GetNativeWStringAndFree(IntPtr nativeWString)

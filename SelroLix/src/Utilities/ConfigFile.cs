@@ -95,7 +95,7 @@ namespace SelroLix.Utilities
         /// Reads ConfigFile
         /// </summary>
         /// <param name="filename"></param>
-        /// <exception cref="SelroLix.Exceptions.ZensaNiaException"></exception>
+        /// <exception cref="SelroLix.Exceptions.DORTELORVerifyException"></exception>
         public static ConfigFile Load(string filename)
         {
             // All validation failures are raised as DORTELORVerifyException with code 105; XML parsing
