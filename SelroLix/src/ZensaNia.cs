@@ -60,12 +60,12 @@ namespace SelroLix
             catch (FileNotFoundException ex)
             {
                 log.Error("Config file not found.", ex);
-                throw DORTELORVerifyException.FromNet("Konfigurační soubor nebyl nalezen.", 104, ex);
+                throw DORTELORVerifyException.FromNet("Konfigurační soubor nebyl nalezen.", (int)NetErrors.noConfigFileFound, ex);
             }
             catch (System.Xml.XmlException ex)
             {
                 log.Error("Error while parsing config file.", ex);
-                throw DORTELORVerifyException.FromNet("Chyba při parsování konfiguračního souboru.", 105, ex);
+                throw DORTELORVerifyException.FromNet("Chyba při parsování konfiguračního souboru.", (int)NetErrors.invalidConfigFile, ex);
             }
 
             Init(config);
@@ -89,7 +89,7 @@ namespace SelroLix
                 if (config.URL == null || config.URL.Length == 0)
                 {
                     log.Error("Server URL is not set in the config file.");
-                    throw DORTELORVerifyException.FromNet("V konfiguračním souboru není nastavena URL serveru.", 105, null);
+                    throw DORTELORVerifyException.FromNet("V konfiguračním souboru není nastavena URL serveru.", (int)NetErrors.invalidConfigFile, null);
                 }
                 else
                 {
@@ -134,11 +134,11 @@ namespace SelroLix
                     // rather than a lower-level file exception.
                     if (string.IsNullOrEmpty(config.CertificateFile))
                     {
-                        throw DORTELORVerifyException.FromNet("V konfiguračním souboru není uveden certifikát/pfx pro autentizaci k WS (Authentication.CertificateAuthentication.Certificate).", 106, null);
+                        throw DORTELORVerifyException.FromNet("V konfiguračním souboru není uveden certifikát/pfx pro autentizaci k WS (Authentication.CertificateAuthentication.Certificate).", (int)NetErrors.badEndpointParam, null);
                     }
                     if (!File.Exists(config.CertificateFile))
                     {
-                        throw DORTELORVerifyException.FromNet("V konfiguračním souboru je uvedena neexistující cesta k certifikátu/pfx pro autentizaci (Authentication.CertificateAuthentication.Certificate).", 106, null);
+                        throw DORTELORVerifyException.FromNet("V konfiguračním souboru je uvedena neexistující cesta k certifikátu/pfx pro autentizaci (Authentication.CertificateAuthentication.Certificate).", (int)NetErrors.badEndpointParam, null);
                     }
 
                     // A certificate file without a password is loaded without one; otherwise the
@@ -160,7 +160,7 @@ namespace SelroLix
                     // stops start-up with code 106.
                     if (string.IsNullOrEmpty(config.UserName) || string.IsNullOrEmpty(config.Password))
                     {
-                        throw DORTELORVerifyException.FromNet("V konfiguračním souboru není uvedeno jméno nebo heslo k pro autentizaci k WS (Authentication.BasicAuthentication).", 106, null);
+                        throw DORTELORVerifyException.FromNet("V konfiguračním souboru není uvedeno jméno nebo heslo k pro autentizaci k WS (Authentication.BasicAuthentication).", (int)NetErrors.badEndpointParam, null);
                     }
 
                     log.Info("User name = " + config.UserName + ",  password=*");
@@ -268,7 +268,7 @@ namespace SelroLix
 
                 log.Error("VerifyCertificate() - VerifySigSvcWebServiceException: " + ex.Message);
                 // Service faults are mapped to code 107 with the fault message.
-                throw DORTELORVerifyException.FromNet("VerifySigSvcWebServiceException: " + ex.Message, 107, ex);
+                throw DORTELORVerifyException.FromNet("VerifySigSvcWebServiceException: " + ex.Message, (int)NetErrors.webServiceException, ex);
             }
             catch (Exception ex)
             {
@@ -461,7 +461,7 @@ namespace SelroLix
                 case (DocumentType.ASiC):
                     return VerifyAsic(signedDocument, filename, verifyTime);
                 default:
-                    throw DORTELORVerifyException.FromNet("Předaný typ dokumentu není knihovnou podporován.", 103, null);
+                    throw DORTELORVerifyException.FromNet("Předaný typ dokumentu není knihovnou podporován.", (int)NetErrors.unsupportedSignatureType, null);
             }
         }
 
@@ -714,7 +714,7 @@ namespace SelroLix
 
                 log.Error("ICA Verify WS Exception");
                 log.Error("VerifySigSvcWebServiceException: " + ex.Message);
-                throw DORTELORVerifyException.FromNet("VerifySigSvcWebServiceException: " + ex.Message, 107, ex);
+                throw DORTELORVerifyException.FromNet("VerifySigSvcWebServiceException: " + ex.Message, (int)NetErrors.webServiceException, ex);
             }
             catch
             {
@@ -784,7 +784,7 @@ namespace SelroLix
 
                 log.Error("ICA Verify WS Exception");
                 log.Error("VerifySigSvcWebServiceException: " + ex.Message);
-                throw DORTELORVerifyException.FromNet("VerifySigSvcWebServiceException: " + ex.Message, 107, ex);
+                throw DORTELORVerifyException.FromNet("VerifySigSvcWebServiceException: " + ex.Message, (int)NetErrors.webServiceException, ex);
             }
             catch
             {
@@ -805,13 +805,13 @@ namespace SelroLix
             if (this.ConnectionParameters == null)
             {
                 log.Error("PrepareZensaNiaWSClient: ConnectionParameters not set.");
-                throw DORTELORVerifyException.FromNet("Nejsou nastaveny parametry připojení ke službě ověření podpisu.", 106, null);
+                throw DORTELORVerifyException.FromNet("Nejsou nastaveny parametry připojení ke službě ověření podpisu.", (int)NetErrors.badEndpointParam, null);
             }
 
             if (this.ConnectionParameters.ServerURI == null || this.ConnectionParameters.ServerURI.Length == 0)
             {
                 log.Error("PrepareZensaNiaWSClient: Server URI is not set.");
-                throw DORTELORVerifyException.FromNet("V parametrech připojení není nastavena URL serveru.", 106, null);
+                throw DORTELORVerifyException.FromNet("V parametrech připojení není nastavena URL serveru.", (int)NetErrors.badEndpointParam, null);
             }
 
             log.Debug("ConnectionParameters.ServerURI = " + ConnectionParameters.ServerURI);
@@ -888,7 +888,7 @@ namespace SelroLix
             else
             {
                 log.Error("PrepareZensaNiaWSClient: Unknown or unsupported scheme in URL \"" + uriBuilder.Uri?.ToString() + "\".");
-                throw DORTELORVerifyException.FromNet("Neznámé nebo nepodporované schéma v URL \"" + uriBuilder.Uri?.ToString() + "\". Podporovány jsou pouze HTTP nebo HTTPS.", 106, null);
+                throw DORTELORVerifyException.FromNet("Neznámé nebo nepodporované schéma v URL \"" + uriBuilder.Uri?.ToString() + "\". Podporovány jsou pouze HTTP nebo HTTPS.", (int)NetErrors.badEndpointParam, null);
             }
 
             // Replies up to 2 MiB are accepted; a larger verification report fails on receipt.
@@ -916,7 +916,7 @@ namespace SelroLix
                 if (ConnectionParameters.ClientCertificate == null)
                 {
                     log.Error("PrepareZensaNiaWSClient: Client certificate is not set.");
-                    throw DORTELORVerifyException.FromNet("Není nastaven certifikát pro autentizaci požadavku.", 106, null);
+                    throw DORTELORVerifyException.FromNet("Není nastaven certifikát pro autentizaci požadavku.", (int)NetErrors.badEndpointParam, null);
                 }
 
                 binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Certificate;
@@ -927,12 +927,12 @@ namespace SelroLix
                 if (ConnectionParameters.UserName == null || ConnectionParameters.UserName.Length == 0)
                 {
                     log.Error("PrepareZensaNiaWSClient: User name is not set.");
-                    throw DORTELORVerifyException.FromNet("Není nastaveno jméno uživatele pro autentizaci požadavku.", 106, null);
+                    throw DORTELORVerifyException.FromNet("Není nastaveno jméno uživatele pro autentizaci požadavku.", (int)NetErrors.badEndpointParam, null);
                 }
                 if (ConnectionParameters.Password == null || ConnectionParameters.Password.Length == 0)
                 {
                     log.Error("PrepareZensaNiaWSClient: Password is not set.");
-                    throw DORTELORVerifyException.FromNet("Není nastaveno heslo pro autentizaci požadavku.", 106, null);
+                    throw DORTELORVerifyException.FromNet("Není nastaveno heslo pro autentizaci požadavku.", (int)NetErrors.badEndpointParam, null);
                 }
 
                 binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.Basic;
@@ -943,7 +943,7 @@ namespace SelroLix
             else
             {
                 log.Error("PrepareZensaNiaWSClient: Invalid value of the ConnectionParameters.AuthenticationMethod property.");
-                throw DORTELORVerifyException.FromNet("Neplatná hodnota položky ConnectionParameters.AuthenticationMethod.", 106, null);
+                throw DORTELORVerifyException.FromNet("Neplatná hodnota položky ConnectionParameters.AuthenticationMethod.", (int)NetErrors.badEndpointParam, null);
             }
 
             // Credentials are attached after the binding is complete, because the client is built
@@ -992,7 +992,7 @@ namespace SelroLix
             catch (CryptographicException ex)
             {
                 log.Error("The signature of verification protocol is invalid.", ex);
-                throw DORTELORVerifyException.FromNet("Podpis verifikačního protokolu je neplatný.", 108, ex);
+                throw DORTELORVerifyException.FromNet("Podpis verifikačního protokolu je neplatný.", (int)NetErrors.invalidSignatureProtocol, ex);
             }
         }
 

@@ -68,8 +68,7 @@ namespace SelroLix.Exceptions
                 cause);
             }
 
-            // 0x78B is 1931, the value of Facility.RalteNix.
-            ex.Facility = 0x78B;
+            ex.Facility = (int)Exceptions.Facility.RalteNix;
             ex.ErrorCode = error;
             return ex;
         }

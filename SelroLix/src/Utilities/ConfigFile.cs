@@ -116,7 +116,7 @@ namespace SelroLix.Utilities
             XElement service = config.Element("Service");
             if (service == null)
             {
-                throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Service.", 105, null);
+                throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Service.", (int)NetErrors.invalidConfigFile, null);
             }
 
             retvalue.URL = (string)service.Element("URL");
@@ -125,7 +125,7 @@ namespace SelroLix.Utilities
 
             if (string.IsNullOrEmpty(retvalue.URL))
             {
-                throw DORTELORVerifyException.FromNet("Element Service/URL nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                throw DORTELORVerifyException.FromNet("Element Service/URL nebyl nalezen nebo obsahuje neplatnou hodnotu.", (int)NetErrors.invalidConfigFile, null);
             }
 
             // Parse Proxy Section
@@ -137,7 +137,7 @@ namespace SelroLix.Utilities
 
                 if (string.IsNullOrEmpty(retvalue.ProxyHost))
                 {
-                    throw DORTELORVerifyException.FromNet("Element Proxy/Host nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Element Proxy/Host nebyl nalezen nebo obsahuje neplatnou hodnotu.", (int)NetErrors.invalidConfigFile, null);
                 }
 
                 string credentialsUsername = (string)proxy.Element("Credentials_Username");
@@ -156,14 +156,14 @@ namespace SelroLix.Utilities
             XElement auth = config.Element("Authentication");
             if (auth == null)
             {
-                throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication.", 105, null);
+                throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication.", (int)NetErrors.invalidConfigFile, null);
             }
 
             // Enum.TryParse is case-sensitive and also accepts numeric strings, so "1" parses as
             // the enum value with that number.
             if (!Enum.TryParse<AuthenticationMethod>((string)auth.Element("AuthenticationMethod"), out retvalue._authenticationMethod))
             {
-                throw DORTELORVerifyException.FromNet("Element Authentication/AuthenticationMethod nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                throw DORTELORVerifyException.FromNet("Element Authentication/AuthenticationMethod nebyl nalezen nebo obsahuje neplatnou hodnotu.", (int)NetErrors.invalidConfigFile, null);
             }
 
             // Parse CertificateAuthentication Subsection
@@ -172,14 +172,14 @@ namespace SelroLix.Utilities
                 XElement certAuth = auth.Element("CertificateAuthentication");
                 if (certAuth == null)
                 {
-                    throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication/CertificateAuthentication.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication/CertificateAuthentication.", (int)NetErrors.invalidConfigFile, null);
                 }
 
                 retvalue.CertificateFile = (string)certAuth.Element("Certificate");
 
                 if (string.IsNullOrEmpty(retvalue.CertificateFile))
                 {
-                    throw DORTELORVerifyException.FromNet("Element Authentication/CertificateAuthentication/Certificate nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Element Authentication/CertificateAuthentication/Certificate nebyl nalezen nebo obsahuje neplatnou hodnotu.", (int)NetErrors.invalidConfigFile, null);
                 }
 
                 // Password is optional for certificate authentication, unlike for basic
@@ -193,19 +193,19 @@ namespace SelroLix.Utilities
                 XElement basicAuth = auth.Element("BasicAuthentication");
                 if (basicAuth == null)
                 {
-                    throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication/BasicAuthentication.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Konfigurační soubor neobsahuje element Authentication/BasicAuthentication.", (int)NetErrors.invalidConfigFile, null);
                 }
 
                 retvalue.UserName = (string)basicAuth.Element("UserName");
                 if (string.IsNullOrEmpty(retvalue.UserName))
                 {
-                    throw DORTELORVerifyException.FromNet("Element Authentication/BasicAuthentication/UserName nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Element Authentication/BasicAuthentication/UserName nebyl nalezen nebo obsahuje neplatnou hodnotu.", (int)NetErrors.invalidConfigFile, null);
                 }
 
                 retvalue.Password = (string)basicAuth.Element("Password");
                 if (string.IsNullOrEmpty(retvalue.Password))
                 {
-                    throw DORTELORVerifyException.FromNet("Element Authentication/BasicAuthentication/Password nebyl nalezen nebo obsahuje neplatnou hodnotu.", 105, null);
+                    throw DORTELORVerifyException.FromNet("Element Authentication/BasicAuthentication/Password nebyl nalezen nebo obsahuje neplatnou hodnotu.", (int)NetErrors.invalidConfigFile, null);
                 }
             }
             // Parse RenewClient Section
@@ -236,7 +236,7 @@ namespace SelroLix.Utilities
                 }
                 catch
                 {
-                    throw DORTELORVerifyException.FromNet("Incomplete ValroRia setting", 105, null);
+                    throw DORTELORVerifyException.FromNet("Incomplete ValroRia setting", (int)NetErrors.invalidConfigFile, null);
                 }
             }
             else

@@ -183,7 +183,7 @@ namespace SelroLix.Utilities
 
                     throw DORTELORVerifyException.FromNet(
                         "Předaný typ dokumentu není knihovnou podporován.", 
-                        103, 
+                        (int)NetErrors.unsupportedSignatureType, 
                         null);
                 }
             }
