@@ -894,9 +894,9 @@ namespace SelroLix
             // Replies up to 2 MiB are accepted; a larger verification report fails on receipt.
             // MaxBufferSize must not be larger than MaxReceivedMessageSize, so both are kept the
             // same.
-            binding.MaxReceivedMessageSize = (long)2 * 1024 * 1024;
-            binding.MaxBufferSize = (int)(2 * 1024 * 1024);
-            binding.MaxBufferPoolSize = (long)2 * 1024 * 1024;
+            binding.MaxReceivedMessageSize = 2 * 1024 * 1024;
+            binding.MaxBufferSize = 2 * 1024 * 1024;
+            binding.MaxBufferPoolSize = 2 * 1024 * 1024;
 
             log.Debug("ConnectionParameters.AuthenticationMethod = " + ConnectionParameters.AuthenticationMethod.ToString());
 

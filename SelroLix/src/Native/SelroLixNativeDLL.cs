@@ -768,14 +768,14 @@ namespace SelroLix.Native
                         // The content bytes are copied into a managed array here, while the native
                         // buffer is still alive. The length is narrowed to int for `Marshal.Copy`
                         // and for `Document`.
-                        byte[] content = new byte[(long)documents[i].contentLength];
+                        byte[] content = new byte[documents[i].contentLength];
 
                         Marshal.Copy(documents[i].content, content, 0, (int)documents[i].contentLength);
-                        tempDocuments.Add(new Document(documents[i].id, documents[i].uri, documents[i].refType, documents[i].mimeType, documents[i].encoding, documents[i].isDecodedSuccessfully, content, (int)documents[i].contentLength, (int)documents[i].signatureIndex));
+                        tempDocuments.Add(new Document(documents[i].id, documents[i].uri, documents[i].refType, documents[i].mimeType, documents[i].encoding, documents[i].isDecodedSuccessfully, content, (int)documents[i].contentLength, documents[i].signatureIndex));
                     }
                     else
                     {
-                        tempDocuments.Add(new Document(documents[i].id, documents[i].uri, documents[i].refType, documents[i].mimeType, documents[i].encoding, documents[i].isDecodedSuccessfully, null, (int)documents[i].contentLength, (int)documents[i].signatureIndex));
+                        tempDocuments.Add(new Document(documents[i].id, documents[i].uri, documents[i].refType, documents[i].mimeType, documents[i].encoding, documents[i].isDecodedSuccessfully, null, (int)documents[i].contentLength, documents[i].signatureIndex));
 
                     }
                 }
