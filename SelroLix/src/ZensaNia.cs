@@ -31,7 +31,7 @@ namespace SelroLix
         /// On by default; every returned report has its signature checked unless this is switched
         /// off through DisableVerifyProtocolSignature.
         /// </summary>
-        private bool _verifySinatureOfProtocol = true;
+        private bool _verifySignatureOfProtocol = true;
         /// <summary>
         /// Static: shared by all instances, and once set to true it is never reset by this class.
         /// </summary>
@@ -253,7 +253,7 @@ namespace SelroLix
 
                 log.Info("Verification protocol: " + Environment.NewLine + Encoding.UTF8.GetString(report.Protocol));
 
-                if (_verifySinatureOfProtocol)
+                if (_verifySignatureOfProtocol)
                 {
                     VerifyProtocolSignature(report.Protocol, report.Signature);
                 }
@@ -410,7 +410,7 @@ namespace SelroLix
 
                     log.Info("Verification protocol: " + Environment.NewLine + Encoding.UTF8.GetString(report.Protocol));
 
-                    if (_verifySinatureOfProtocol)
+                    if (_verifySignatureOfProtocol)
                     {
                         VerifyProtocolSignature(report.Protocol, report.Signature);
                     }
@@ -698,7 +698,7 @@ namespace SelroLix
 
                 // The report signature is checked before the report is handed back, so a caller
                 // never gets a report whose signature failed; a failed check throws with code 108.
-                if (_verifySinatureOfProtocol)
+                if (_verifySignatureOfProtocol)
                 {
                     // Content and signature are checked as a detached pair: the signature bytes do
                     // not carry the report.
@@ -768,7 +768,7 @@ namespace SelroLix
 
                 // Same order as in the plain Verify: the report signature is checked before the
                 // report and the documents taken from the ASiC container are returned.
-                if (_verifySinatureOfProtocol)
+                if (_verifySignatureOfProtocol)
                 {
                     VerifyProtocolSignature(result.signatureVerificationReport.content, result.signatureVerificationReport.signature);
                     log.Info("Verification protocol: " + Environment.NewLine + Encoding.UTF8.GetString(result.signatureVerificationReport.content));
@@ -959,8 +959,8 @@ namespace SelroLix
                 client.ClientCredentials.UserName.Password = ConnectionParameters.Password;
                 // Besides the standard credentials, a message inspector is added to the endpoint
                 // carrying the same user name and password.
-                MessageInspector mesIpecitor = new MessageInspector(ConnectionParameters.UserName, ConnectionParameters.Password);
-                client.Endpoint.Behaviors.Add(mesIpecitor);
+                MessageInspector messageInspector = new MessageInspector(ConnectionParameters.UserName, ConnectionParameters.Password);
+                client.Endpoint.Behaviors.Add(messageInspector);
             }
 
             return client;
@@ -1029,7 +1029,7 @@ namespace SelroLix
 
         internal void DisableVerifyProtocolSignature()
         {
-            _verifySinatureOfProtocol = false;
+            _verifySignatureOfProtocol = false;
         }
 
         internal X509Certificate2 GetAuthCertIRC()

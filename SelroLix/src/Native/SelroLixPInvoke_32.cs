@@ -76,7 +76,7 @@ namespace SelroLix.Native
 
         [DllImport(DllName, CallingConvention = CallingConvention.Cdecl)]
         public static extern Int32 IVC_ProcessVerificationResultTL([In] SelroLixPInvoke.Data protocolXML,
-            [In] SelroLixPInvoke.Data extSignCades, ref Int32 verifyStatus, ref Int32 verifySubStatus, ref IntPtr nextVerifyTime);
+            [In] SelroLixPInvoke.Data extSignCades, ref Int32 verifyStatus, ref Int32 verifySubStatus, ref IntPtr message);
 
         /// <summary>
         /// Takes a function pointer, normally the one returned by
